@@ -1,0 +1,6 @@
+#pragma warning disable
+namespace AlbeZo {
+    partial class Form1 {
+    }
+}
+#pragma warning restore

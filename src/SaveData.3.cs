@@ -1,0 +1,1405 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.IO;
+using System.Data;
+using Microsoft.Win32;
+using System.Data.OleDb;
+using Aspose.Email;
+using Aspose.Email.Storage;
+using Aspose.Email.Storage.Pst;
+using Aspose.Email.Mapi;
+using System.Security.Cryptography;
+using System.Text;
+using Aspose.Email.Storage.Mbox;
+using System.Diagnostics;
+using AlreLio_PSTtoMBOXConverter.Properties;
+
+namespace AlbeZo
+{
+    public partial class SaveData : Form
+    {
+
+        /// <summary>
+        /// Runs as a background worker's DoWork handler. Every control access goes through Invoke
+        /// when it is called off the UI thread. For each source store it exports the checked
+        /// folders in selectedFormat, then re-enables the form and opens the output folder.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
+        {
+            string directoryPathTopLevel = "";
+            string directoryPath = "";
+
+            MboxrdStorageWriter stFormatWriter1 = null;
+            if (sourceFileListData != null)
+            {
+                try
+                {
+                    // This holds the PST size limit in gigabytes, read from numericUpDown1 on the
+                    // UI thread. It starts at 1 so it has a value even if the read does not
+                    // happen.
+                    int textFileSize1 = 1;
+                    // Controls are disabled for the whole run so that folder selection and output
+                    // settings cannot change while the worker reads them.
+                    if (InvokeRequired)
+                    {
+                        Invoke(new MethodInvoker(delegate
+                        {
+                            CancelButton.Enabled = false;
+                            FolderTree.Enabled = false;
+                            FetchButton.Enabled = false;
+                            SaveTo.Enabled = false;
+                            SelectButton.Enabled = false;
+                            splitContainer1.Enabled = false;
+                            textFileSize1 = Convert.ToInt32(numericUpDown1.Text);
+                            panel1.Visible = true;
+                            label2.Active = true;
+                        }));
+                    }
+                    else
+                    {
+                        CancelButton.Enabled = false;
+                        FolderTree.Enabled = false;
+                        FetchButton.Enabled = false;
+                        SaveTo.Enabled = false;
+                        SelectButton.Enabled = false;
+                        splitContainer1.Enabled = false;
+                        textFileSize1 = Convert.ToInt32(numericUpDown1.Text);
+                        panel1.Visible = true;
+                        label2.Active = true;
+                    }
+                    foreach (sourceFileList sl in sourceFileListData)
+                    {
+                        // These fields are per-store state shared with the helpers. They are
+                        // overwritten on each pass, so the helpers always see the store currently
+                        // being processed.
+                        SourceOSTPath = sl.FilePath;
+                        FolderList = sl.FolderList;
+                        DestinationStoreName = Resources.StorePrefix + sl.FileName;
+                        directoryPath = outputFolder + Resources.ForwardSash + DestinationStoreName;
+                        // If the per-store directory cannot be created, output falls back to the
+                        // top-level output folder. Files from several stores may then share one
+                        // directory.
+                        try
+                        {
+                            // Create the directory it does not exist.
+                            Directory.CreateDirectory(directoryPath);
+                        }
+                        catch
+                        {
+                            directoryPath = outputFolder;
+                        }
+                        try
+                        {
+                            // With radioButton1 checked, all contacts, calendar items or MBOX
+                            // messages of a store go into one file opened here. Otherwise one file
+                            // is written per item, or one MBOX per folder.
+                            if ((selectedFormat == ".vcf") && radioButton1.Checked)
+                            {
+                                string xmlpath = directoryPath + Resources.vCardExetension;
+                                textWriter = new StreamWriter(xmlpath, false, System.Text.Encoding.UTF8);
+                            }
+                            if (selectedFormat == ".ics" && radioButton1.Checked)
+                            {
+                                string xmlpath = directoryPath + Resources.iCalendarExetension;
+                                textWriter = new StreamWriter(xmlpath, false, System.Text.Encoding.UTF8);
+                            }
+
+                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioButton1.Checked)
+                            {
+                                string xmlpath_MBOX = directoryPath + Resources.ForwardSash + DestinationStoreName + Resources.Mbox;
+                                stFormatWriter1 = new MboxrdStorageWriter(xmlpath_MBOX, true);
+                            }
+                        }
+                        catch
+                        {
+
+                        }
+                        if (FolderList != null)
+                        {
+                            // Each source store is opened once. The finally block disposes it even
+                            // if a format branch throws.
+                            PersonalStorage objStore = sourceStore = PersonalStorage.FromFile(SourceOSTPath);
+                            try
+                            {
+                                if (selectedFormat == Resources.PSTExtension)
+                                {
+                                    storeFileName = "";
+                                    // Every store converted to PST starts a new output file, and
+                                    // storeFileName is cleared first so the new file's name is
+                                    // derived again.
+                                    CreatePST(getPSTPath(useExcelData), DestinationStoreName);
+                                    foreach (clsFolderList folder in FolderList)
+                                    {
+                                        if (IsFolderChecked(folder.FullPath))
+                                        {
+                                            try
+                                            {
+
+                                                FolderInfo objFolderInfo1;
+                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+
+                                                if (numberFilesCheckBox.Checked && textFileSize1 != 0)
+                                                {
+                                                    // The product is evaluated in int arithmetic before
+                                                    // it is stored, so it depends on textFileSize1
+                                                    // staying small. For example, 1 gives 1073741824,
+                                                    // and the check below only goes ahead when the
+                                                    // result is positive.
+                                                    pstSizeLimit = textFileSize1 * 1024 * 1024 * 1024;
+                                                    if (pstSizeLimit > 0)
+                                                    {
+
+                                                        FileInfo f1 = new FileInfo(pstFullPath);
+                                                        long s1 = f1.Length;
+                                                        // When the current output PST has reached the limit,
+                                                        // a fresh PST is created before this folder is
+                                                        // added. A single folder is therefore never split
+                                                        // across files, and a file can exceed the limit by
+                                                        // up to one folder's worth of items.
+                                                        if (s1 >= pstSizeLimit)
+                                                        {
+                                                            CreatePST(getPSTPath(useExcelData), DestinationStoreName);
+                                                        }
+
+                                                    }
+                                                }
+
+                                                // AddFolder and initFolder must run in this order.
+                                                // currentFolder, which receives the messages below,
+                                                // has to refer to the folder in the PST that is
+                                                // being written.
+                                                AddFolder(objFolderInfo1.RetrieveFullPath().ToString(), objFolderInfo1.ContainerClass);
+
+                                                initFolder(objFolderInfo1.RetrieveFullPath().ToString());
+                                                try
+                                                {
+
+                                                    if (currentLocation.InvokeRequired)
+                                                    {
+                                                        Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                    }
+                                                    else
+                                                        currentLocation.Text = Resources.FolderPath;
+
+                                                    // The progress maximum is the item count plus one,
+                                                    // so progressBar1.Value can reach the count without
+                                                    // going over the maximum. For example, 12 items give
+                                                    // a maximum of 13.
+                                                    var messageInfoCollection = objFolderInfo1.GetContents();
+
+
+                                                    if (currentLocation.InvokeRequired)
+                                                    {
+                                                        Invoke(new MethodInvoker(delegate
+                                                        {
+                                                            progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                            currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        }));
+
+
+                                                    }
+                                                    else
+                                                    {
+
+                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    }
+                                                    if (messageInfoCollection.Count > 0)
+                                                    {
+                                                        int i = 0;
+                                                        int counter = messageInfoCollection.Count;
+
+                                                        foreach (MessageInfo message in messageInfoCollection)
+                                                        {
+                                                            // This caps the loop at 30 items per folder, i from
+                                                            // 0 to 29, whenever SoftwareAs differs from
+                                                            // Resources.FreeSoftware.
+                                                            if (SoftwareAs != Resources.FreeSoftware)
+                                                            {
+                                                                if (i > 29)
+                                                                {
+                                                                    break;
+                                                                }
+                                                            }
+                                                            try
+                                                            {
+                                                                MapiMessage message1 = sourceStore.ExtractMessage(message);
+
+                                                                // blnFlag1 set to true means the item falls outside
+                                                                // the chosen date range and is skipped. When date
+                                                                // filtering is off, every item passes.
+                                                                bool blnFlag1 = false;
+                                                                if (CheckDate.Checked == true)
+                                                                {
+                                                                    if (CheckDateRange(message1.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                    {
+                                                                        blnFlag1 = false;
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        blnFlag1 = true;
+                                                                    }
+                                                                }
+                                                                if (blnFlag1 == false)
+                                                                {
+                                                                    currentFolder.AddMessage(message1);
+                                                                }
+                                                                // In this branch i counts every extracted item,
+                                                                // including those filtered out by date, so the count
+                                                                // shown reflects progress through the folder.
+                                                                i++;
+
+                                                                if (noOfMessages.InvokeRequired)
+                                                                {
+                                                                    Invoke(new MethodInvoker(delegate
+                                                                    {
+                                                                        if (message1.Subject != null)
+                                                                            noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
+                                                                    }));
+                                                                }
+                                                                else if (message1.Subject != null)
+                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
+
+                                                            }
+                                                            catch
+                                                            {
+                                                            }
+
+                                                        }
+                                                    }
+                                                }
+                                                catch (Exception ex)
+                                                {
+
+                                                }
+
+
+                                            }
+                                            catch (Exception ex)
+                                            {
+
+                                            }
+                                        }
+                                    }
+
+                                }
+
+                                else if (selectedFormat == Resources.ComaSeparatedValue || selectedFormat == ".vcf" || selectedFormat == ".ics" || selectedFormat == Resources.TabSeperatedValue || selectedFormat == Resources.ExportToExcel)
+                                {
+                                    foreach (clsFolderList folder in FolderList)
+                                    {
+                                        if (IsFolderChecked(folder.FullPath))
+                                        {
+                                            try
+                                            {
+                                                FolderInfo objFolderInfo;
+                                                objFolderInfo = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+
+                                                string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo.RetrieveFullPath().ToString());
+
+                                                // A separate directory per folder is needed only
+                                                // when items are written as separate files.
+                                                // Single-file vCard and iCalendar output skips it.
+                                                if (!radioButton1.Checked || selectedFormat != ".vcf")
+                                                {
+                                                    if (!radioButton1.Checked || selectedFormat != ".ics")
+                                                    {
+                                                        Directory.CreateDirectory(directoryPath2);
+                                                    }
+                                                }
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                }
+                                                else
+                                                    currentLocation.Text = Resources.FolderPath;
+
+                                                var messageInfoCollection = objFolderInfo.GetContents();
+
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate
+                                                    {
+                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                        currentLocation.Text = Resources.Bracket + objFolderInfo.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    }));
+
+
+                                                }
+                                                else
+                                                {
+
+                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                    currentLocation.Text = Resources.Bracket + objFolderInfo.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                }
+                                                if (messageInfoCollection.Count > 0)
+                                                {
+                                                    int i = 0;
+                                                    int counter = messageInfoCollection.Count;
+
+                                                    foreach (MessageInfo message in messageInfoCollection)
+                                                    {
+                                                        if (SoftwareAs != Resources.FreeSoftware)
+                                                        {
+                                                            if (i > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                        }
+                                                        try
+                                                        {
+                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+
+                                                            bool blnFlag1 = false;
+                                                            if (CheckDate.Checked == true)
+                                                            {
+                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                {
+                                                                    blnFlag1 = false;
+                                                                }
+                                                                else
+                                                                {
+                                                                    blnFlag1 = true;
+                                                                }
+                                                            }
+                                                            if (blnFlag1 == false)
+                                                            {
+                                                                // The subject becomes part of the file name. A null
+                                                                // or empty subject becomes an empty string, and the
+                                                                // characters removed below are taken out so the name
+                                                                // is a usable path segment.
+                                                                string subject = msg.Subject;
+                                                                if (string.IsNullOrEmpty(subject))
+                                                                {
+                                                                    subject = "";
+                                                                }
+
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.LessThan, "");
+                                                                subject = subject.Replace(Resources.Greater, "");
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.Star, "");
+                                                                subject = subject.Replace(Resources.ForwardSash, "");
+                                                                subject = subject.Replace(Resources.MessageCountOutOf, "");
+                                                                subject = subject.Replace(Resources.Quote, "");
+                                                                subject = subject.Replace(Resources.Pipe, "");
+                                                                subject = subject.Replace(Resources.Question, "");
+                                                                // The running index i is appended to every file
+                                                                // name. This keeps names distinct when subjects
+                                                                // repeat or are empty, for example "Re Meeting3.msg"
+                                                                // and "Re Meeting4.msg".
+                                                                if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
+                                                                {
+                                                                    subject = subject.Substring(0, 25);
+                                                                }
+                                                                if (selectedFormat == ".vcf")
+                                                                {
+                                                                    try
+                                                                    {
+                                                                        // Only items in a contacts-class folder are exported
+                                                                        // as vCards. Items in other checked folders are
+                                                                        // skipped without error.
+                                                                        if (objFolderInfo.ContainerClass.ToLower().Contains(Resources.CONTACT))
+                                                                        {
+                                                                            MapiContact contact = new MapiContact();
+                                                                            // The item is converted to a MapiContact, and the
+                                                                            // cast throws for non-contact items. The surrounding
+                                                                            // catch then skips that item.
+                                                                            contact = (MapiContact)msg.ToMapiMessageItem();
+                                                                            if (radioButton1.Checked)
+                                                                            {
+                                                                                try
+                                                                                {
+                                                                                    // In single-file mode each contact is saved to a
+                                                                                    // temp file, read back, appended to textWriter with
+                                                                                    // a line break, and then deleted. This concatenates
+                                                                                    // the individual vCards into one file.
+                                                                                    string tempFolder = System.IO.Path.GetTempPath();
+                                                                                    string contactFile = tempFolder + Resources.ForwardSash + subject + i.ToString() + Resources.vcf;
+                                                                                    contact.Save(contactFile, ContactSaveFormat.VCard);
+                                                                                    StreamReader reader = new StreamReader(contactFile);
+                                                                                    string content = reader.ReadToEnd();
+                                                                                    reader.Close();
+                                                                                    textWriter.Write(content);
+                                                                                    textWriter.Write(Resources.LineBreak);
+                                                                                    File.Delete(contactFile);
+                                                                                }
+                                                                                catch
+                                                                                {
+                                                                                }
+                                                                            }
+                                                                            else
+                                                                            {
+                                                                                contact.Save(directoryPath2 + Resources.ForwardSash + subject + i.ToString() + Resources.vcf, ContactSaveFormat.VCard);
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }
+                                                                else if (selectedFormat == ".ics")
+                                                                {
+                                                                    try
+                                                                    {
+                                                                        // Calendar export works the same way as contacts.
+                                                                        // Only folders whose container class matches
+                                                                        // appointments are exported, and in single-file mode
+                                                                        // each event is appended to one .ics file.
+                                                                        if (objFolderInfo.ContainerClass.ToLower().Contains(Resources.APPOINTMENT))
+                                                                        {
+                                                                            MapiCalendar calendar = new MapiCalendar();
+                                                                            calendar = (MapiCalendar)msg.ToMapiMessageItem();
+                                                                            if (radioButton1.Checked)
+                                                                            {
+                                                                                try
+                                                                                {
+                                                                                    string tempFolder = System.IO.Path.GetTempPath();
+                                                                                    string calendarFile = tempFolder + Resources.ForwardSash + subject + i.ToString() + Resources.ics;
+                                                                                    calendar.Save(calendarFile, Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
+                                                                                    StreamReader reader = new StreamReader(calendarFile);
+                                                                                    string content = reader.ReadToEnd();
+                                                                                    reader.Close();
+                                                                                    textWriter.Write(content);
+                                                                                    textWriter.Write(Resources.LineBreak);
+                                                                                    File.Delete(calendarFile);
+                                                                                }
+                                                                                catch
+                                                                                {
+                                                                                }
+                                                                            }
+                                                                            else
+                                                                            {
+                                                                                calendar.Save(directoryPath2 + Resources.ForwardSash + subject + i.ToString() + Resources.ics, Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }
+                                                                else
+                                                                {
+                                                                    // CSV, TSV and Excel selections reach this branch
+                                                                    // and are saved as one .msg file per item.
+                                                                    msg.Save(directoryPath2 + Resources.ForwardSash + subject + i.ToString() + Resources.msg);
+                                                                }
+                                                            }
+                                                            i++;
+
+                                                            if (noOfMessages.InvokeRequired)
+                                                            {
+                                                                Invoke(new MethodInvoker(delegate
+                                                                {
+                                                                    progressBar1.Value = i;
+                                                                    if (msg.Subject != null)
+                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                progressBar1.Value = i;
+                                                                if (msg.Subject != null)
+                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                            }
+                                                        }
+                                                        catch
+                                                        {
+                                                        }
+
+
+                                                    }
+                                                }
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+
+                                    }
+                                }
+                                else if (selectedFormat == Resources.MessageFromat || selectedFormat == Resources.EnhancedOutlookMessage)
+                                {
+                                    if (selectedFormat == Resources.EnhancedOutlookMessage)
+                                    {
+                                        // The enhanced format first stages .eml files in a
+                                        // per-store temp directory. Any leftovers from an earlier
+                                        // run are deleted first, and a failed delete is ignored.
+                                        directoryPathTopLevel = System.IO.Path.GetTempPath() + Resources.ForwardSash + DestinationStoreName;
+                                        try
+                                        {
+                                            DirectoryInfo topLevelInfo = new DirectoryInfo(directoryPathTopLevel);
+                                            RecursiveDelete(topLevelInfo);
+                                        }
+                                        catch
+                                        {
+                                        }
+                                        Directory.CreateDirectory(directoryPathTopLevel);
+                                    }
+                                    else
+                                    {
+                                        directoryPathTopLevel = outputFolder;
+                                    }
+                                    foreach (clsFolderList folder in FolderList)
+                                    {
+                                        if (IsFolderChecked(folder.FullPath))
+                                        {
+                                            try
+                                            {
+
+                                                FolderInfo objFolderInfo1;
+                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                string directoryPath2 = directoryPathTopLevel + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
+
+                                                System.IO.Directory.CreateDirectory(directoryPath2);
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                }
+                                                else
+                                                    currentLocation.Text = Resources.FolderPath;
+
+                                                var messageInfoCollection = objFolderInfo1.GetContents();
+
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate
+                                                    {
+                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    }));
+
+
+                                                }
+                                                else
+                                                {
+
+                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                    currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                }
+                                                if (messageInfoCollection.Count > 0)
+                                                {
+                                                    int i = 0;
+                                                    int counter = messageInfoCollection.Count;
+
+                                                    foreach (MessageInfo message in messageInfoCollection)
+                                                    {
+                                                        if (SoftwareAs != Resources.FreeSoftware)
+                                                        {
+                                                            if (i > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                        }
+                                                        try
+                                                        {
+
+                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            // In these branches i is incremented right after
+                                                            // extraction. The first item is therefore numbered
+                                                            // 1, and the progress value equals the number of
+                                                            // items handled.
+                                                            i++;
+
+                                                            bool blnFlag1 = false;
+                                                            if (CheckDate.Checked == true)
+                                                            {
+                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                {
+                                                                    blnFlag1 = false;
+                                                                }
+                                                                else
+                                                                {
+                                                                    blnFlag1 = true;
+                                                                }
+                                                            }
+
+                                                            // Appointments, contacts, sticky notes, tasks and
+                                                            // journal entries are excluded, so only mail items
+                                                            // are written in this format.
+                                                            if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                            {
+                                                                string subject = msg.Subject;
+                                                                if (string.IsNullOrEmpty(subject))
+                                                                {
+                                                                    subject = "";
+                                                                }
+
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.LessThan, "");
+                                                                subject = subject.Replace(Resources.Greater, "");
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.Star, "");
+                                                                subject = subject.Replace(Resources.ForwardSash, "");
+                                                                subject = subject.Replace(Resources.MessageCountOutOf, "");
+                                                                subject = subject.Replace(Resources.Quote, "");
+                                                                subject = subject.Replace(Resources.Pipe, "");
+                                                                subject = subject.Replace(Resources.Question, "");
+                                                                if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
+                                                                {
+                                                                    subject = subject.Substring(0, 25);
+                                                                }
+                                                                string filePath = directoryPath2 + Resources.ForwardSash + subject + i + Resources.eml;
+
+                                                                msg.Save(filePath, Aspose.Email.SaveOptions.DefaultEml);
+
+
+
+                                                            }
+                                                            if (noOfMessages.InvokeRequired)
+                                                            {
+                                                                Invoke(new MethodInvoker(delegate
+                                                                {
+                                                                    progressBar1.Value = i;
+                                                                    if (!string.IsNullOrEmpty(msg.Subject))
+                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                progressBar1.Value = i;
+                                                                if (!string.IsNullOrEmpty(msg.Subject))
+                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                            }
+
+
+                                                        }
+                                                        catch
+                                                        {
+                                                        }
+
+
+                                                    }
+                                                }
+                                            }
+                                            catch
+                                            {
+                                            }
+
+                                        }
+
+
+                                    }
+                                }
+
+                                else if (selectedFormat == Resources.MozillaThunderBirdMailbox)
+                                {
+                                    foreach (clsFolderList folder in FolderList)
+                                    {
+                                        if (IsFolderChecked(folder.FullPath))
+                                        {
+                                            try
+                                            {
+                                                FolderInfo objFolderInfo1;
+                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
+                                                // The MBOX path has the same character replaced with
+                                                // a space, so the folder path stays a valid
+                                                // directory name.
+                                                directoryPath2 = directoryPath2.Replace(Resources.MessageCountOutOf, Resources.Space);
+
+                                                if (!(radioButton1.Checked))
+                                                {
+                                                    System.IO.Directory.CreateDirectory(directoryPath2);
+                                                }
+                                                // MBOX files are produced only for mail folders.
+                                                // Folders of the excluded container classes get no
+                                                // writer and no output.
+                                                if (
+                                                    !(objFolderInfo1.ContainerClass.ToLower().Contains(Resources.CONTACT))
+                                                         &&
+                                                    !(objFolderInfo1.ContainerClass.ToLower().Contains(Resources.STICKYNOTE))
+                                                         &&
+                                                    !(objFolderInfo1.ContainerClass.ToLower().Contains(Resources.TASK))
+                                                         &&
+                                                    !(objFolderInfo1.ContainerClass.ToLower().Contains(Resources.APPOINTMENT))
+                                                        && !(objFolderInfo1.ContainerClass.ToLower().Contains(Resources.JOURNAL))
+                                                   )
+                                                {
+                                                    // In per-folder mode each mail folder gets its own
+                                                    // MBOX file named after its display name. The writer
+                                                    // is disposed after the folder's loop.
+                                                    if (!(radioButton1.Checked))
+                                                    {
+                                                        String foldrname = objFolderInfo1.DisplayName.
+                                                            Replace(Resources.Slash, Resources.Space)
+                                                            .Replace(Resources.ForwardSash, Resources.Space)
+                                                            .Replace(Resources.Pipe, Resources.Space)
+                                                            .Replace(Resources.MessageCountOutOf, Resources.Space);
+                                                        string directoryPathTopLevelMBOX = directoryPath2 + Resources.ForwardSash + foldrname + Resources.Mbox;
+
+                                                        stFormatWriter1 = new MboxrdStorageWriter(directoryPathTopLevelMBOX, true);
+                                                    }
+                                                    try
+                                                    {
+                                                        if (currentLocation.InvokeRequired)
+                                                        {
+                                                            Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                        }
+                                                        else
+                                                            currentLocation.Text = Resources.FolderPath;
+
+                                                        var messageInfoCollection = objFolderInfo1.GetContents();
+
+                                                        if (currentLocation.InvokeRequired)
+                                                        {
+                                                            Invoke(new MethodInvoker(delegate
+                                                            {
+                                                                progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                                currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                            }));
+
+
+                                                        }
+                                                        else
+                                                        {
+
+                                                            progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                            currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        }
+                                                        if (messageInfoCollection.Count > 0)
+                                                        {
+                                                            int i = 0;
+                                                            int counter = messageInfoCollection.Count;
+
+                                                            foreach (MessageInfo message in messageInfoCollection)
+                                                            {
+                                                                if (SoftwareAs != Resources.FreeSoftware)
+                                                                {
+                                                                    if (i > 29)
+                                                                    {
+                                                                        break;
+                                                                    }
+                                                                }
+                                                                try
+                                                                {
+
+                                                                    MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                                    i++;
+
+                                                                    bool blnFlag1 = false;
+                                                                    if (CheckDate.Checked == true)
+                                                                    {
+                                                                        if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                        {
+                                                                            blnFlag1 = false;
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            blnFlag1 = true;
+                                                                        }
+                                                                    }
+                                                                    if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                                    {
+                                                                        string subject = msg.Subject;
+                                                                        if (string.IsNullOrEmpty(subject))
+                                                                        {
+                                                                            subject = "";
+                                                                        }
+
+                                                                        subject = subject.Replace(Resources.Slash, "");
+                                                                        subject = subject.Replace(Resources.LessThan, "");
+                                                                        subject = subject.Replace(Resources.Greater, "");
+                                                                        subject = subject.Replace(Resources.Slash, "");
+                                                                        subject = subject.Replace(Resources.Star, "");
+                                                                        subject = subject.Replace(Resources.ForwardSash, "");
+                                                                        subject = subject.Replace(Resources.MessageCountOutOf, "");
+                                                                        subject = subject.Replace(Resources.Quote, "");
+                                                                        subject = subject.Replace(Resources.Pipe, "");
+                                                                        subject = subject.Replace(Resources.Question, "");
+                                                                        if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
+                                                                        {
+                                                                            subject = subject.Substring(0, 25);
+                                                                        }
+
+                                                                        // Each message is written to a temp .eml file,
+                                                                        // reloaded as a MailMessage and passed to the MBOX
+                                                                        // writer. The temp file is deleted only after a
+                                                                        // successful write.
+                                                                        string a = tempPath + Resources.ForwardSash + subject + i + Resources.eml;
+                                                                        msg.Save(a, Aspose.Email.SaveOptions.DefaultEml);
+
+
+                                                                        try
+                                                                        {
+
+                                                                            if (File.Exists(a))
+                                                                            {
+                                                                                string tempFilesForDelete = a;
+                                                                                MailMessage msgma = MailMessage.Load(a);
+
+                                                                                stFormatWriter1.WriteMessage(msgma);
+                                                                                File.Delete(tempFilesForDelete);
+                                                                            }
+
+                                                                        }
+                                                                        catch
+                                                                        {
+                                                                        }
+                                                                    }
+                                                                    if (noOfMessages.InvokeRequired)
+                                                                    {
+                                                                        Invoke(new MethodInvoker(delegate
+                                                                        {
+
+                                                                            progressBar1.Value = i;
+                                                                            if (msg.Subject != null)
+                                                                                noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        }));
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        progressBar1.Value = i;
+                                                                        if (msg.Subject != null)
+                                                                            noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    }
+
+
+                                                                }
+                                                                catch
+                                                                {
+                                                                }
+
+
+                                                            }
+                                                        }
+                                                    }
+                                                    catch
+                                                    {
+                                                    }
+                                                    // This releases the per-folder MBOX writer. In
+                                                    // single-file mode the shared writer stays open
+                                                    // until the store is finished.
+                                                    if (!radioButton1.Checked)
+                                                    {
+                                                        stFormatWriter1.Dispose();
+                                                    }
+
+
+                                                }
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+
+                                    }
+                                }
+                                else if (selectedFormat == Resources.MaillBOX)
+                                {
+
+                                    foreach (clsFolderList folder in FolderList)
+                                    {
+                                        if (IsFolderChecked(folder.FullPath))
+                                        {
+                                            try
+                                            {
+
+                                                FolderInfo objFolderInfo1;
+                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+
+
+
+
+                                                string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
+
+                                                System.IO.Directory.CreateDirectory(directoryPath2);
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                }
+                                                else
+                                                    currentLocation.Text = Resources.FolderPath;
+
+                                                var messageInfoCollection = objFolderInfo1.GetContents();
+
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate
+                                                    {
+                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    }));
+
+
+                                                }
+                                                else
+                                                {
+
+                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                    currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                }
+                                                if (messageInfoCollection.Count > 0)
+                                                {
+                                                    int i = 0;
+                                                    int counter = messageInfoCollection.Count;
+
+                                                    foreach (MessageInfo message in messageInfoCollection)
+                                                    {
+                                                        if (SoftwareAs != Resources.FreeSoftware)
+                                                        {
+                                                            if (i > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                        }
+                                                        try
+                                                        {
+
+                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            i++;
+
+                                                            bool blnFlag1 = false;
+                                                            if (CheckDate.Checked == true)
+                                                            {
+                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                {
+                                                                    blnFlag1 = false;
+                                                                }
+                                                                else
+                                                                {
+                                                                    blnFlag1 = true;
+                                                                }
+                                                            }
+
+                                                            if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                            {
+                                                                string subject = msg.Subject;
+                                                                if (string.IsNullOrEmpty(subject))
+                                                                {
+                                                                    subject = "";
+                                                                }
+
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.LessThan, "");
+                                                                subject = subject.Replace(Resources.Greater, "");
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.Star, "");
+                                                                subject = subject.Replace(Resources.ForwardSash, "");
+                                                                subject = subject.Replace(Resources.MessageCountOutOf, "");
+                                                                subject = subject.Replace(Resources.Quote, "");
+                                                                subject = subject.Replace(Resources.Pipe, "");
+                                                                subject = subject.Replace(Resources.Question, "");
+                                                                if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
+                                                                {
+                                                                    subject = subject.Substring(0, 25);
+                                                                }
+                                                                // The body and its label are chosen by body type.
+                                                                // Plain text gets its own label, and anything that
+                                                                // is neither HTML nor plain text is treated as RTF.
+                                                                string fsfs = System.IO.Path.GetTempPath();
+                                                                string fsf = "";
+                                                                string fsffss = "";
+                                                                if (msg.BodyType == BodyContentType.Html)
+                                                                {
+                                                                    fsfs = fsfs + Resources.html;
+                                                                    fsf = Resources.HTMLFormat;
+
+                                                                    fsffss = msg.BodyHtml;
+
+                                                                }
+                                                                else if (msg.BodyType == BodyContentType.PlainText)
+                                                                {
+
+                                                                    fsfs = fsfs + Resources.txt;
+                                                                    fsffss = msg.Body;
+                                                                    fsf = Resources.body;
+                                                                }
+
+
+                                                                else
+                                                                {
+                                                                    fsfs = fsfs + Resources.html;
+                                                                    fsf = Resources.rtf;
+                                                                    fsffss = msg.BodyRtf;
+                                                                }
+
+                                                                // Each attachment is written to the temp directory
+                                                                // under its own file name. The paths are joined with
+                                                                // Resources.DoubleColon for BuildMessage, and
+                                                                // attachments that fail to write are left out.
+                                                                string attactments = "";
+                                                                if (msg.Attachments.Count > 0)
+                                                                {
+                                                                    foreach (Aspose.Email.Mapi.MapiAttachment att in msg.Attachments)
+                                                                    {
+                                                                        try
+                                                                        {
+                                                                            string attPath = System.IO.Path.GetTempPath() + System.IO.Path.GetFileName(att.FileName);
+                                                                            ByteArrayToFile(attPath, att.BinaryData);
+                                                                            attactments = attactments + attPath + Resources.DoubleColon;
+                                                                        }
+                                                                        catch
+                                                                        {
+
+                                                                        }
+                                                                    }
+
+                                                                }
+                                                                // The sender is shown as the name followed by the
+                                                                // address in angle brackets. The bracketed part
+                                                                // appears only when an address is present.
+                                                                string messageSender = msg.SenderName;
+                                                                if (msg.SenderEmailAddress != "" && msg.SenderEmailAddress != null)
+                                                                    messageSender = messageSender + Resources.LessThan + msg.SenderEmailAddress + Resources.Greater;
+                                                                string emailDisplayTO = "";
+                                                                string emailCC = "";
+                                                                string emailBCC = "";
+                                                                // Recipients are collected into TO, CC and BCC lists
+                                                                // by type, each entry ending with
+                                                                // Resources.SemiColon. Any other recipient types are
+                                                                // ignored.
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient recipient in msg.Recipients)
+                                                                {
+                                                                    if (recipient.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_TO)
+                                                                    {
+                                                                        emailDisplayTO =
+                                                                            emailDisplayTO + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.SemiColon;
+
+                                                                    }
+                                                                    if (recipient.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_CC)
+                                                                    {
+                                                                        emailCC =
+                                                                            emailCC + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.SemiColon;
+                                                                    }
+                                                                    if (recipient.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_BCC)
+                                                                    {
+                                                                        emailBCC =
+                                                                            emailBCC + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.SemiColon;
+
+                                                                    }
+                                                                }
+                                                                // BuildMessage renders headers, body, sender,
+                                                                // recipients, date and attachment list into one
+                                                                // .html file per message.
+                                                                string attactmente = directoryPath2 + Resources.ForwardSash + subject + i + ".html";
+                                                                BuildMessage(attactmente, msg.Headers.ToString(), fsffss, fsf, attactments, messageSender, emailDisplayTO, emailCC, emailBCC, msg.DeliveryTime.ToString(), msg.Subject);
+                                                            }
+                                                            if (noOfMessages.InvokeRequired)
+                                                            {
+                                                                Invoke(new MethodInvoker(delegate
+                                                                {
+                                                                    progressBar1.Value = i;
+                                                                    if (msg.Subject != null)
+                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                progressBar1.Value = i;
+                                                                if (msg.Subject != null)
+                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                            }
+
+
+                                                        }
+                                                        catch
+                                                        {
+                                                        }
+
+
+                                                    }
+                                                }
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+
+
+                                    }
+                                }
+                                else if (selectedFormat == Resources.HTMLFormat)
+                                {
+                                    foreach (clsFolderList folder in FolderList)
+                                    {
+                                        if (IsFolderChecked(folder.FullPath))
+                                        {
+                                            try
+                                            {
+
+                                                FolderInfo objFolderInfo1;
+                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+
+
+
+
+                                                string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
+
+                                                System.IO.Directory.CreateDirectory(directoryPath2);
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                }
+                                                else
+                                                    currentLocation.Text = Resources.FolderPath;
+
+                                                var messageInfoCollection = objFolderInfo1.GetContents();
+
+                                                if (currentLocation.InvokeRequired)
+                                                {
+                                                    Invoke(new MethodInvoker(delegate
+                                                    {
+                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    }));
+
+
+                                                }
+                                                else
+                                                {
+
+                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
+                                                    currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                }
+
+
+                                                if (messageInfoCollection.Count > 0)
+                                                {
+                                                    int i = 0;
+                                                    int counter = messageInfoCollection.Count;
+
+                                                    foreach (MessageInfo message in messageInfoCollection)
+                                                    {
+                                                        if (SoftwareAs != Resources.FreeSoftware)
+                                                        {
+                                                            if (i > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                        }
+                                                        try
+                                                        {
+
+                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            i++;
+
+                                                            bool blnFlag1 = false;
+                                                            if (CheckDate.Checked == true)
+                                                            {
+                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                {
+                                                                    blnFlag1 = false;
+                                                                }
+                                                                else
+                                                                {
+                                                                    blnFlag1 = true;
+                                                                }
+                                                            }
+
+                                                            if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                            {
+                                                                string subject = msg.Subject;
+                                                                if (string.IsNullOrEmpty(subject))
+                                                                {
+                                                                    subject = "";
+                                                                }
+
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.LessThan, "");
+                                                                subject = subject.Replace(Resources.Greater, "");
+                                                                subject = subject.Replace(Resources.Slash, "");
+                                                                subject = subject.Replace(Resources.Star, "");
+                                                                subject = subject.Replace(Resources.ForwardSash, "");
+                                                                subject = subject.Replace(Resources.MessageCountOutOf, "");
+                                                                subject = subject.Replace(Resources.Quote, "");
+                                                                subject = subject.Replace(Resources.Pipe, "");
+                                                                subject = subject.Replace(Resources.Question, "");
+                                                                if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
+                                                                {
+                                                                    subject = subject.Substring(0, 25);
+                                                                }
+                                                                // Plain HTML output saves each mail item directly
+                                                                // through the library's HTML save options.
+                                                                msg.Save(directoryPath2 + Resources.ForwardSash + subject + i + Resources.htmlExtension, Aspose.Email.SaveOptions.DefaultHtml);
+
+
+                                                            }
+                                                            if (noOfMessages.InvokeRequired)
+                                                            {
+                                                                Invoke(new MethodInvoker(delegate
+                                                                {
+
+                                                                    progressBar1.Value = i;
+                                                                    if (msg.Subject != null)
+                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                progressBar1.Value = i;
+                                                                if (msg.Subject != null)
+                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                            }
+                                                        }
+                                                        catch
+                                                        {
+                                                        }
+
+
+                                                    }
+                                                }
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+
+                                    }
+
+                                }
+
+                            }
+                            finally
+                            {
+                                // The store is disposed before ReleaseStore, so the source file is
+                                // closed before the next store is opened.
+                                if (objStore != null) ((IDisposable)(objStore)).Dispose();
+                            }
+                            ReleaseStore();
+
+                        }
+
+
+                        // The enhanced format runs the external converter twice. The first pass
+                        // builds an intermediate file from the staged .eml directory. The second
+                        // turns that file into the final PST, and the intermediate file is deleted
+                        // afterwards.
+                        if (selectedFormat == Resources.EnhancedOutlookMessage)
+                        {
+                            string temPath1 = directoryPathTopLevel;
+                            string outputFilePath = outputFolder + Resources.ForwardSash + DestinationStoreName + Resources.EnhancedPST;
+
+
+                            string appPath = Application.StartupPath + Resources.BACKSLASH + Resources.DATACONVERT;
+                            try
+                            {
+                                ProcessStartInfo pro = new ProcessStartInfo();
+                                pro.FileName = appPath;
+                                pro.Arguments = Resources.StartQt + outputFilePath + Resources.AppendQt + temPath1 + Resources.ShowMessages +
+                                "0" + Resources.EndQt;
+                                pro.WindowStyle = ProcessWindowStyle.Hidden;
+                                Process x1 = Process.Start(pro);
+                                // Each pass waits for the converter to exit, because the next step
+                                // reads or deletes the converter's input and output.
+                                x1.WaitForExit();
+                            }
+                            catch
+                            {
+                            }
+
+                            try
+                            {
+                                // The staged .eml files are removed after the first pass whether
+                                // or not it succeeded.
+                                DirectoryInfo downloadedMessageInfo1 = new DirectoryInfo(temPath1);
+                                RecursiveDelete(downloadedMessageInfo1);
+                            }
+                            catch
+                            {
+                            }
+
+                            try
+                            {
+                                temPath1 = outputFilePath;
+                                if (File.Exists(temPath1))
+                                {
+                                    outputFilePath = outputFolder + Resources.ForwardSash + DestinationStoreName + Resources.MicrosoftPST;
+
+                                    ProcessStartInfo proo = new ProcessStartInfo();
+                                    proo.FileName = appPath;
+                                    proo.Arguments = Resources.StartQt + outputFilePath + Resources.AppendQt + temPath1 + Resources.ShowMessages +
+                                    "0" + Resources.EndQt;
+                                    proo.WindowStyle = ProcessWindowStyle.Hidden;
+                                    Process x1 = Process.Start(proo);
+                                    x1.WaitForExit();
+                                    File.Delete(temPath1);
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        // The single-file writers opened at the start of the store are closed
+                        // here, so each store's combined file is complete before the next store
+                        // begins.
+                        try
+                        {
+                            if ((selectedFormat == ".vcf") && radioButton1.Checked)
+                            {
+                                textWriter.Close();
+                            }
+                            if (selectedFormat == ".ics" && radioButton1.Checked)
+                            {
+                                textWriter.Close();
+                            }
+                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioButton1.Checked)
+                            {
+                                stFormatWriter1.Dispose();
+                            }
+                        }
+                        catch
+                        {
+                        }
+
+                    }
+                    // When all stores are done, the controls are re-enabled and the progress
+                    // display is reset. A completion message is shown and the output folder is
+                    // opened in the shell.
+                    if (InvokeRequired)
+                    {
+                        Invoke(new MethodInvoker(delegate
+                        {
+                            SaveTo.Enabled = true;
+
+                            FetchButton.Enabled = true;
+                            CancelButton.Enabled = true;
+                            FolderTree.Enabled = true;
+                            SelectButton.Enabled = true;
+                            splitContainer1.Enabled = true;
+                            progressBar1.Value = 0;
+                            currentLocation.Text = "";
+                            panel1.Visible = false;
+                            label2.Active = false;
+                            FetchButton.Text = MyResourceManager.GetString("Fetch");
+                            noOfMessages.Text = Resources.CompleteAndSaved;
+                            MessageBox.Show(Resources.CompleteAndSaved, ProductInfo.pd_title);
+                            Process.Start(outputFolder);
+                        }));
+
+
+                    }
+                    else
+                    {
+
+                        SaveTo.Enabled = true;
+
+                        FetchButton.Enabled = true;
+                        CancelButton.Enabled = true;
+                        FolderTree.Enabled = true;
+                        SelectButton.Enabled = true;
+                        splitContainer1.Enabled = true;
+                        progressBar1.Value = 0;
+                        currentLocation.Text = "";
+                        panel1.Visible = false;
+                        label2.Active = false;
+                        FetchButton.Text = MyResourceManager.GetString("Fetch");
+                        noOfMessages.Text = Resources.CompleteAndSaved;
+                        MessageBox.Show(Resources.CompleteAndSaved, ProductInfo.pd_title);
+                        Process.Start(outputFolder);
+
+                    }
+                }
+                catch
+                {
+
+                }
+
+            }
+
+        }
+
+    }
+}

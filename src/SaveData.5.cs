@@ -1,0 +1,310 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace AlbeZo
+{
+	public partial class SaveData : Form
+	{
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public static string ConvertHtmlToText(string source)
+		{
+			// Line breaks are flattened first because the later ".*" patterns do not match across
+			// newlines. Without this, head, script and style blocks that span lines would survive.
+			string result = source.Replace("\r\n", " ").Replace("\n", " ").Replace("\r", "");
+			result = Regex.Replace(result, " ( )+", " ");
+			// Variants such as "< HEAD lang=x>" are rewritten to a bare <head> so the removal
+			// pattern two lines down can find them.
+			result = Regex.Replace(result, "<( )*head([^>])*>", "<head>", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<( )*(/)( )*head( )*>)", "</head>", RegexOptions.IgnoreCase);
+			// Greedy match: everything from the first <head> to the last </head> is dropped in one
+			// pass. The same holds for the script and style removals below.
+			result = Regex.Replace(result, "(<head>).*(</head>)", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<( )*(/)( )*script( )*>)", "</script>", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<( )*(/)( )*style( )*>)", "</style>", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, ">( )+", "> ", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "( )+<", " <", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&nbsp;", "\u00a0", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&ldquo;", '\u201c'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frac14;", '\u00bc'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frac12;", '\u00bd'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&apos;", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frac34;", '\u00be'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&copy;", '\u00a9'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&reg;", '\u00ae'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&times;", '\u00d7'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&divide;", '\u00f7'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&gt;", '>'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, '\u00ae'.ToString(), '\u00ae'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, '\u00d7'.ToString(), '\u00d7'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&lt;", '<'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&rsquo;", '’'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&#39;", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&lsquo;", '‘'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&trade;", '™'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&quot;", '"'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&raquo;", '»'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frasl;", '/'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&laquo;", '«'.ToString(), RegexOptions.IgnoreCase);
+			string text = '¥'.ToString();
+			string text2 = '&'.ToString();
+			// Each pass replaces the current run of '¥' with "1" and the current run of '&'
+			// followed by '€' characters, then lengthens both runs by one. The string length can
+			// change inside the loop, so the bound is reread every pass.
+			for (int i = 0; i < result.Length; i++)
+			{
+				result = result.Replace(text, "1");
+				result = result.Replace(text2, ";");
+				text += '¥'.ToString();
+				text2 += '€'.ToString();
+			}
+			return result;
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string RemoveSpecialCharacters(string str)
+        {
+            // Keeps only ASCII letters, digits, underscore and dot. An input made only of other
+            // characters yields an empty string.
+            return Regex.Replace(str, "[^a-zA-Z0-9_.]+", "", RegexOptions.Compiled);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		private string DecodeBase64(string encodedText)
+		{
+			// Throws FormatException if the input is not valid Base64.
+			byte[] bytes = Convert.FromBase64String(encodedText);
+			return Encoding.UTF8.GetString(bytes);
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		private static string GetFirstItemText(object selectedItem)
+		{
+			// A null item yields an empty string. Any other item must be an object[] with at least
+			// one element.
+			if (selectedItem == null)
+			{
+				return string.Empty;
+			}
+			selectedItem.GetType();
+			return ((object[])selectedItem)[0].ToString();
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public TreeNode GetNodeFromPath(TreeNodeCollection nodes, string path)
+		{
+			TreeNode result = null;
+			// Depth-first search. It returns the first node whose FullPath equals path, or null if
+			// none does. FullPath is built with the TreeView's PathSeparator, so path must use the
+			// same separator.
+			foreach (TreeNode treeNode in nodes)
+			{
+				if (treeNode.FullPath == path)
+				{
+					result = treeNode;
+					break;
+				}
+				if (treeNode.Nodes.Count > 0)
+				{
+					result = this.GetNodeFromPath(treeNode.Nodes, path);
+				}
+				if (result != null)
+				{
+					break;
+				}
+			}
+			return result;
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnBrowseClick(object sender, EventArgs e)
+		{
+			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+			DialogResult dialogResult = folderBrowserDialog.ShowDialog();
+			if (dialogResult == DialogResult.OK)
+			{
+				this.outputFolder = folderBrowserDialog.SelectedPath;
+				// The new subfolder is named from the current time in the current culture's
+				// format. Slashes, colons and backslashes are removed and spaces become
+				// underscores, so the name is a legal folder name.
+				string text = DateTime.Now.ToString();
+				text = text.Replace("/", "");
+				text = text.Replace(":", "");
+				text = text.Replace("\\", "");
+				text = text.Replace(" ", "_");
+				text = text.Replace(" ", "_");
+				// The path ends with a separator, and callers append "\\" again.
+				// Directory.CreateDirectory does nothing if the folder already exists.
+				this.outputFolder = this.outputFolder + "\\" + text + "\\";
+				Directory.CreateDirectory(this.outputFolder);
+				this.destinationTextBox.Text = this.outputFolder;
+			}
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public string getPSTPath(string SelectedFolder)
+		{
+			if (numberFilesCheckBox.Checked)
+			{
+				storeFileName = DestinationStoreName;
+				storeFileName = storeFileName.Replace("NewPST_", "");
+				storeFileName = storeFileName.Replace("FromSubFolder_", "");
+				// With numbering on, the prefixes are stripped and a counter is appended. For
+				// example, "NewPST_Inbox" with fileCounter 3 becomes "Inbox_3.pst", giving
+				// "Inbox_3.pst.mbox" on line 149, and the counter moves to 4.
+				storeFileName = storeFileName + "_" + fileCounter.ToString() + ".pst";
+				fileCounter++;
+			}
+			else
+			{
+				storeFileName = DestinationStoreName;
+			}
+			string text = outputFolder + "\\" + storeFileName + ".mbox";
+			// If the file already exists, a timestamp with separators and spaces removed is
+			// appended so nothing is overwritten. The text depends on the current culture's date
+			// format.
+			if (File.Exists(text))
+			{
+				string text2 = DateTime.Now.ToString();
+				text2 = text2.Replace(":", "");
+				text2 = text2.Replace("\\", "");
+				text2 = text2.Replace(" ", "");
+				text2 = text2.Replace("/", "");
+				text = outputFolder + "\\" + storeFileName + text2 + ".mbox";
+			}
+			// pstFullPath keeps the last path handed out, so each call replaces it.
+			pstFullPath = text;
+			return text;
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnExitConfirmClick(object sender, EventArgs e)
+		{
+			DialogResult dialogResult = MessageBox.Show("If you cancel now then unwanted file will be created in your selected folder.\r\n To avoid this click on 'Yes' and Cancel the operation", ProductInfo.pd_title, MessageBoxButtons.YesNo);
+			if (dialogResult == DialogResult.Yes)
+			{
+				// The flag is set before the worker thread is touched and before the form closes.
+				// Any error while suspending is swallowed so the close still happens.
+				cancelRequested = 1;
+				try
+				{
+					if (this.I9WbkiBtet.ThreadState.ToString() == ThreadState.Running.ToString() && this.I9WbkiBtet != null)
+					{
+						this.I9WbkiBtet.Suspend();
+						this.workerThreadStart = null;
+					}
+				}
+				catch
+				{
+				}
+				base.Close();
+			}
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		private void StopWorkerOnFormClosing(object sender, FormClosingEventArgs e)
+		{
+			try
+			{
+				if (this.I9WbkiBtet.ThreadState.ToString() == ThreadState.Running.ToString() && this.I9WbkiBtet != null)
+				{
+					this.I9WbkiBtet.Suspend();
+					this.workerThreadStart = null;
+				}
+			}
+			catch
+			{
+			}
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		private int GetProductVersionCode(string from, string filename)
+		{
+			int result = 0;
+			// Branches are tested in order and the first match wins. Because the MSG test on line
+			// 237 also matches any filename containing ".msg", that filename gets 2 unless an
+			// earlier "from" value matched.
+			if (from == this.ProductName)
+			{
+				result = 0;
+			}
+			else if (from == "IMAP" || from == "Gmailc#")
+			{
+				result = 3;
+			}
+			else if (from == "PST" || from == ".msg")
+			{
+				result = 10;
+			}
+			else if (from == "MBOX")
+			{
+				result = 9;
+			}
+			else if (from == "EML")
+			{
+				result = 7;
+			}
+			else if (from == "HTML")
+			{
+				result = 5;
+			}
+			else if (from == "EMLX")
+			{
+				result = 10;
+			}
+			else if (from == ".msg(ASCII)")
+			{
+				result = 4;
+			}
+			else if (from == "MS MSG(2005 ,2003,2002)" || filename.Contains(".msg") || filename.Contains(".MSG"))
+			{
+				result = 2;
+			}
+			else if (from == "MS MSG(2007 ,2010 ,2013,2016)" || filename.Contains(".msg") || filename.Contains(".MSG"))
+			{
+				result = 1;
+			}
+			else if (from == "Lotus Notes (NSF)" || filename.Contains(".nsf") || filename.Contains(".NSF"))
+			{
+				result = 8;
+			}
+			else if (from == "OLM(Mac Outlook)" || filename.Contains(".olm") || filename.Contains(".OLM"))
+			{
+				result = 6;
+			}
+			else if (from == "DataFile")
+			{
+				result = 10;
+			}
+			else if (from == "CSV files From Lotus Notes" || from == "Outlook CSV" || from == "CSV" || filename.Contains(".csv") || filename.Contains(".CSV"))
+			{
+				result = 9;
+			}
+			else if (from == "vCard")
+			{
+				result = 10;
+			}
+			else if (from == "Exchange Server")
+			{
+				result = 10;
+			}
+			else if (from == "Microsoft Office365")
+			{
+				result = 10;
+			}
+			else
+			{
+				result = 10;
+			}
+			return result;
+		}
+	}
+}

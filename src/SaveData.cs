@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.IO;
+using Aspose.Email.Storage.Pst;
+using System.Threading;
+using Paravit;
+using MRG.Controls.UI;
+using Microsoft.Exchange.WebServices.Data;
+using Aspose.Email.Mapi;
+using System.Management;
+
+namespace AlbeZo
+{
+  public partial class SaveData : Form
+  {
+    /// <summary>
+    /// This is the designer's container for non-control components. It can stay null, which is why
+    /// Dispose checks it before use. Only what was added to it is released through
+    /// components.Dispose(). Every other disposable field here, such as the storage and writer
+    /// fields, is outside it.
+    /// </summary>
+    private System.ComponentModel.IContainer components;
+    private System.Windows.Forms.TextBox destinationTextBox;
+    private System.Windows.Forms.GroupBox SelectionGroup;
+    private System.Windows.Forms.GroupBox destinationGroup;
+    private System.Windows.Forms.LinkLabel browseLink;
+    private System.Windows.Forms.Button startButton;
+    private System.Windows.Forms.Button ExportButton;
+    private System.Windows.Forms.Button closeButton;
+    private System.Windows.Forms.ProgressBar ExportProgress;
+    private System.Windows.Forms.Label StatusLabel;
+    private System.Windows.Forms.FolderBrowserDialog folderBrowser;
+    private System.Windows.Forms.LinkLabel CurrentFolderLink;
+    private System.Windows.Forms.TreeView sourceTreeView;
+    private System.Windows.Forms.StatusStrip statusStrip;
+    private System.Windows.Forms.Panel optionsPanel;
+    private System.Windows.Forms.ImageList folderIcons;
+    private System.Windows.Forms.RadioButton radioFilterAll;
+    private System.Windows.Forms.RadioButton radioFilterSelected;
+    private System.Windows.Forms.RadioButton radioFilterDate;
+    private System.Windows.Forms.RadioButton radioFilterRange;
+    private System.Windows.Forms.RadioButton radioFilterNone;
+    private System.Windows.Forms.RadioButton radioFilterOthers;
+    private System.Windows.Forms.LinkLabel clearLink;
+    private System.Windows.Forms.RadioButton radioDateRangeAll;
+    private System.Windows.Forms.RadioButton radioDateRangeCustom;
+    private System.Windows.Forms.CheckBox numberFilesCheckBox;
+    private System.Windows.Forms.Label filterLabel;
+    private System.Windows.Forms.GroupBox OptionsGroup;
+    private System.Windows.Forms.Label dateToLabel;
+    private System.Windows.Forms.ComboBox MaxItemsBox;
+    private System.Windows.Forms.GroupBox FormatGroup;
+    private System.Windows.Forms.DateTimePicker startDatePicker;
+    private System.Windows.Forms.Label startDateLabel;
+    private System.Windows.Forms.Label endDateLabel;
+    private System.Windows.Forms.DateTimePicker endDatePicker;
+    private System.Windows.Forms.CheckBox useDateFilterCheck;
+    private System.Windows.Forms.GroupBox formatGroup;
+    private System.Windows.Forms.RadioButton radioFormatDefault;
+    private System.Windows.Forms.Panel ProgressPanel;
+    private MRG.Controls.UI.LoadingCircle LoadingSpinner;
+    private System.Windows.Forms.Label loadingLabel;
+    private System.Windows.Forms.RadioButton radioSelectedOnly;
+    private Paravit.FastObjectListView ExportOptionsList;
+    private Paravit.OLVColumn nameColumn;
+    private Paravit.OLVColumn sizeColumn;
+    private System.Windows.Forms.CheckBox optionCheckBox;
+    private string selectedOption;
+    private string outputFolder;
+    private Mime currentMime;
+    private System.Threading.Thread workerThread;
+    private System.Threading.ThreadStart workerThreadStart;
+    private Aspose.Email.Storage.Pst.PersonalStorage sourceStorage;
+    private Aspose.Email.Storage.Pst.PersonalStorage personalStorage;
+    private Aspose.Email.Storage.Pst.FolderInfo currentFolder;
+    private string exportStatus;
+    private int fileCounter;
+    private string storeFileName;
+    private string pstFullPath;
+    private int cancelRequested;
+    private int errorCount;
+    private string logText;
+    private System.IO.StreamWriter logWriter;
+    private bool isDragging;
+    private System.Drawing.Point lastMouseLocation;
+    private System.Drawing.Point dragOffset;
+    private System.Collections.Generic.List<System.Windows.Forms.TreeNode> allNodes;
+    private System.Collections.Generic.List<ExportDataOption> exportOptions;
+    private System.Windows.Forms.TreeView folderTree;
+    private string sourceStoreName;
+    private string destinationStoreName;
+    private string mboxFilePath;
+    private System.Collections.Generic.List<clsFolderList> folderList;
+    private Product licenseProduct;
+    private System.Collections.Generic.List<sourceFileList> sourceFiles;
+    private string lastErrorMessage;
+
+    /// <summary>
+    /// Clean up any resources being used.
+    /// </summary>
+    /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+    protected override void Dispose(bool disposing) {
+      // Managed objects are touched only on an explicit Dispose call (disposing is true). On the
+      // finalizer path they may already have been finalized, so the container is skipped. The null
+      // check covers a form whose designer never created the container.
+      if (disposing && (components != null)) {
+        components.Dispose();
+      }
+      // This runs last and on both paths, whether or not components exists. The base Form then
+      // releases its window handle and its child controls after the components container is gone.
+      base.Dispose(disposing);
+    }
+  }
+}
