@@ -635,6 +635,7 @@ namespace AlbeZo
         {
             public int textFileSize1;
             public SaveData Owner;
+            public SaveData Form { get { return Owner; } }
 
             /// <summary>
             /// Disables every control that could change the selection while the conversion runs.
@@ -683,6 +684,7 @@ namespace AlbeZo
         {
             public int Index;
             public int counter;
+            public int i { get { return Index; } }
         }
 
         private sealed partial class MessageTextUpdater

@@ -303,7 +303,7 @@ namespace AlbeZo
             this.folderTree.SelectedImageIndex = 0;
             this.folderTree.Size = new System.Drawing.Size(198, 558);
             this.folderTree.TabIndex = 20;
-            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderTreeAfterCheck);
+            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
             // 
             // folderIcons
             // 
@@ -386,6 +386,7 @@ namespace AlbeZo
             this.MaxItemsBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.MaxItemsBox.FormattingEnabled = true;
             this.MaxItemsBox.Items.AddRange(new object[] {
+            "2048",
             "24:00",
             "23:00",
             "22:00",

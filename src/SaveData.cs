@@ -66,7 +66,7 @@ namespace AlbeZo
     private Paravit.FastObjectListView ExportOptionsList;
     private Paravit.OLVColumn nameColumn;
     private Paravit.OLVColumn sizeColumn;
-    private System.Windows.Forms.CheckBox optionCheckBox;
+    private System.Windows.Forms.CheckBox saveAsEmlCheckBox;
     private string selectedOption;
     private string outputFolder;
     private Mime currentMime;
