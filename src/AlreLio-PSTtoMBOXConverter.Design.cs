@@ -69,7 +69,6 @@ namespace AlbeZo {
             // 
             this.mainSplit.Dock = System.Windows.Forms.DockStyle.Fill;
             this.mainSplit.Orientation = System.Windows.Forms.Orientation.Horizontal;
-            this.mainSplit.SplitterDistance = 200;
             this.mainSplit.Panel1.Controls.Add(this.messageListView);
             this.mainSplit.Panel2.Controls.Add(this.previewBrowser);
             this.mainSplit.Panel2.Controls.Add(this.headerPanel);
@@ -124,6 +123,7 @@ namespace AlbeZo {
             this.Controls.Add(this.mainSplit);
             this.Controls.Add(this.folderTreeView);
             this.Controls.Add(this.toolStrip);
+            this.mainSplit.SplitterDistance = 230;
             this.Name = "Form1";
             this.mainSplit.Panel1.ResumeLayout(false);
             this.mainSplit.Panel2.ResumeLayout(false);

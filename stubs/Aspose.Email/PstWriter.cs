@@ -1,6 +1,6 @@
 // Stand-in for Aspose.Email's PST writer (a paid library, not served; no served package writes
 // PST files). It does NOT write a PST: it writes the store name, the folder tree and each added
-// message (headers and body) into the output file as plain readable text, as they are added.
+// message (headers and body) into the output file as plain readable text, each flushed as it is added.
 using System;
 using System.IO;
 using System.Linq;
@@ -33,7 +33,7 @@ namespace Aspose.Email.Storage.Pst
 
         static PersonalStorage OpenForWriting(string path, bool append)
         {
-            var s = new PersonalStorage { output = new StreamWriter(path, append, new UTF8Encoding(false)) };
+            var s = new PersonalStorage { output = new StreamWriter(path, append, new UTF8Encoding(false)) { AutoFlush = true } };
             s.RootFolder = new FolderInfo { DisplayName = "", Storage = s };
             if (!append)
                 s.Write("# Plain-text stand-in for a PST file, not a PST: the store name, the folder tree and\n" +

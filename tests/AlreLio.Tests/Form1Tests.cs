@@ -92,9 +92,18 @@ namespace AlreLio.Tests
                 Ui.SelectFolder(form, "Top of Personal Folders/Inbox");
                 AlbeZo.SaveData convert = null;
                 AlbeZo.RightExportItems export = null;
-                Ui.OnDialog<AlbeZo.SaveData>(d => convert = d);
+                Ui.OnDialog<AlbeZo.SaveData>(d =>
+                {
+                    convert = d;
+                    Assert.Equal(11, Ui.Get<ImageList>(d, "folderIcons").Images.Count);
+                    Assert.Equal(16, d.Icon.Width);
+                });
                 Ui.Get<ToolStripButton>(form, "convertButton").PerformClick();
-                Ui.OnDialog<AlbeZo.RightExportItems>(d => export = d);
+                Ui.OnDialog<AlbeZo.RightExportItems>(d =>
+                {
+                    export = d;
+                    Assert.Equal(16, d.Icon.Width);
+                });
                 Ui.Get<ToolStripButton>(form, "exportButton").PerformClick();
                 Assert.Equal(Ui.SamplePst, convert.sourceFileListData.Single().FilePath);
                 Assert.Equal(3, export.tempMessageList.Count);

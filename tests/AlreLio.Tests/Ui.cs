@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace AlreLio.Tests
 {
@@ -22,14 +23,20 @@ namespace AlreLio.Tests
         static readonly HashSet<Form> seen = new HashSet<Form>();
         public static readonly List<string> Messages = new List<string>();
         public static DialogResult Answer = DialogResult.OK;
+        static Exception dialogError;
 
         static Ui()
         {
             Thread thread = new Thread(() =>
             {
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => AnswerOpenWindows();
-                timer.Start();
+                // Two timers: a dialog's action may open message boxes, and a timer does not tick
+                // again while its own tick runs.
+                System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 50 };
+                boxes.Tick += (s, e) => AnswerOpenWindows(true);
+                boxes.Start();
+                System.Windows.Forms.Timer windows = new System.Windows.Forms.Timer { Interval = 50 };
+                windows.Tick += (s, e) => AnswerOpenWindows(false);
+                windows.Start();
                 foreach (Action action in work.GetConsumingEnumerable()) action();
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -50,7 +57,11 @@ namespace AlreLio.Tests
             {
                 Messages.Clear();
                 Answer = DialogResult.OK;
-                try { body(); } catch (Exception e) { error = e; } finally { dialogs.Clear(); done.Set(); }
+                dialogError = null;
+                try { body(); } catch (Exception e) { error = e; }
+                error = error ?? dialogError;
+                dialogs.Clear();
+                done.Set();
             });
             done.WaitOne();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
@@ -61,12 +72,12 @@ namespace AlreLio.Tests
             dialogs.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => action((T)f)));
         }
 
-        static void AnswerOpenWindows()
+        static void AnswerOpenWindows(bool messageBoxes)
         {
             foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
             {
-                if (!form.Visible || !seen.Add(form)) continue;
-                if (form.GetType().Name == "MessageBoxForm")
+                if (!form.Visible || (form.GetType().Name == "MessageBoxForm") != messageBoxes || !seen.Add(form)) continue;
+                if (messageBoxes)
                 {
                     Messages.Add((string)Get(form, "msgbox_text"));
                     form.DialogResult = Answer;
@@ -76,7 +87,7 @@ namespace AlreLio.Tests
                 if (index < 0) continue;
                 Action<Form> action = dialogs[index].Value;
                 dialogs.RemoveAt(index);
-                try { action(form); } finally { form.Close(); }
+                try { action(form); } catch (Exception e) { dialogError = e; } finally { form.Close(); }
             }
         }
 
@@ -123,6 +134,18 @@ namespace AlreLio.Tests
             form.OpenSourceFile(SamplePst);
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>Pumps the window's messages until the condition holds.</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
         }
 
         public static TreeNode SelectFolder(AlbeZo.Form1 form, string path)

@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MimeKit;
+using Paravit;
+using Xunit;
+
+namespace AlreLio.Tests
+{
+    public class SaveDataTests
+    {
+        // Opens the Convert dialog from the main window with the sample loaded and runs the
+        // action in it, with an empty output folder chosen.
+        static void InConvertDialog(Action<AlbeZo.SaveData, string> action)
+        {
+            Ui.Run(() =>
+            {
+                var form = Ui.OpenSample();
+                string output = Ui.NewFolder();
+                Ui.OnDialog<AlbeZo.SaveData>(d =>
+                {
+                    Ui.Set(d, "outputFolder", output);
+                    action(d, output);
+                });
+                Ui.Get<ToolStripButton>(form, "convertButton").PerformClick();
+                form.Close();
+            });
+        }
+
+        static int MboxCount(string path)
+        {
+            using (var stream = File.OpenRead(path))
+            {
+                var parser = new MimeParser(stream, MimeFormat.Mbox);
+                int count = 0;
+                while (stream.Length > 0 && !parser.IsEndOfStream) { parser.ParseMessage(); count++; }
+                return count;
+            }
+        }
+
+        static string Folder(string output, string path)
+        {
+            return Path.Combine(output, "NewPST_sample", "Top of Personal Folders", path);
+        }
+
+        [Fact]
+        public void DialogShowsCheckedFoldersAndOneCheckedOption()
+        {
+            InConvertDialog((d, output) =>
+            {
+                TreeView tree = Ui.Get<TreeView>(d, "folderTree");
+                TreeNode root = tree.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal(Ui.SamplePst, root.Text);
+                TreeNode inbox = root.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Inbox");
+                Assert.True(root.Checked && inbox.Checked && inbox.Nodes[0].Checked);
+
+                inbox.Checked = false;
+                Assert.False(inbox.Nodes[0].Checked);
+
+                var options = Ui.Get<ObjectListView>(d, "ExportOptionsList");
+                Assert.Equal(11, options.Items.Count);
+                Assert.Equal("ALL", ((AlbeZo.ExportDataOption)options.CheckedObjects.Cast<object>().Single()).ExportOption);
+                Assert.Equal("Only e-mail", options.Items[1].SubItems[1].Text);
+                options.Items[3].Checked = true;
+                Assert.Equal("IPF.APPOINTMENT", ((AlbeZo.ExportDataOption)options.CheckedObjects.Cast<object>().Single()).ExportOption);
+            });
+        }
+
+        [Fact]
+        public void ConvertsEachMailFolderToMboxWithTheTrialCap()
+        {
+            InConvertDialog((d, output) =>
+            {
+                d.LoadData(null, null);
+                Assert.Equal(3, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
+                Assert.Equal(1, MboxCount(Path.Combine(Folder(output, "Inbox/Projects"), "Projects.mbox")));
+                Assert.Equal(30, MboxCount(Path.Combine(Folder(output, "Bulk"), "Bulk.mbox")));
+                Assert.False(File.Exists(Path.Combine(Folder(output, "Contacts"), "Contacts.mbox")));
+                Assert.Equal("Converting Process done.", Ui.Get<Label>(d, "StatusLabel").Text);
+                Assert.Contains("Converting Process done.", Ui.Messages);
+                Assert.Equal("Convert", Ui.Get<Button>(d, "ExportButton").Text);
+            });
+        }
+
+        [Fact]
+        public void OneMboxPerFileWhenChosen()
+        {
+            InConvertDialog((d, output) =>
+            {
+                Ui.Get<RadioButton>(d, "radioFormatDefault").Checked = true;
+                d.LoadData(null, null);
+                Assert.Equal(3 + 1 + 30, MboxCount(Path.Combine(output, "NewPST_sample", "NewPST_sample.mbox")));
+            });
+        }
+
+        [Fact]
+        public void WritesEmlFilesWhenChecked()
+        {
+            InConvertDialog((d, output) =>
+            {
+                Ui.Get<CheckBox>(d, "saveAsEmlCheckBox").Checked = true;
+                d.LoadData(null, null);
+                string inbox = Path.Combine(output, "Top of Personal Folders", "Inbox");
+                var message = MimeMessage.Load(Path.Combine(inbox, "Quarterly report1.eml"));
+                Assert.Equal("Carol Example", message.Cc.Mailboxes.Single().Name);
+                Assert.Equal("report.txt", message.Attachments.Single().ContentDisposition.FileName);
+                Assert.Equal(3, Directory.GetFiles(inbox, "*.eml").Length);
+                Assert.Equal(30, Directory.GetFiles(Path.Combine(output, "Top of Personal Folders", "Bulk"), "*.eml").Length);
+                Assert.Empty(Directory.GetFiles(Path.Combine(output, "Top of Personal Folders", "Contacts")));
+            });
+        }
+
+        [Fact]
+        public void DateFilterKeepsOnlyItemsInsideTheRange()
+        {
+            InConvertDialog((d, output) =>
+            {
+                Ui.Get<CheckBox>(d, "useDateFilterCheck").Checked = true;
+                Ui.Get<DateTimePicker>(d, "startDatePicker").Value = new DateTime(2024, 3, 1);
+                Ui.Get<DateTimePicker>(d, "endDatePicker").Value = new DateTime(2024, 3, 31);
+                d.LoadData(null, null);
+                Assert.Equal(2, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
+                Assert.Equal(0, MboxCount(Path.Combine(Folder(output, "Bulk"), "Bulk.mbox")));
+            });
+        }
+
+        [Fact]
+        public void CancelClosesOnlyOnYes()
+        {
+            InConvertDialog((d, output) =>
+            {
+                Ui.Answer = DialogResult.No;
+                Ui.Get<Button>(d, "closeButton").PerformClick();
+                Assert.True(d.Visible);
+                Ui.Answer = DialogResult.Yes;
+                Ui.Get<Button>(d, "closeButton").PerformClick();
+                Assert.False(d.Visible);
+            });
+        }
+    }
+}
