@@ -404,6 +404,7 @@ namespace AlbeZo
             this.MaxItemsBox.Name = "cmbMailFormat";
             this.MaxItemsBox.Size = new System.Drawing.Size(60, 21);
             this.MaxItemsBox.TabIndex = 28;
+            this.MaxItemsBox.Leave += new System.EventHandler(this.ValidateItemCount);
             // 
             // dateToLabel
             // 

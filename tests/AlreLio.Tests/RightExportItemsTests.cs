@@ -13,24 +13,9 @@ namespace AlreLio.Tests
     {
         const string Done = "Data has been successfully exported. Please check the destination folder..";
 
-        // Lists a folder of the sample in the main window, opens Export items from it and runs
-        // the action in the dialog, with an empty destination chosen.
         static void InExportDialog(string folder, Action<AlbeZo.RightExportItems, string> action, Action<AlbeZo.Form1> prepare = null)
         {
-            Ui.Run(() =>
-            {
-                var form = Ui.OpenSample();
-                Ui.SelectFolder(form, "Top of Personal Folders/" + folder);
-                prepare?.Invoke(form);
-                string output = Ui.NewFolder();
-                Ui.OnDialog<AlbeZo.RightExportItems>(d =>
-                {
-                    Ui.Set(d, "outputpath", output);
-                    action(d, output);
-                });
-                Ui.Get<ToolStripButton>(form, "exportButton").PerformClick();
-                form.Close();
-            });
+            Ui.InDialog(folder, "exportButton", "outputpath", action, prepare);
         }
 
         static void Export(AlbeZo.RightExportItems d, string radio)

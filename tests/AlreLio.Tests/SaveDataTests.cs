@@ -10,22 +10,9 @@ namespace AlreLio.Tests
 {
     public class SaveDataTests
     {
-        // Opens the Convert dialog from the main window with the sample loaded and runs the
-        // action in it, with an empty output folder chosen.
         static void InConvertDialog(Action<AlbeZo.SaveData, string> action)
         {
-            Ui.Run(() =>
-            {
-                var form = Ui.OpenSample();
-                string output = Ui.NewFolder();
-                Ui.OnDialog<AlbeZo.SaveData>(d =>
-                {
-                    Ui.Set(d, "outputFolder", output);
-                    action(d, output);
-                });
-                Ui.Get<ToolStripButton>(form, "convertButton").PerformClick();
-                form.Close();
-            });
+            Ui.InDialog(null, "convertButton", "outputFolder", action);
         }
 
         static int MboxCount(string path)
@@ -62,8 +49,12 @@ namespace AlreLio.Tests
                 Assert.Equal(11, options.Items.Count);
                 Assert.Equal("ALL", ((AlbeZo.ExportDataOption)options.CheckedObjects.Cast<object>().Single()).ExportOption);
                 Assert.Equal("Only e-mail", options.Items[1].SubItems[1].Text);
+                Assert.False(Ui.Get<CheckBox>(d, "saveAsEmlCheckBox").Enabled);
+                options.Items[1].Checked = true;
+                Assert.True(Ui.Get<CheckBox>(d, "saveAsEmlCheckBox").Enabled);
                 options.Items[3].Checked = true;
                 Assert.Equal("IPF.APPOINTMENT", ((AlbeZo.ExportDataOption)options.CheckedObjects.Cast<object>().Single()).ExportOption);
+                Assert.False(Ui.Get<CheckBox>(d, "saveAsEmlCheckBox").Enabled);
             });
         }
 
@@ -99,6 +90,7 @@ namespace AlreLio.Tests
         {
             InConvertDialog((d, output) =>
             {
+                Ui.Get<ObjectListView>(d, "ExportOptionsList").Items[1].Checked = true;
                 Ui.Get<CheckBox>(d, "saveAsEmlCheckBox").Checked = true;
                 d.LoadData(null, null);
                 string inbox = Path.Combine(output, "Top of Personal Folders", "Inbox");
@@ -122,6 +114,24 @@ namespace AlreLio.Tests
                 d.LoadData(null, null);
                 Assert.Equal(2, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
                 Assert.Equal(0, MboxCount(Path.Combine(Folder(output, "Bulk"), "Bulk.mbox")));
+            });
+        }
+
+        [Fact]
+        public void ItemCountMustBeANumber()
+        {
+            InConvertDialog((d, output) =>
+            {
+                ComboBox count = Ui.Get<ComboBox>(d, "MaxItemsBox");
+                Assert.Equal("2048", count.Text);
+                Ui.Get<GroupBox>(d, "OptionsGroup").Visible = true;
+                count.Focus();
+                Ui.Get<Button>(d, "ExportButton").Focus();
+                Assert.Empty(Ui.Messages);
+                count.SelectedIndex = 1;
+                count.Focus();
+                Ui.Get<Button>(d, "ExportButton").Focus();
+                Assert.Single(Ui.Messages);
             });
         }
 

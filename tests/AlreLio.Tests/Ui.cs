@@ -161,6 +161,29 @@ namespace AlreLio.Tests
             return node;
         }
 
+        /// <summary>
+        /// Opens the sample in the main window, lists the folder (if any) and opens the dialog
+        /// with the toolbar button, then runs the action in it with an empty output folder set in
+        /// the dialog's field, as its Browse button would.
+        /// </summary>
+        public static void InDialog<T>(string folder, string button, string outputField, Action<T, string> action, Action<AlbeZo.Form1> prepare = null) where T : Form
+        {
+            Run(() =>
+            {
+                var form = OpenSample();
+                if (folder != null) SelectFolder(form, "Top of Personal Folders/" + folder);
+                prepare?.Invoke(form);
+                string output = NewFolder();
+                OnDialog<T>(d =>
+                {
+                    Set(d, outputField, output);
+                    action(d, output);
+                });
+                Get<ToolStripButton>(form, button).PerformClick();
+                form.Close();
+            });
+        }
+
         public static string NewFolder()
         {
             string path = Path.Combine(Path.GetTempPath(), "alrelio-test-" + Guid.NewGuid().ToString("N"));
