@@ -63,7 +63,12 @@ namespace AlreLio.Tests
         {
             InConvertDialog((d, output) =>
             {
+                var shown = new System.Collections.Generic.List<string>();
+                Ui.Get<LinkLabel>(d, "CurrentFolderLink").TextChanged += (s, e) => shown.Add(((Control)s).Text);
+                Ui.Get<Label>(d, "StatusLabel").TextChanged += (s, e) => shown.Add(((Control)s).Text);
                 d.LoadData(null, null);
+                Assert.Contains("Total emails are in folder Top of Personal Folders" + Path.DirectorySeparatorChar + "Inbox.", shown);
+                Assert.Contains("File 3:3. Processing File Re: Quarterly report.", shown);
                 Assert.Equal(3, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
                 Assert.Equal(1, MboxCount(Path.Combine(Folder(output, "Inbox/Projects"), "Projects.mbox")));
                 Assert.Equal(30, MboxCount(Path.Combine(Folder(output, "Bulk"), "Bulk.mbox")));
