@@ -123,7 +123,6 @@ namespace AlbeZo {
             this.Controls.Add(this.mainSplit);
             this.Controls.Add(this.folderTreeView);
             this.Controls.Add(this.toolStrip);
-            this.mainSplit.SplitterDistance = 230;
             this.Name = "Form1";
             this.mainSplit.Panel1.ResumeLayout(false);
             this.mainSplit.Panel2.ResumeLayout(false);
