@@ -49,8 +49,6 @@ namespace Aspose.Email.Storage.Pst
     public class MessageInfo
     {
         public string EntryId { get; set; }
-        public string Subject { get; set; }
-        public string MessageClass { get; set; }
     }
 
     public class MessageInfoCollection : List<MessageInfo> { }

@@ -50,12 +50,7 @@ namespace Aspose.Email.Storage.Pst
                 {
                     IntPtr m = IntPtr.Zero;
                     Ok(libpff_folder_get_sub_message(item, i, ref m, ref E));
-                    try
-                    {
-                        p.Clear();
-                        Props(m, 0, p, 0x37, 0x1A);
-                        f.Contents.Add(new MessageInfo { EntryId = Id(m), Subject = Str(p, 0x37), MessageClass = Str(p, 0x1A) });
-                    }
+                    try { f.Contents.Add(new MessageInfo { EntryId = Id(m) }); }
                     finally { Free(m); }
                 }
                 return f;

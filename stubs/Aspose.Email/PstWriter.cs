@@ -77,7 +77,6 @@ namespace Aspose.Email.Storage.Pst
 
         public void AddMessage(MapiMessage m)
         {
-            Contents.Add(new MessageInfo { Subject = m.Subject, MessageClass = m.MessageClass });
             Storage.Write("--- Message in " + RetrieveFullPath() + " [" + m.MessageClass + "]\n" +
                 "From: " + m.Addresses(MapiRecipientType.MAPI_ORIG) + "\nTo: " + m.Addresses(MapiRecipientType.MAPI_TO) +
                 "\nCc: " + m.Addresses(MapiRecipientType.MAPI_CC) + "\nBcc: " + m.Addresses(MapiRecipientType.MAPI_BCC) +
