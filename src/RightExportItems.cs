@@ -364,9 +364,7 @@ namespace AlbeZo
                                                 }
                                             }
 
-                                            // EML names are the cleaned subject alone, without the
-                                            // running number the other formats append.
-                                            CreateMimeFile(savepath + "\\" + file + ".eml", item.Headers.ToString(), body, bodyType, attachments, fromAddress, toAddress, ccAddress, bccAddress, item.DeliveryTime.ToString(), item.Subject);
+                                            CreateMimeFile(savepath + "\\" + file + i.ToString() + ".eml", item.Headers.ToString(), body, bodyType, attachments, fromAddress, toAddress, ccAddress, bccAddress, item.DeliveryTime.ToString(), item.Subject);
                                         }
 
                                         if (progresslabell.InvokeRequired)
@@ -726,9 +724,7 @@ namespace AlbeZo
                                                     file = file.Substring(0, 25);
                                                 }
 
-                                                // The file is saved in EMLX format but keeps the
-                                                // ".eml" extension.
-                                                item.Save(savepath + @"\" + file + i.ToString() + ".eml", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                item.Save(savepath + @"\" + file + i.ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                             }
 
                                             if (progresslabell.InvokeRequired)

@@ -48,7 +48,7 @@ namespace AlreLio.Tests
                         break;
                     case "radioEML":
                         Assert.Equal(3, Directory.GetFiles(folder, "*.eml").Length);
-                        var eml = MimeMessage.Load(Path.Combine(folder, "Quarterly report.eml"));
+                        var eml = MimeMessage.Load(Path.Combine(folder, "Quarterly report1.eml"));
                         Assert.Equal("bob@example.org", eml.To.Mailboxes.Single().Address);
                         Assert.Equal("carol@example.org", eml.Cc.Mailboxes.Single().Address);
                         Assert.Equal("Totals: 42\n", new StreamReader(((MimePart)eml.Attachments.Single()).Content.Open()).ReadToEnd());
@@ -75,10 +75,10 @@ namespace AlreLio.Tests
                         }
                         break;
                     case "radioEMLX":
-                        string[] lines = File.ReadAllLines(Path.Combine(folder, "Quarterly report1.eml"));
+                        string[] lines = File.ReadAllLines(Path.Combine(folder, "Quarterly report1.emlx"));
                         Assert.True(int.Parse(lines[0]) > 0);
                         Assert.Contains("Subject: Quarterly report", lines);
-                        Assert.Equal(3, Directory.GetFiles(folder, "*.eml").Length);
+                        Assert.Equal(3, Directory.GetFiles(folder, "*.emlx").Length);
                         break;
                 }
             });
