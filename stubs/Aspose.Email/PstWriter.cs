@@ -9,7 +9,7 @@ using Aspose.Email.Mapi;
 
 namespace Aspose.Email.Storage.Pst
 {
-    public enum FileFormatVersion { Ansi, Unicode }
+    public enum FileFormatVersion { Unicode }
 
     public enum StandardIpmFolder { Inbox, Outbox, SentItems, DeletedItems, Drafts, Appointments, Contacts, Journal, Notes, Tasks }
 

@@ -129,15 +129,7 @@ namespace AlreLio.Tests
         [Fact]
         public void CancelClosesOnlyOnYes()
         {
-            InExportDialog("Inbox", (d, output) =>
-            {
-                Ui.Answer = DialogResult.No;
-                Ui.Get<Button>(d, "closeButton").PerformClick();
-                Assert.True(d.Visible);
-                Ui.Answer = DialogResult.Yes;
-                Ui.Get<Button>(d, "closeButton").PerformClick();
-                Assert.False(d.Visible);
-            });
+            InExportDialog("Inbox", (d, output) => Ui.AssertClosesOnlyOnYes(d));
         }
     }
 }

@@ -143,15 +143,7 @@ namespace AlreLio.Tests
         [Fact]
         public void CancelClosesOnlyOnYes()
         {
-            InConvertDialog((d, output) =>
-            {
-                Ui.Answer = DialogResult.No;
-                Ui.Get<Button>(d, "closeButton").PerformClick();
-                Assert.True(d.Visible);
-                Ui.Answer = DialogResult.Yes;
-                Ui.Get<Button>(d, "closeButton").PerformClick();
-                Assert.False(d.Visible);
-            });
+            InConvertDialog((d, output) => Ui.AssertClosesOnlyOnYes(d));
         }
     }
 }

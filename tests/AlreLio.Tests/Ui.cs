@@ -184,6 +184,17 @@ namespace AlreLio.Tests
             });
         }
 
+        /// <summary>Clicks the dialog's close button answering No, then Yes: only Yes closes it.</summary>
+        public static void AssertClosesOnlyOnYes(Form dialog)
+        {
+            Answer = DialogResult.No;
+            Get<Button>(dialog, "closeButton").PerformClick();
+            Assert.True(dialog.Visible);
+            Answer = DialogResult.Yes;
+            Get<Button>(dialog, "closeButton").PerformClick();
+            Assert.False(dialog.Visible);
+        }
+
         public static string NewFolder()
         {
             string path = Path.Combine(Path.GetTempPath(), "alrelio-test-" + Guid.NewGuid().ToString("N"));
