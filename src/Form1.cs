@@ -443,8 +443,8 @@ namespace AlbeZo
 
                             string u2 = "";
                             string s1 = "<table width='100%' height='200' border='0'>";
-                            s1 = s1 + "<tr><td><br />" + u1 + "</td></tr>";
-                            s1 = s1 + "<tr><td><br />" + h3 + "</td></tr>";
+                            s1 = s1 + "<tr><td><br />" + q3 + "</td></tr>";
+                            s1 = s1 + "<tr><td><br />" + System.IO.File.ReadAllText(h3) + "</td></tr>";
                             s1 = s1 + "</table>";
                             try
                             {
@@ -517,8 +517,8 @@ namespace AlbeZo
 
                             string u7 = "";
                             string s1 = "<table width='100%' height='200' border='0'>";
-                            s1 = s1 + "<tr><td><br />" + u6 + "</td></tr>";
-                            s1 = s1 + "<tr><td><br />" + h3 + "</td></tr>";
+                            s1 = s1 + "<tr><td><br />" + u1 + "</td></tr>";
+                            s1 = s1 + "<tr><td><br />" + System.IO.File.ReadAllText(h3) + "</td></tr>";
                             s1 = s1 + "</table>";
                             try
                             {
@@ -582,8 +582,8 @@ namespace AlbeZo
 
                             string v3 = "";
                             string s1 = "<table width='100%' height='200' border='0'>";
-                            s1 = s1 + "<tr><td><br />" + v2 + "</td></tr>";
-                            s1 = s1 + "<tr><td><br />" + h3 + "</td></tr>";
+                            s1 = s1 + "<tr><td><br />" + u8 + "</td></tr>";
+                            s1 = s1 + "<tr><td><br />" + System.IO.File.ReadAllText(h3) + "</td></tr>";
                             s1 = s1 + "</table>";
                             try
                             {
@@ -625,8 +625,9 @@ namespace AlbeZo
 
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, product.pd_title);
                 }
             }
         }

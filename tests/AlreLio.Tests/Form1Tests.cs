@@ -60,9 +60,10 @@ namespace AlreLio.Tests
                 var form = Ui.OpenSample();
                 Ui.SelectFolder(form, "Top of Personal Folders/" + folder);
                 Ui.Get<ObjectListView>(form, "messageListView").SelectedIndex = 0;
-                string summary = File.ReadAllText(Path.Combine(Ui.Get<string>(form, "workFolder"), "temp.html"));
-                Assert.Contains(expected, summary);
-                Assert.Contains(alsoExpected, summary);
+                string preview = File.ReadAllText(Path.Combine(Ui.Get<string>(form, "workFolder"), "final.html"));
+                Assert.Contains(expected, preview);
+                Assert.Contains(alsoExpected, preview);
+                Assert.Empty(Ui.Messages);
                 form.Close();
             });
         }
