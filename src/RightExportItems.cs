@@ -151,6 +151,7 @@ namespace AlbeZo
                         {
                             // Running on the UI thread
                             Cancel_btn.Enabled = false;
+                            progressBar1.Maximum = ExportItemIndex.Count;
                             loadingPanel.Visible = true;
                             loadingCircle1.Active = true;
                         });
@@ -160,6 +161,7 @@ namespace AlbeZo
                     {
                         // Running on the UI thread
                         Cancel_btn.Enabled = false;
+                        progressBar1.Maximum = ExportItemIndex.Count;
                         loadingPanel.Visible = true;
                         loadingCircle1.Active = true;
                     }
@@ -181,13 +183,13 @@ namespace AlbeZo
                             this.initFolder(this.SelectedFolder);
                             try
                             {
-                                // counter is the size of the whole message list, not of
-                                // ExportItemIndex. With 200 messages and 5 selected, the label
-                                // reads "Exporting...3 of 200".
-                                var counter = this.tempMessageList.Count;
+                                // counter is the number of items being exported. With 200
+                                // messages and 5 selected, the label reads "Exporting...3 of 5".
+                                var counter = this.ExportItemIndex.Count;
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
+                                    if (threadID == 1) break;
                                     // ExportItemIndex holds positions in tempMessageList, filled
                                     // by the Load handler and the item-scope radio handlers.
                                     var item = tempMessageList[index];
@@ -242,10 +244,11 @@ namespace AlbeZo
                             Directory.CreateDirectory(savepath);
                             try
                             {
-                                var counter = this.tempMessageList.Count;
+                                var counter = this.ExportItemIndex.Count;
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
+                                    if (threadID == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -289,7 +292,7 @@ namespace AlbeZo
                                             // subject becomes 25 characters.
                                             if (this.GetPathLength(savepath + "\\" + file + i.ToString()) > 250)
                                             {
-                                                file = file.Substring(0, 25);
+                                                file = file.Substring(0, Math.Min(25, file.Length));
                                             }
 
                                             string bodyType = "";
@@ -310,10 +313,9 @@ namespace AlbeZo
                                             else
                                             {
                                                 // CreateMimeFile has branches only for "Base64" and
-                                                // "Html". With "Rtf" it adds a body part but sets no
-                                                // type or data on it.
-                                                bodyType = "Rtf";
-                                                body = item.BodyRtf;
+                                                // "Html", so an RTF body goes as HTML.
+                                                bodyType = "Html";
+                                                body = RtfPipe.Rtf.ToHtml(item.BodyRtf);
                                             }
 
                                             string attachments = "";
@@ -403,10 +405,11 @@ namespace AlbeZo
                             try
                             {
 
-                                var counter = this.tempMessageList.Count;
+                                var counter = this.ExportItemIndex.Count;
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
+                                    if (threadID == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -434,7 +437,7 @@ namespace AlbeZo
 
                                         if (this.GetPathLength(savepath + "\\" + file + i.ToString()) > 250)
                                         {
-                                            file = file.Substring(0, 25);
+                                            file = file.Substring(0, Math.Min(25, file.Length));
                                         }
 
                                         // The running number keeps items with the same subject
@@ -477,10 +480,11 @@ namespace AlbeZo
                             Directory.CreateDirectory(savepath);
                             try
                             {
-                                var counter = this.tempMessageList.Count;
+                                var counter = this.ExportItemIndex.Count;
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
+                                    if (threadID == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -514,7 +518,7 @@ namespace AlbeZo
 
                                             if (this.GetPathLength(savepath + "\\" + file + i.ToString()) > 250)
                                             {
-                                                file = file.Substring(0, 25);
+                                                file = file.Substring(0, Math.Min(25, file.Length));
                                             }
 
                                             // Aspose writes the message as an HTML page using its
@@ -557,8 +561,9 @@ namespace AlbeZo
                             string savepath = outputpath + "\\" + CleanFolderName(SelectedFolder);
                             // BrowseButton_Click leaves outputpath ending in a backslash, so
                             // joining it with "\\" gives a doubled separator here. Collapsing it
-                            // keeps the mbox path and di.Name well formed.
-                            savepath = savepath.Replace(@"\\", @"\");
+                            // past the first character keeps the mbox path and di.Name well
+                            // formed, and a leading network share prefix whole.
+                            savepath = savepath.Substring(0, 1) + savepath.Substring(1).Replace(@"\\", @"\");
                             DirectoryInfo di = Directory.CreateDirectory(savepath);
                             // The mbox file takes its name from the leaf folder, with dots and
                             // slashes removed. For example, a folder "Sent.Items" gives
@@ -574,10 +579,11 @@ namespace AlbeZo
                             mboxWriter = new System.IO.StreamWriter(@"" + sb);
                             try
                             {
-                                var counter = this.tempMessageList.Count;
+                                var counter = this.ExportItemIndex.Count;
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
+                                    if (threadID == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -611,7 +617,7 @@ namespace AlbeZo
 
                                             if (this.GetPathLength(savepath + "\\" + file + i.ToString()) > 250)
                                             {
-                                                file = file.Substring(0, 25);
+                                                file = file.Substring(0, Math.Min(25, file.Length));
                                             }
 
                                             // Each message is first written as a standalone EML
@@ -633,6 +639,9 @@ namespace AlbeZo
                                                     StreamReader reader = new StreamReader(filePath);
                                                     string record = reader.ReadToEnd(); // Read existing contents
                                                     reader.Close();
+                                                    // A body line starting "From " (after any ">") gets
+                                                    // one more ">", so readers don't split there.
+                                                    record = Regex.Replace(record, "^(>*From )", ">$1", RegexOptions.Multiline);
                                                     mboxWriter.Write(ss);
                                                     mboxWriter.Write("\n");
                                                     mboxWriter.Write(record);
@@ -684,10 +693,11 @@ namespace AlbeZo
                                 Directory.CreateDirectory(savepath);
                                 try
                                 {
-                                    var counter = this.tempMessageList.Count;
+                                    var counter = this.ExportItemIndex.Count;
                                     var i = 0;
                                     foreach (var index in this.ExportItemIndex)
                                     {
+                                        if (threadID == 1) break;
                                         var item = tempMessageList[index];
                                         i++;
                                         if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -721,7 +731,7 @@ namespace AlbeZo
 
                                                 if (this.GetPathLength(savepath + "\\" + file + i.ToString()) > 250)
                                                 {
-                                                    file = file.Substring(0, 25);
+                                                    file = file.Substring(0, Math.Min(25, file.Length));
                                                 }
 
                                                 item.Save(savepath + @"\" + file + i.ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
@@ -793,7 +803,22 @@ namespace AlbeZo
                     // inside ReleaseStore.
                     ReleaseStore();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    // A failure releases the store too and, while the dialog is still locked,
+                    // unlocks it and says why.
+                    ReleaseStore();
+                    Cancel_btn.Invoke((MethodInvoker)delegate ()
+                    {
+                        if (!Cancel_btn.Enabled)
+                        {
+                            Cancel_btn.Enabled = true;
+                            loadingPanel.Visible = false;
+                            loadingCircle1.Active = false;
+                            MessageBox.Show(ex.Message, ProductInfo.pd_title);
+                        }
+                    });
+                }
             }
         }
 
@@ -825,9 +850,10 @@ namespace AlbeZo
         {
             try
             {
-                var _FileStream = new FileStream(_FileName, FileMode.Create, FileAccess.Write);
-                _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
-                _FileStream.Close();
+                using (var _FileStream = new FileStream(_FileName, FileMode.Create, FileAccess.Write))
+                {
+                    _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
+                }
                 return true;
             }
             catch (Exception _Exception)
@@ -1150,7 +1176,7 @@ namespace AlbeZo
                                 count = splitRecipinet.Length;
                                 if (count == 1)
                                 {
-                                    mainEntity.From.Add(new MailboxAddress(n));
+                                    mainEntity.Cc.Add(new MailboxAddress(n));
                                 }
                                 else
                                 {
@@ -1198,7 +1224,7 @@ namespace AlbeZo
                                 count = splitRecipinet.Length;
                                 if (count == 1)
                                 {
-                                    mainEntity.From.Add(new MailboxAddress(n));
+                                    mainEntity.Bcc.Add(new MailboxAddress(n));
                                 }
                                 else
                                 {
@@ -1423,7 +1449,7 @@ namespace AlbeZo
                 {
                     if (thrUpdateWorkers.ThreadState.ToString() == ThreadState.Running.ToString() && thrUpdateWorkers != null)
                     {
-                        thrUpdateWorkers.Suspend();
+                        thrUpdateWorkers.Abort();
                         threadStart = null;
                     }
                 }
@@ -1435,11 +1461,13 @@ namespace AlbeZo
 
         private void RightExportItems_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A running export stops before its next item.
+            threadID = 1;
             try
             {
                 if (thrUpdateWorkers.ThreadState.ToString() == ThreadState.Running.ToString() && thrUpdateWorkers != null)
                 {
-                    thrUpdateWorkers.Suspend();
+                    thrUpdateWorkers.Abort();
                     threadStart = null;
                 }
             }

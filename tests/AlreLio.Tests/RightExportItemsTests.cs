@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Aspose.Email.Mapi;
 using MimeKit;
 using Paravit;
 using Xunit;
@@ -52,6 +54,7 @@ namespace AlreLio.Tests
                         Assert.Equal("bob@example.org", eml.To.Mailboxes.Single().Address);
                         Assert.Equal("carol@example.org", eml.Cc.Mailboxes.Single().Address);
                         Assert.Equal("Totals: 42\n", new StreamReader(((MimePart)eml.Attachments.Single()).Content.Open()).ReadToEnd());
+                        Assert.Contains("received by RTF", MimeMessage.Load(Path.Combine(folder, "Re Quarterly report3.eml")).HtmlBody);
                         break;
                     case "radioMSG":
                         byte[] msg = File.ReadAllBytes(Path.Combine(folder, "Quarterly report1.msg"));
@@ -71,7 +74,8 @@ namespace AlreLio.Tests
                             var parser = new MimeParser(stream, MimeFormat.Mbox);
                             Assert.Equal("Quarterly report", parser.ParseMessage().Subject);
                             Assert.Equal("Lunch plans", parser.ParseMessage().Subject);
-                            Assert.Equal("Re: Quarterly report", parser.ParseMessage().Subject);
+                            Assert.Contains("From now on", parser.ParseMessage().TextBody);
+                            Assert.True(parser.IsEndOfStream);
                         }
                         break;
                     case "radioEMLX":
@@ -81,6 +85,13 @@ namespace AlreLio.Tests
                         Assert.Equal(3, Directory.GetFiles(folder, "*.emlx").Length);
                         break;
                 }
+            }, form =>
+            {
+                // The reply gets a body line that reads like an mbox separator, and an RTF body.
+                MapiMessage reply = Ui.Get<List<MapiMessage>>(form, "loadedMessages")[2];
+                reply.Body += "\r\nFrom now on, weekly.";
+                reply.BodyRtf = @"{\rtf1\ansi Thanks, received by RTF.}";
+                reply.BodyType = BodyContentType.Rtf;
             });
         }
 
@@ -127,9 +138,29 @@ namespace AlreLio.Tests
         }
 
         [Fact]
-        public void CancelClosesOnlyOnYes()
+        public void FailedExportUnlocksTheDialogAndSaysWhy()
         {
-            InExportDialog("Inbox", (d, output) => Ui.AssertClosesOnlyOnYes(d));
+            InExportDialog("Inbox", (d, output) =>
+            {
+                Directory.CreateDirectory(Path.Combine(output, "Top of Personal FoldersInbox", "Top of Personal FoldersInbox.mbox"));
+                Ui.Get<RadioButton>(d, "radioMBOX").Checked = true;
+                Ui.Get<Button>(d, "Cancel_btn").PerformClick();
+                Ui.WaitFor(() => Ui.Messages.Count == 2);
+                Assert.NotEqual(Done, Ui.Messages[1]);
+                Assert.True(Ui.Get<Button>(d, "Cancel_btn").Enabled);
+            });
+        }
+
+        [Fact]
+        public void CancelClosesOnlyOnYesAndStopsTheExport()
+        {
+            InExportDialog("Inbox", (d, output) =>
+            {
+                Ui.AssertClosesOnlyOnYes(d);
+                Ui.Get<RadioButton>(d, "radioEML").Checked = true;
+                d.LoadData(null, null);
+                Assert.Empty(Directory.GetFiles(Path.Combine(output, "Top of Personal FoldersInbox")));
+            });
         }
     }
 }
