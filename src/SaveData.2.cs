@@ -170,6 +170,7 @@ namespace AlbeZo
                             double dblTemp = 0;
                             foreach (string strVersion in rkRegistry.GetSubKeyNames())
                             {
+                                double.TryParse(strVersion, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dblTemp);
                                 if (dblTemp > dblVersion)
                                 {
                                     dblVersion = dblTemp;
@@ -314,11 +315,14 @@ namespace AlbeZo
 
         public static void RecursiveDelete(DirectoryInfo baseDir)
         {
-            // Clears the directory's own attributes so a read-only flag on it cannot block the
-            // final Delete.
+            // Clears the directory's and each file's attributes so a read-only flag cannot block
+            // a Delete.
             baseDir.Attributes = FileAttributes.Normal;
             foreach (var childDir in baseDir.GetFiles())
+            {
+                childDir.Attributes = FileAttributes.Normal;
                 childDir.Delete();
+            }
 
             foreach (var childDir in baseDir.GetDirectories())
                 RecursiveDelete(childDir);

@@ -38,7 +38,7 @@ namespace AlbeZo
                 {
                     // This holds the PST size limit in gigabytes, read from numericUpDown1 on the
                     // UI thread. It starts at 1 so it has a value even if the read does not
-                    // happen.
+                    // happen; empty or non-numeric text reads as 0, no limit.
                     int textFileSize1 = 1;
                     // Controls are disabled for the whole run so that folder selection and output
                     // settings cannot change while the worker reads them.
@@ -52,7 +52,7 @@ namespace AlbeZo
                             SaveTo.Enabled = false;
                             SelectButton.Enabled = false;
                             splitContainer1.Enabled = false;
-                            textFileSize1 = Convert.ToInt32(numericUpDown1.Text);
+                            int.TryParse(numericUpDown1.Text, out textFileSize1);
                             panel1.Visible = true;
                             label2.Active = true;
                         }));
@@ -65,7 +65,7 @@ namespace AlbeZo
                         SaveTo.Enabled = false;
                         SelectButton.Enabled = false;
                         splitContainer1.Enabled = false;
-                        textFileSize1 = Convert.ToInt32(numericUpDown1.Text);
+                        int.TryParse(numericUpDown1.Text, out textFileSize1);
                         panel1.Visible = true;
                         label2.Active = true;
                     }
@@ -114,7 +114,9 @@ namespace AlbeZo
                         }
                         catch
                         {
-
+                            // A single file that can't be created ends the run; the catch below
+                            // reports it.
+                            throw;
                         }
                         if (FolderList != null)
                         {
@@ -142,12 +144,10 @@ namespace AlbeZo
 
                                                 if (numberFilesCheckBox.Checked && textFileSize1 != 0)
                                                 {
-                                                    // The product is evaluated in int arithmetic before
-                                                    // it is stored, so it depends on textFileSize1
-                                                    // staying small. For example, 1 gives 1073741824,
-                                                    // and the check below only goes ahead when the
-                                                    // result is positive.
-                                                    pstSizeLimit = textFileSize1 * 1024 * 1024 * 1024;
+                                                    // The product is evaluated in long arithmetic, so
+                                                    // 1 gives 1073741824 and 2048 gives 2 TB; the check
+                                                    // below only goes ahead when the result is positive.
+                                                    pstSizeLimit = (long)textFileSize1 * 1024 * 1024 * 1024;
                                                     if (pstSizeLimit > 0)
                                                     {
 
@@ -213,6 +213,7 @@ namespace AlbeZo
 
                                                         foreach (MessageInfo message in messageInfoCollection)
                                                         {
+                                                            if (cancelRequested == 1) break;
                                                             // This caps the loop at 30 items per folder, i from
                                                             // 0 to 29, whenever SoftwareAs differs from
                                                             // Resources.FreeSoftware.
@@ -341,6 +342,7 @@ namespace AlbeZo
 
                                                     foreach (MessageInfo message in messageInfoCollection)
                                                     {
+                                                        if (cancelRequested == 1) break;
                                                         if (SoftwareAs != Resources.FreeSoftware)
                                                         {
                                                             if (i > 29)
@@ -392,7 +394,7 @@ namespace AlbeZo
                                                                 // and "Re Meeting4.msg".
                                                                 if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
                                                                 {
-                                                                    subject = subject.Substring(0, 25);
+                                                                    subject = subject.Substring(0, Math.Min(25, subject.Length));
                                                                 }
                                                                 if (selectedFormat == ".vcf")
                                                                 {
@@ -586,6 +588,7 @@ namespace AlbeZo
 
                                                     foreach (MessageInfo message in messageInfoCollection)
                                                     {
+                                                        if (cancelRequested == 1) break;
                                                         if (SoftwareAs != Resources.FreeSoftware)
                                                         {
                                                             if (i > 29)
@@ -639,7 +642,7 @@ namespace AlbeZo
                                                                 subject = subject.Replace(Resources.Question, "");
                                                                 if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
                                                                 {
-                                                                    subject = subject.Substring(0, 25);
+                                                                    subject = subject.Substring(0, Math.Min(25, subject.Length));
                                                                 }
                                                                 string filePath = directoryPath2 + Resources.ForwardSash + subject + i + Resources.eml;
 
@@ -766,6 +769,7 @@ namespace AlbeZo
 
                                                             foreach (MessageInfo message in messageInfoCollection)
                                                             {
+                                                                if (cancelRequested == 1) break;
                                                                 if (SoftwareAs != Resources.FreeSoftware)
                                                                 {
                                                                     if (i > 29)
@@ -811,7 +815,7 @@ namespace AlbeZo
                                                                         subject = subject.Replace(Resources.Question, "");
                                                                         if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
                                                                         {
-                                                                            subject = subject.Substring(0, 25);
+                                                                            subject = subject.Substring(0, Math.Min(25, subject.Length));
                                                                         }
 
                                                                         // Each message is written to a temp .eml file,
@@ -938,6 +942,7 @@ namespace AlbeZo
 
                                                     foreach (MessageInfo message in messageInfoCollection)
                                                     {
+                                                        if (cancelRequested == 1) break;
                                                         if (SoftwareAs != Resources.FreeSoftware)
                                                         {
                                                             if (i > 29)
@@ -984,7 +989,7 @@ namespace AlbeZo
                                                                 subject = subject.Replace(Resources.Question, "");
                                                                 if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
                                                                 {
-                                                                    subject = subject.Substring(0, 25);
+                                                                    subject = subject.Substring(0, Math.Min(25, subject.Length));
                                                                 }
                                                                 // The body and its label are chosen by body type.
                                                                 // Plain text gets its own label, and anything that
@@ -1056,18 +1061,18 @@ namespace AlbeZo
                                                                     if (recipient.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_TO)
                                                                     {
                                                                         emailDisplayTO =
-                                                                            emailDisplayTO + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.SemiColon;
+                                                                            emailDisplayTO + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.Greater + Resources.SemiColon;
 
                                                                     }
                                                                     if (recipient.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_CC)
                                                                     {
                                                                         emailCC =
-                                                                            emailCC + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.SemiColon;
+                                                                            emailCC + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.Greater + Resources.SemiColon;
                                                                     }
                                                                     if (recipient.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_BCC)
                                                                     {
                                                                         emailBCC =
-                                                                            emailBCC + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.SemiColon;
+                                                                            emailBCC + recipient.DisplayName + Resources.LessThan + recipient.EmailAddress + Resources.Greater + Resources.SemiColon;
 
                                                                     }
                                                                 }
@@ -1163,6 +1168,7 @@ namespace AlbeZo
 
                                                     foreach (MessageInfo message in messageInfoCollection)
                                                     {
+                                                        if (cancelRequested == 1) break;
                                                         if (SoftwareAs != Resources.FreeSoftware)
                                                         {
                                                             if (i > 29)
@@ -1209,7 +1215,7 @@ namespace AlbeZo
                                                                 subject = subject.Replace(Resources.Question, "");
                                                                 if (SafeLength(directoryPath2 + Resources.ForwardSash + subject + i.ToString()) > 250)
                                                                 {
-                                                                    subject = subject.Substring(0, 25);
+                                                                    subject = subject.Substring(0, Math.Min(25, subject.Length));
                                                                 }
                                                                 // Plain HTML output saves each mail item directly
                                                                 // through the library's HTML save options.
@@ -1392,9 +1398,27 @@ namespace AlbeZo
 
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    // A failure that ends the run early closes the single-file writers and, while
+                    // the controls are still locked, unlocks them and says why.
+                    if (stFormatWriter1 != null) stFormatWriter1.Dispose();
+                    if (textWriter != null) textWriter.Close();
+                    Invoke(new MethodInvoker(delegate
+                    {
+                        if (!FetchButton.Enabled)
+                        {
+                            SaveTo.Enabled = true;
+                            FetchButton.Enabled = true;
+                            CancelButton.Enabled = true;
+                            FolderTree.Enabled = true;
+                            SelectButton.Enabled = true;
+                            splitContainer1.Enabled = true;
+                            panel1.Visible = false;
+                            label2.Active = false;
+                            MessageBox.Show(ex.Message, ProductInfo.pd_title);
+                        }
+                    }));
                 }
 
             }

@@ -51,9 +51,10 @@ namespace AlbeZo
             try
             {
                 // FileMode.Create truncates an existing file of the same name.
-                System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
-                _FileStream.Close();
+                using (System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                {
+                    _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
+                }
                 return true;
             }
             catch (Exception _Exception)
@@ -116,9 +117,8 @@ namespace AlbeZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CreatePST(string Path, string PSTStoreName)
         {
+            // With numbering on, the store takes the numbered file name; else the name given.
             if (numberFilesCheckBox.Checked)
-                PSTStoreName = storeFileName;
-            else
                 PSTStoreName = storeFileName;
 
             // An existing file is opened writable and added to. A new file is created in Unicode
@@ -136,10 +136,10 @@ namespace AlbeZo
                 // All folders share one try, so a failure on one skips those after it.
                 try
                 {
-                    personalStorage.CreatePredefinedFolder("Inbox", StandardIpmFolder.Tasks);
-                    personalStorage.CreatePredefinedFolder("Drfat Mail", StandardIpmFolder.Inbox);
+                    personalStorage.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
+                    personalStorage.CreatePredefinedFolder("Drfat Mail", StandardIpmFolder.Drafts);
                     personalStorage.CreatePredefinedFolder("Outbox", StandardIpmFolder.Outbox);
-                    personalStorage.CreatePredefinedFolder("JunkMail", StandardIpmFolder.Appointments);
+                    personalStorage.CreatePredefinedFolder("JunkMail", StandardIpmFolder.JunkEmail);
                     personalStorage.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
                     personalStorage.CreatePredefinedFolder("Entries", StandardIpmFolder.Notes);
                     personalStorage.CreatePredefinedFolder("Deleted Item", StandardIpmFolder.DeletedItems);
@@ -240,7 +240,7 @@ namespace AlbeZo
                 Mime oMail = new Mime();
                 MimeEntity oMEntity = oMail.MainEntity;
                 oMEntity.To = new AddressList();
-                To.Trim();
+                To = To.Trim();
                 if (To != "")
                 {
                     // Each address header has its own try, so one unparsable list leaves the other
@@ -296,7 +296,7 @@ namespace AlbeZo
                     try
                     {
                         oMEntity.From = new AddressList();
-                        From.Trim();
+                        From = From.Trim();
                         string[] stringArray1 = Regex.Split(From, "            ");
                         foreach (string stringT in stringArray1)
                         {
@@ -336,7 +336,7 @@ namespace AlbeZo
                     try
                     {
                         oMEntity.Cc = new AddressList();
-                        cc.Trim();
+                        cc = cc.Trim();
                         string[] stringArray3 = Regex.Split(cc, "            ");
                         foreach (string stringT in stringArray3)
                         {
@@ -378,7 +378,7 @@ namespace AlbeZo
                     try
                     {
                         oMEntity.Bcc = new AddressList();
-                        Bcc.Trim();
+                        Bcc = Bcc.Trim();
                         string[] stringArray4 = Regex.Split(Bcc, "            ");
                         foreach (string stringT in stringArray4)
                         {

@@ -21,22 +21,24 @@ namespace AlbeZo
 			// pattern two lines down can find them.
 			result = Regex.Replace(result, "<( )*head([^>])*>", "<head>", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "(<( )*(/)( )*head( )*>)", "</head>", RegexOptions.IgnoreCase);
-			// Greedy match: everything from the first <head> to the last </head> is dropped in one
-			// pass. The same holds for the script and style removals below.
-			result = Regex.Replace(result, "(<head>).*(</head>)", string.Empty, RegexOptions.IgnoreCase);
+			// Lazy match: each <head> block is dropped up to its own </head>, so text between two
+			// blocks stays. The same holds for the script and style removals below.
+			result = Regex.Replace(result, "(<head>).*?(</head>)", string.Empty, RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "(<( )*(/)( )*script( )*>)", "</script>", RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "(<( )*(/)( )*style( )*>)", "</style>", RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, ">( )+", "> ", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "( )+<", " <", RegexOptions.IgnoreCase);
+			// Every other tag goes, before the entities below are decoded into text.
+			result = Regex.Replace(result, "<[^>]*>", string.Empty, RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&nbsp;", "\u00a0", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&ldquo;", '\u201c'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&frac14;", '\u00bc'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&frac12;", '\u00bd'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&apos;", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&apos;", "'", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&frac34;", '\u00be'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&copy;", '\u00a9'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&reg;", '\u00ae'.ToString(), RegexOptions.IgnoreCase);
@@ -47,24 +49,24 @@ namespace AlbeZo
 			result = Regex.Replace(result, '\u00d7'.ToString(), '\u00d7'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&lt;", '<'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&rsquo;", '’'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&#39;", string.Empty, RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&#39;", "'", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&lsquo;", '‘'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&trade;", '™'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&quot;", '"'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&raquo;", '»'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&frasl;", '/'.ToString(), RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&laquo;", '«'.ToString(), RegexOptions.IgnoreCase);
-			string text = '¥'.ToString();
-			string text2 = '&'.ToString();
-			// Each pass replaces the current run of '¥' with "1" and the current run of '&'
-			// followed by '€' characters, then lengthens both runs by one. The string length can
-			// change inside the loop, so the bound is reread every pass.
+			string text = "\r\r\r";
+			string text2 = "\t\t\t\t\t";
+			// Each pass shortens the current run of line breaks to two and the current run of tabs
+			// to four, then lengthens both runs by one. The string length can change inside the
+			// loop, so the bound is reread every pass.
 			for (int i = 0; i < result.Length; i++)
 			{
-				result = result.Replace(text, "1");
-				result = result.Replace(text2, ";");
-				text += '¥'.ToString();
-				text2 += '€'.ToString();
+				result = result.Replace(text, "\r\r");
+				result = result.Replace(text2, "\t\t\t\t");
+				text += "\r";
+				text2 += "\t";
 			}
 			return result;
 		}
@@ -147,6 +149,7 @@ namespace AlbeZo
 				Directory.CreateDirectory(this.outputFolder);
 				this.destinationTextBox.Text = this.outputFolder;
 			}
+			folderBrowserDialog.Dispose();
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -158,9 +161,9 @@ namespace AlbeZo
 				storeFileName = storeFileName.Replace("NewPST_", "");
 				storeFileName = storeFileName.Replace("FromSubFolder_", "");
 				// With numbering on, the prefixes are stripped and a counter is appended. For
-				// example, "NewPST_Inbox" with fileCounter 3 becomes "Inbox_3.pst", giving
-				// "Inbox_3.pst.mbox" on line 149, and the counter moves to 4.
-				storeFileName = storeFileName + "_" + fileCounter.ToString() + ".pst";
+				// example, "NewPST_Inbox" with fileCounter 3 becomes "Inbox_3", giving
+				// "Inbox_3.mbox" below, and the counter moves to 4.
+				storeFileName = storeFileName + "_" + fileCounter.ToString();
 				fileCounter++;
 			}
 			else
@@ -191,14 +194,15 @@ namespace AlbeZo
 			DialogResult dialogResult = MessageBox.Show("If you cancel now then unwanted file will be created in your selected folder.\r\n To avoid this click on 'Yes' and Cancel the operation", ProductInfo.pd_title, MessageBoxButtons.YesNo);
 			if (dialogResult == DialogResult.Yes)
 			{
-				// The flag is set before the worker thread is touched and before the form closes.
-				// Any error while suspending is swallowed so the close still happens.
+				// The flag, which the conversion reads before each item, is set before the worker
+				// thread is touched and before the form closes. Any error while ending the thread is
+				// swallowed so the close still happens.
 				cancelRequested = 1;
 				try
 				{
 					if (this.I9WbkiBtet.ThreadState.ToString() == ThreadState.Running.ToString() && this.I9WbkiBtet != null)
 					{
-						this.I9WbkiBtet.Suspend();
+						this.I9WbkiBtet.Abort();
 						this.workerThreadStart = null;
 					}
 				}
@@ -212,11 +216,13 @@ namespace AlbeZo
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void StopWorkerOnFormClosing(object sender, FormClosingEventArgs e)
 		{
+			// A running conversion stops before its next item.
+			cancelRequested = 1;
 			try
 			{
 				if (this.I9WbkiBtet.ThreadState.ToString() == ThreadState.Running.ToString() && this.I9WbkiBtet != null)
 				{
-					this.I9WbkiBtet.Suspend();
+					this.I9WbkiBtet.Abort();
 					this.workerThreadStart = null;
 				}
 			}
@@ -229,9 +235,8 @@ namespace AlbeZo
 		private int GetProductVersionCode(string from, string filename)
 		{
 			int result = 0;
-			// Branches are tested in order and the first match wins. Because the MSG test on line
-			// 237 also matches any filename containing ".msg", that filename gets 2 unless an
-			// earlier "from" value matched.
+			// Branches are tested in order and the first match wins. A filename containing ".msg"
+			// gets 2 unless an earlier "from" value matched or "from" names the 2007+ format.
 			if (from == this.ProductName)
 			{
 				result = 0;
@@ -264,7 +269,7 @@ namespace AlbeZo
 			{
 				result = 4;
 			}
-			else if (from == "MS MSG(2005 ,2003,2002)" || filename.Contains(".msg") || filename.Contains(".MSG"))
+			else if (from == "MS MSG(2005 ,2003,2002)" || (from != "MS MSG(2007 ,2010 ,2013,2016)" && (filename.Contains(".msg") || filename.Contains(".MSG"))))
 			{
 				result = 2;
 			}

@@ -131,7 +131,7 @@ namespace AlbeZo
                         str2 = "";
                         node3 = null;
                         str3 = list2.FullPath;
-                        if (str3 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("IPF.Contact"))
+                        if (str3 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.contact"))
                         {
                             continue;
                         }
@@ -171,7 +171,7 @@ namespace AlbeZo
                         str4 = "";
                         node4 = null;
                         str5 = list2.FullPath;
-                        if (str5 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("IPF.Appointment"))
+                        if (str5 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.appointment"))
                         {
                             continue;
                         }
@@ -211,7 +211,7 @@ namespace AlbeZo
                         str6 = "";
                         node5 = null;
                         str7 = list2.FullPath;
-                        if (str7 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("IPF.Journal"))
+                        if (str7 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.journal"))
                         {
                             continue;
                         }
@@ -251,7 +251,7 @@ namespace AlbeZo
                         str8 = "";
                         node6 = null;
                         str9 = list2.FullPath;
-                        if (str9 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("IPF.Task"))
+                        if (str9 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.task"))
                         {
                             continue;
                         }
@@ -291,7 +291,7 @@ namespace AlbeZo
                         str10 = "";
                         node7 = null;
                         str11 = list2.FullPath;
-                        if (str11 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("IPF.StickyNote"))
+                        if (str11 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.stickynote"))
                         {
                             continue;
                         }
@@ -475,7 +475,7 @@ namespace AlbeZo
             }
             catch
             {
-                MessageBox.Show(text, caption);
+                MessageBox.Show(str, caption);
                 this.MaxItemsBox.Text = "0";
                 this.MaxItemsBox.Focus();
             }
@@ -648,9 +648,9 @@ namespace AlbeZo
                 this.Owner.OptionsGroup.Enabled = false;
                 this.Owner.FormatGroup.Enabled = false;
                 this.Owner.ExportOptionsList.Enabled = false;
-                // The limit is read after the controls are disabled. Convert.ToInt32 throws on
-                // empty or non-numeric text.
-                this.textFileSize1 = Convert.ToInt32(this.Owner.MaxItemsBox.Text);
+                // The limit is read after the controls are disabled. Empty or non-numeric text reads
+                // as 0, no limit.
+                int.TryParse(this.Owner.MaxItemsBox.Text, out this.textFileSize1);
                 this.Owner.ProgressPanel.Visible = true;
                 this.Owner.LoadingSpinner.Active = true;
             }

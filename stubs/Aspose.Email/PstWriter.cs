@@ -11,7 +11,7 @@ namespace Aspose.Email.Storage.Pst
 {
     public enum FileFormatVersion { Unicode }
 
-    public enum StandardIpmFolder { Inbox, Outbox, SentItems, DeletedItems, Drafts, Appointments, Contacts, Journal, Notes, Tasks }
+    public enum StandardIpmFolder { Inbox, Outbox, SentItems, DeletedItems, Drafts, Appointments, Contacts, Journal, Notes, Tasks, JunkEmail }
 
     public class MessageStore
     {

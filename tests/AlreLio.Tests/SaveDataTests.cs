@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -95,6 +96,9 @@ namespace AlreLio.Tests
         {
             InConvertDialog((d, output) =>
             {
+                // Deep enough that the names are cut, which leaves the short subjects whole.
+                output = Path.Combine(output, new string('d', 200));
+                Ui.Set(d, "outputFolder", output);
                 Ui.Get<ObjectListView>(d, "ExportOptionsList").Items[1].Checked = true;
                 Ui.Get<CheckBox>(d, "saveAsEmlCheckBox").Checked = true;
                 d.LoadData(null, null);
@@ -141,9 +145,55 @@ namespace AlreLio.Tests
         }
 
         [Fact]
-        public void CancelClosesOnlyOnYes()
+        public void RunWithNoSizeLimitOrABrokenFileEndsUnlocked()
         {
-            InConvertDialog((d, output) => Ui.AssertClosesOnlyOnYes(d));
+            InConvertDialog((d, output) =>
+            {
+                Ui.Get<ComboBox>(d, "MaxItemsBox").SelectedIndex = -1;
+                d.LoadData(null, null);
+                Assert.Equal(3, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
+
+                string broken = Path.Combine(Ui.NewFolder(), "broken.pst");
+                File.WriteAllText(broken, "not a personal folders file");
+                d.sourceFileListData = new List<AlbeZo.sourceFileList> { new AlbeZo.sourceFileList { FilePath = broken, FileName = "broken", FolderList = new List<AlbeZo.clsFolderList>() } };
+                Ui.Messages.Clear();
+                d.LoadData(null, null);
+                Assert.Single(Ui.Messages);
+                Assert.True(Ui.Get<Button>(d, "ExportButton").Enabled);
+            });
+        }
+
+        [Theory]
+        [InlineData("IPF.Contact", "Contacts")]
+        [InlineData("IPF.Appointment", "Calendar")]
+        [InlineData("IPF.Task", "Tasks")]
+        public void FolderTreeForOneKindListsItsFolders(string containerClass, string folder)
+        {
+            InConvertDialog((d, output) =>
+            {
+                TreeView tree = Ui.Get<TreeView>(d, "folderTree");
+                tree.Nodes.Clear();
+                Ui.Call(d, "BuildFolderTree", containerClass);
+                Assert.Equal(new[] { folder }, tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+        }
+
+        [Fact]
+        public void HtmlToTextDropsEachScriptAndEveryTag()
+        {
+            string text = AlbeZo.SaveData.ConvertHtmlToText("<html><script>a()</script><p>Fish & chips, ¥5, it&#39;s</p>\n<script>b()</script><p>done</p></html>");
+            Assert.Equal("Fish & chips, ¥5, it's done", text.Trim());
+        }
+
+        [Fact]
+        public void CancelClosesOnlyOnYesAndStopsTheConversion()
+        {
+            InConvertDialog((d, output) =>
+            {
+                Ui.AssertClosesOnlyOnYes(d);
+                d.LoadData(null, null);
+                Assert.Equal(0, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
+            });
         }
     }
 }
