@@ -28,12 +28,12 @@ namespace AlbeZo
         }
 
         /// <summary>
-        /// SourceOSTPath reads and writes mboxFilePath.
+        /// The path of the .pst or .ost file being converted.
         /// </summary>
         public string SourceOSTPath
         {
-            get { return mboxFilePath; }
-            set { mboxFilePath = value; }
+            get { return sourceOstPath; }
+            set { sourceOstPath = value; }
         }
 
         public List<clsFolderList> FolderList
@@ -55,43 +55,15 @@ namespace AlbeZo
         }
 
         /// <summary>
-        /// tempPath is backed by lastErrorMessage, so both names share one value.
+        /// The work folder for temporary files.
         /// </summary>
         public string tempPath
         {
-            get { return lastErrorMessage; }
-            set { lastErrorMessage = value; }
+            get { return tempFolderPath; }
+            set { tempFolderPath = value; }
         }
 
-        // The names the other parts of this form read its controls and fields under.
-        private TreeView FolderTree { get { return folderTree; } }
-        private TreeView mp2bDIOnht { get { return folderTree; } }
-        private CheckBox OptionCheckBox { get { return saveAsEmlCheckBox; } }
-        private Label endDateCaption { get { return startDateLabel; } set { startDateLabel = value; } }
-        private RadioButton radioNotesOnly { get { return radioFormatDefault; } set { radioFormatDefault = value; } }
-        private RadioButton radioButton1 { get { return radioFormatDefault; } }
-        private System.Threading.Thread I9WbkiBtet { get { return workerThread; } }
-        private Aspose.Email.Storage.Pst.PersonalStorage sourceStore { get { return sourceStorage; } set { sourceStorage = value; } }
-        private StreamWriter textWriter { get { return logWriter; } set { logWriter = value; } }
         private string FDYbarI6kg { get { return logText; } set { logText = value; } }
-        private CheckBox CheckDate { get { return useDateFilterCheck; } }
-        private DateTimePicker dateTimePickerFrom { get { return startDatePicker; } }
-        private DateTimePicker dateTimePickerTo { get { return endDatePicker; } }
-        private ProgressBar progressBar1 { get { return ExportProgress; } }
-        private ProgressBar progressBar { get { return ExportProgress; } }
-        private LinkLabel currentLocation { get { return CurrentFolderLink; } }
-        private LinkLabel folderLabel { get { return CurrentFolderLink; } }
-        private Label noOfMessages { get { return StatusLabel; } }
-        private Label messageLabel { get { return StatusLabel; } }
-        private ComboBox numericUpDown1 { get { return MaxItemsBox; } }
-        private Panel panel1 { get { return ProgressPanel; } }
-        private MRG.Controls.UI.LoadingCircle label2 { get { return LoadingSpinner; } }
-        private Button FetchButton { get { return ExportButton; } }
-        private new Control CancelButton { get { return SelectionGroup; } }
-        private Control SaveTo { get { return OptionsGroup; } }
-        private Control SelectButton { get { return FormatGroup; } }
-        private Control splitContainer1 { get { return ExportOptionsList; } }
-        private System.Resources.ResourceManager MyResourceManager { get { return AlreLio_PSTtoMBOXConverter.Properties.Resources.ResourceManager; } }
         private long pstSizeLimit;
         private string useExcelData;
 
@@ -100,16 +72,6 @@ namespace AlbeZo
         private string selectedFormat
         {
             get { return saveAsEmlCheckBox.Checked ? AlreLio_PSTtoMBOXConverter.Properties.Resources.MessageFromat : AlreLio_PSTtoMBOXConverter.Properties.Resources.MozillaThunderBirdMailbox; }
-        }
-
-        bool IsFolderChecked(string Root)
-        {
-            return IsNodeChecked(Root);
-        }
-
-        bool CheckDateRange(DateTime testDate, DateTime fromDate, DateTime toDate)
-        {
-            return IsWithinRange(testDate, fromDate, toDate);
         }
 
         public SaveData()
@@ -299,7 +261,7 @@ namespace AlbeZo
         {
             // BeginTreeUpdate and EndTreeUpdate bracket the whole recursive change, including the
             // nested AfterCheck calls it triggers.
-            mp2bDIOnht.Invoke(new MethodInvoker(BeginTreeUpdate));
+            folderTree.Invoke(new MethodInvoker(BeginTreeUpdate));
 
             if (e.Node.Checked)
             {
@@ -310,7 +272,7 @@ namespace AlbeZo
                 SetChildrenChecked(e.Node, false);
             }
 
-            mp2bDIOnht.Invoke(new MethodInvoker(EndTreeUpdate));
+            folderTree.Invoke(new MethodInvoker(EndTreeUpdate));
         }
 
         public static void RecursiveDelete(DirectoryInfo baseDir)

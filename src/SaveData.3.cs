@@ -36,7 +36,7 @@ namespace AlbeZo
             {
                 try
                 {
-                    // This holds the PST size limit in gigabytes, read from numericUpDown1 on the
+                    // This holds the PST size limit in gigabytes, read from MaxItemsBox on the
                     // UI thread. It starts at 1 so it has a value even if the read does not
                     // happen; empty or non-numeric text reads as 0, no limit.
                     int textFileSize1 = 1;
@@ -46,28 +46,28 @@ namespace AlbeZo
                     {
                         Invoke(new MethodInvoker(delegate
                         {
-                            CancelButton.Enabled = false;
-                            FolderTree.Enabled = false;
-                            FetchButton.Enabled = false;
-                            SaveTo.Enabled = false;
-                            SelectButton.Enabled = false;
-                            splitContainer1.Enabled = false;
-                            int.TryParse(numericUpDown1.Text, out textFileSize1);
-                            panel1.Visible = true;
-                            label2.Active = true;
+                            SelectionGroup.Enabled = false;
+                            folderTree.Enabled = false;
+                            ExportButton.Enabled = false;
+                            OptionsGroup.Enabled = false;
+                            FormatGroup.Enabled = false;
+                            ExportOptionsList.Enabled = false;
+                            int.TryParse(MaxItemsBox.Text, out textFileSize1);
+                            ProgressPanel.Visible = true;
+                            LoadingSpinner.Active = true;
                         }));
                     }
                     else
                     {
-                        CancelButton.Enabled = false;
-                        FolderTree.Enabled = false;
-                        FetchButton.Enabled = false;
-                        SaveTo.Enabled = false;
-                        SelectButton.Enabled = false;
-                        splitContainer1.Enabled = false;
-                        int.TryParse(numericUpDown1.Text, out textFileSize1);
-                        panel1.Visible = true;
-                        label2.Active = true;
+                        SelectionGroup.Enabled = false;
+                        folderTree.Enabled = false;
+                        ExportButton.Enabled = false;
+                        OptionsGroup.Enabled = false;
+                        FormatGroup.Enabled = false;
+                        ExportOptionsList.Enabled = false;
+                        int.TryParse(MaxItemsBox.Text, out textFileSize1);
+                        ProgressPanel.Visible = true;
+                        LoadingSpinner.Active = true;
                     }
                     foreach (sourceFileList sl in sourceFileListData)
                     {
@@ -92,21 +92,21 @@ namespace AlbeZo
                         }
                         try
                         {
-                            // With radioButton1 checked, all contacts, calendar items or MBOX
+                            // With radioFormatDefault checked, all contacts, calendar items or MBOX
                             // messages of a store go into one file opened here. Otherwise one file
                             // is written per item, or one MBOX per folder.
-                            if ((selectedFormat == ".vcf") && radioButton1.Checked)
+                            if ((selectedFormat == ".vcf") && radioFormatDefault.Checked)
                             {
                                 string xmlpath = directoryPath + Resources.vCardExetension;
                                 textWriter = new StreamWriter(xmlpath, false, System.Text.Encoding.UTF8);
                             }
-                            if (selectedFormat == ".ics" && radioButton1.Checked)
+                            if (selectedFormat == ".ics" && radioFormatDefault.Checked)
                             {
                                 string xmlpath = directoryPath + Resources.iCalendarExetension;
                                 textWriter = new StreamWriter(xmlpath, false, System.Text.Encoding.UTF8);
                             }
 
-                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioButton1.Checked)
+                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioFormatDefault.Checked)
                             {
                                 string xmlpath_MBOX = directoryPath + Resources.ForwardSash + DestinationStoreName + Resources.Mbox;
                                 stFormatWriter1 = new MboxrdStorageWriter(xmlpath_MBOX, true);
@@ -122,7 +122,7 @@ namespace AlbeZo
                         {
                             // Each source store is opened once. The finally block disposes it even
                             // if a format branch throws.
-                            PersonalStorage objStore = sourceStore = PersonalStorage.FromFile(SourceOSTPath);
+                            PersonalStorage objStore = sourceStorage = PersonalStorage.FromFile(SourceOSTPath);
                             try
                             {
                                 if (selectedFormat == Resources.PSTExtension)
@@ -134,13 +134,13 @@ namespace AlbeZo
                                     CreatePST(getPSTPath(useExcelData), DestinationStoreName);
                                     foreach (clsFolderList folder in FolderList)
                                     {
-                                        if (IsFolderChecked(folder.FullPath))
+                                        if (IsNodeChecked(folder.FullPath))
                                         {
                                             try
                                             {
 
                                                 FolderInfo objFolderInfo1;
-                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                objFolderInfo1 = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
 
                                                 if (numberFilesCheckBox.Checked && textFileSize1 != 0)
                                                 {
@@ -176,26 +176,26 @@ namespace AlbeZo
                                                 try
                                                 {
 
-                                                    if (currentLocation.InvokeRequired)
+                                                    if (CurrentFolderLink.InvokeRequired)
                                                     {
-                                                        Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                        Invoke(new MethodInvoker(delegate { CurrentFolderLink.Text = Resources.FolderPath; }));
                                                     }
                                                     else
-                                                        currentLocation.Text = Resources.FolderPath;
+                                                        CurrentFolderLink.Text = Resources.FolderPath;
 
                                                     // The progress maximum is the item count plus one,
-                                                    // so progressBar1.Value can reach the count without
+                                                    // so ExportProgress.Value can reach the count without
                                                     // going over the maximum. For example, 12 items give
                                                     // a maximum of 13.
                                                     var messageInfoCollection = objFolderInfo1.GetContents();
 
 
-                                                    if (currentLocation.InvokeRequired)
+                                                    if (CurrentFolderLink.InvokeRequired)
                                                     {
                                                         Invoke(new MethodInvoker(delegate
                                                         {
-                                                            progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                            currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                            ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                            CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                         }));
 
 
@@ -203,8 +203,8 @@ namespace AlbeZo
                                                     else
                                                     {
 
-                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                        CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                     }
                                                     if (messageInfoCollection.Count > 0)
                                                     {
@@ -226,15 +226,15 @@ namespace AlbeZo
                                                             }
                                                             try
                                                             {
-                                                                MapiMessage message1 = sourceStore.ExtractMessage(message);
+                                                                MapiMessage message1 = sourceStorage.ExtractMessage(message);
 
                                                                 // blnFlag1 set to true means the item falls outside
                                                                 // the chosen date range and is skipped. When date
                                                                 // filtering is off, every item passes.
                                                                 bool blnFlag1 = false;
-                                                                if (CheckDate.Checked == true)
+                                                                if (useDateFilterCheck.Checked == true)
                                                                 {
-                                                                    if (CheckDateRange(message1.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                    if (IsWithinRange(message1.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                     {
                                                                         blnFlag1 = false;
                                                                     }
@@ -252,16 +252,16 @@ namespace AlbeZo
                                                                 // shown reflects progress through the folder.
                                                                 i++;
 
-                                                                if (noOfMessages.InvokeRequired)
+                                                                if (StatusLabel.InvokeRequired)
                                                                 {
                                                                     Invoke(new MethodInvoker(delegate
                                                                     {
                                                                         if (message1.Subject != null)
-                                                                            noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
+                                                                            StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
                                                                     }));
                                                                 }
                                                                 else if (message1.Subject != null)
-                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
 
                                                             }
                                                             catch
@@ -291,40 +291,40 @@ namespace AlbeZo
                                 {
                                     foreach (clsFolderList folder in FolderList)
                                     {
-                                        if (IsFolderChecked(folder.FullPath))
+                                        if (IsNodeChecked(folder.FullPath))
                                         {
                                             try
                                             {
                                                 FolderInfo objFolderInfo;
-                                                objFolderInfo = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                objFolderInfo = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
 
                                                 string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo.RetrieveFullPath().ToString());
 
                                                 // A separate directory per folder is needed only
                                                 // when items are written as separate files.
                                                 // Single-file vCard and iCalendar output skips it.
-                                                if (!radioButton1.Checked || selectedFormat != ".vcf")
+                                                if (!radioFormatDefault.Checked || selectedFormat != ".vcf")
                                                 {
-                                                    if (!radioButton1.Checked || selectedFormat != ".ics")
+                                                    if (!radioFormatDefault.Checked || selectedFormat != ".ics")
                                                     {
                                                         Directory.CreateDirectory(directoryPath2);
                                                     }
                                                 }
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
-                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                    Invoke(new MethodInvoker(delegate { CurrentFolderLink.Text = Resources.FolderPath; }));
                                                 }
                                                 else
-                                                    currentLocation.Text = Resources.FolderPath;
+                                                    CurrentFolderLink.Text = Resources.FolderPath;
 
                                                 var messageInfoCollection = objFolderInfo.GetContents();
 
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
                                                     Invoke(new MethodInvoker(delegate
                                                     {
-                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                        currentLocation.Text = Resources.Bracket + objFolderInfo.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                        CurrentFolderLink.Text = Resources.Bracket + objFolderInfo.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                     }));
 
 
@@ -332,8 +332,8 @@ namespace AlbeZo
                                                 else
                                                 {
 
-                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                    currentLocation.Text = Resources.Bracket + objFolderInfo.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                    CurrentFolderLink.Text = Resources.Bracket + objFolderInfo.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                 }
                                                 if (messageInfoCollection.Count > 0)
                                                 {
@@ -352,12 +352,12 @@ namespace AlbeZo
                                                         }
                                                         try
                                                         {
-                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            MapiMessage msg = sourceStorage.ExtractMessage(message);
 
                                                             bool blnFlag1 = false;
-                                                            if (CheckDate.Checked == true)
+                                                            if (useDateFilterCheck.Checked == true)
                                                             {
-                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
                                                                     blnFlag1 = false;
                                                                 }
@@ -410,7 +410,7 @@ namespace AlbeZo
                                                                             // cast throws for non-contact items. The surrounding
                                                                             // catch then skips that item.
                                                                             contact = (MapiContact)msg.ToMapiMessageItem();
-                                                                            if (radioButton1.Checked)
+                                                                            if (radioFormatDefault.Checked)
                                                                             {
                                                                                 try
                                                                                 {
@@ -454,7 +454,7 @@ namespace AlbeZo
                                                                         {
                                                                             MapiCalendar calendar = new MapiCalendar();
                                                                             calendar = (MapiCalendar)msg.ToMapiMessageItem();
-                                                                            if (radioButton1.Checked)
+                                                                            if (radioFormatDefault.Checked)
                                                                             {
                                                                                 try
                                                                                 {
@@ -491,20 +491,20 @@ namespace AlbeZo
                                                             }
                                                             i++;
 
-                                                            if (noOfMessages.InvokeRequired)
+                                                            if (StatusLabel.InvokeRequired)
                                                             {
                                                                 Invoke(new MethodInvoker(delegate
                                                                 {
-                                                                    progressBar1.Value = i;
+                                                                    ExportProgress.Value = i;
                                                                     if (msg.Subject != null)
-                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
-                                                                progressBar1.Value = i;
+                                                                ExportProgress.Value = i;
                                                                 if (msg.Subject != null)
-                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                             }
                                                         }
                                                         catch
@@ -546,31 +546,31 @@ namespace AlbeZo
                                     }
                                     foreach (clsFolderList folder in FolderList)
                                     {
-                                        if (IsFolderChecked(folder.FullPath))
+                                        if (IsNodeChecked(folder.FullPath))
                                         {
                                             try
                                             {
 
                                                 FolderInfo objFolderInfo1;
-                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                objFolderInfo1 = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
                                                 string directoryPath2 = directoryPathTopLevel + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
 
                                                 System.IO.Directory.CreateDirectory(directoryPath2);
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
-                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                    Invoke(new MethodInvoker(delegate { CurrentFolderLink.Text = Resources.FolderPath; }));
                                                 }
                                                 else
-                                                    currentLocation.Text = Resources.FolderPath;
+                                                    CurrentFolderLink.Text = Resources.FolderPath;
 
                                                 var messageInfoCollection = objFolderInfo1.GetContents();
 
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
                                                     Invoke(new MethodInvoker(delegate
                                                     {
-                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                        CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                     }));
 
 
@@ -578,8 +578,8 @@ namespace AlbeZo
                                                 else
                                                 {
 
-                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                    currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                    CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                 }
                                                 if (messageInfoCollection.Count > 0)
                                                 {
@@ -599,7 +599,7 @@ namespace AlbeZo
                                                         try
                                                         {
 
-                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                             // In these branches i is incremented right after
                                                             // extraction. The first item is therefore numbered
                                                             // 1, and the progress value equals the number of
@@ -607,9 +607,9 @@ namespace AlbeZo
                                                             i++;
 
                                                             bool blnFlag1 = false;
-                                                            if (CheckDate.Checked == true)
+                                                            if (useDateFilterCheck.Checked == true)
                                                             {
-                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
                                                                     blnFlag1 = false;
                                                                 }
@@ -651,20 +651,20 @@ namespace AlbeZo
 
 
                                                             }
-                                                            if (noOfMessages.InvokeRequired)
+                                                            if (StatusLabel.InvokeRequired)
                                                             {
                                                                 Invoke(new MethodInvoker(delegate
                                                                 {
-                                                                    progressBar1.Value = i;
+                                                                    ExportProgress.Value = i;
                                                                     if (!string.IsNullOrEmpty(msg.Subject))
-                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
-                                                                progressBar1.Value = i;
+                                                                ExportProgress.Value = i;
                                                                 if (!string.IsNullOrEmpty(msg.Subject))
-                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                             }
 
 
@@ -691,19 +691,19 @@ namespace AlbeZo
                                 {
                                     foreach (clsFolderList folder in FolderList)
                                     {
-                                        if (IsFolderChecked(folder.FullPath))
+                                        if (IsNodeChecked(folder.FullPath))
                                         {
                                             try
                                             {
                                                 FolderInfo objFolderInfo1;
-                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                objFolderInfo1 = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
                                                 string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
                                                 // The MBOX path has the same character replaced with
                                                 // a space, so the folder path stays a valid
                                                 // directory name.
                                                 directoryPath2 = directoryPath2.Replace(Resources.MessageCountOutOf, Resources.Space);
 
-                                                if (!(radioButton1.Checked))
+                                                if (!(radioFormatDefault.Checked))
                                                 {
                                                     System.IO.Directory.CreateDirectory(directoryPath2);
                                                 }
@@ -724,7 +724,7 @@ namespace AlbeZo
                                                     // In per-folder mode each mail folder gets its own
                                                     // MBOX file named after its display name. The writer
                                                     // is disposed after the folder's loop.
-                                                    if (!(radioButton1.Checked))
+                                                    if (!(radioFormatDefault.Checked))
                                                     {
                                                         String foldrname = objFolderInfo1.DisplayName.
                                                             Replace(Resources.Slash, Resources.Space)
@@ -737,21 +737,21 @@ namespace AlbeZo
                                                     }
                                                     try
                                                     {
-                                                        if (currentLocation.InvokeRequired)
+                                                        if (CurrentFolderLink.InvokeRequired)
                                                         {
-                                                            Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                            Invoke(new MethodInvoker(delegate { CurrentFolderLink.Text = Resources.FolderPath; }));
                                                         }
                                                         else
-                                                            currentLocation.Text = Resources.FolderPath;
+                                                            CurrentFolderLink.Text = Resources.FolderPath;
 
                                                         var messageInfoCollection = objFolderInfo1.GetContents();
 
-                                                        if (currentLocation.InvokeRequired)
+                                                        if (CurrentFolderLink.InvokeRequired)
                                                         {
                                                             Invoke(new MethodInvoker(delegate
                                                             {
-                                                                progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                                currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                                ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                                CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                             }));
 
 
@@ -759,8 +759,8 @@ namespace AlbeZo
                                                         else
                                                         {
 
-                                                            progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                            currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                            ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                            CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                         }
                                                         if (messageInfoCollection.Count > 0)
                                                         {
@@ -780,13 +780,13 @@ namespace AlbeZo
                                                                 try
                                                                 {
 
-                                                                    MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                                    MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                                     i++;
 
                                                                     bool blnFlag1 = false;
-                                                                    if (CheckDate.Checked == true)
+                                                                    if (useDateFilterCheck.Checked == true)
                                                                     {
-                                                                        if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                        if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                         {
                                                                             blnFlag1 = false;
                                                                         }
@@ -843,21 +843,21 @@ namespace AlbeZo
                                                                         {
                                                                         }
                                                                     }
-                                                                    if (noOfMessages.InvokeRequired)
+                                                                    if (StatusLabel.InvokeRequired)
                                                                     {
                                                                         Invoke(new MethodInvoker(delegate
                                                                         {
 
-                                                                            progressBar1.Value = i;
+                                                                            ExportProgress.Value = i;
                                                                             if (msg.Subject != null)
-                                                                                noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                                StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                                         }));
                                                                     }
                                                                     else
                                                                     {
-                                                                        progressBar1.Value = i;
+                                                                        ExportProgress.Value = i;
                                                                         if (msg.Subject != null)
-                                                                            noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                            StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                                     }
 
 
@@ -876,7 +876,7 @@ namespace AlbeZo
                                                     // This releases the per-folder MBOX writer. In
                                                     // single-file mode the shared writer stays open
                                                     // until the store is finished.
-                                                    if (!radioButton1.Checked)
+                                                    if (!radioFormatDefault.Checked)
                                                     {
                                                         stFormatWriter1.Dispose();
                                                     }
@@ -896,13 +896,13 @@ namespace AlbeZo
 
                                     foreach (clsFolderList folder in FolderList)
                                     {
-                                        if (IsFolderChecked(folder.FullPath))
+                                        if (IsNodeChecked(folder.FullPath))
                                         {
                                             try
                                             {
 
                                                 FolderInfo objFolderInfo1;
-                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                objFolderInfo1 = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
 
 
 
@@ -910,21 +910,21 @@ namespace AlbeZo
                                                 string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
 
                                                 System.IO.Directory.CreateDirectory(directoryPath2);
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
-                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                    Invoke(new MethodInvoker(delegate { CurrentFolderLink.Text = Resources.FolderPath; }));
                                                 }
                                                 else
-                                                    currentLocation.Text = Resources.FolderPath;
+                                                    CurrentFolderLink.Text = Resources.FolderPath;
 
                                                 var messageInfoCollection = objFolderInfo1.GetContents();
 
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
                                                     Invoke(new MethodInvoker(delegate
                                                     {
-                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                        CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                     }));
 
 
@@ -932,8 +932,8 @@ namespace AlbeZo
                                                 else
                                                 {
 
-                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                    currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                    CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                 }
                                                 if (messageInfoCollection.Count > 0)
                                                 {
@@ -953,13 +953,13 @@ namespace AlbeZo
                                                         try
                                                         {
 
-                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                             i++;
 
                                                             bool blnFlag1 = false;
-                                                            if (CheckDate.Checked == true)
+                                                            if (useDateFilterCheck.Checked == true)
                                                             {
-                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
                                                                     blnFlag1 = false;
                                                                 }
@@ -1082,20 +1082,20 @@ namespace AlbeZo
                                                                 string attactmente = directoryPath2 + Resources.ForwardSash + subject + i + ".html";
                                                                 BuildMessage(attactmente, msg.Headers.ToString(), fsffss, fsf, attactments, messageSender, emailDisplayTO, emailCC, emailBCC, msg.DeliveryTime.ToString(), msg.Subject);
                                                             }
-                                                            if (noOfMessages.InvokeRequired)
+                                                            if (StatusLabel.InvokeRequired)
                                                             {
                                                                 Invoke(new MethodInvoker(delegate
                                                                 {
-                                                                    progressBar1.Value = i;
+                                                                    ExportProgress.Value = i;
                                                                     if (msg.Subject != null)
-                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
-                                                                progressBar1.Value = i;
+                                                                ExportProgress.Value = i;
                                                                 if (msg.Subject != null)
-                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                             }
 
 
@@ -1120,13 +1120,13 @@ namespace AlbeZo
                                 {
                                     foreach (clsFolderList folder in FolderList)
                                     {
-                                        if (IsFolderChecked(folder.FullPath))
+                                        if (IsNodeChecked(folder.FullPath))
                                         {
                                             try
                                             {
 
                                                 FolderInfo objFolderInfo1;
-                                                objFolderInfo1 = sourceStore.GetFolderById(folder.folderInfo.EntryId);
+                                                objFolderInfo1 = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
 
 
 
@@ -1134,21 +1134,21 @@ namespace AlbeZo
                                                 string directoryPath2 = directoryPath + Resources.ForwardSash + StripDecorations(objFolderInfo1.RetrieveFullPath().ToString());
 
                                                 System.IO.Directory.CreateDirectory(directoryPath2);
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
-                                                    Invoke(new MethodInvoker(delegate { currentLocation.Text = Resources.FolderPath; }));
+                                                    Invoke(new MethodInvoker(delegate { CurrentFolderLink.Text = Resources.FolderPath; }));
                                                 }
                                                 else
-                                                    currentLocation.Text = Resources.FolderPath;
+                                                    CurrentFolderLink.Text = Resources.FolderPath;
 
                                                 var messageInfoCollection = objFolderInfo1.GetContents();
 
-                                                if (currentLocation.InvokeRequired)
+                                                if (CurrentFolderLink.InvokeRequired)
                                                 {
                                                     Invoke(new MethodInvoker(delegate
                                                     {
-                                                        progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                        currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                        ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                        CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                     }));
 
 
@@ -1156,8 +1156,8 @@ namespace AlbeZo
                                                 else
                                                 {
 
-                                                    progressBar1.Maximum = messageInfoCollection.Count + 1;
-                                                    currentLocation.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
+                                                    ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                                                    CurrentFolderLink.Text = Resources.Bracket + objFolderInfo1.RetrieveFullPath().ToString() + Resources.EndBracket;
                                                 }
 
 
@@ -1179,13 +1179,13 @@ namespace AlbeZo
                                                         try
                                                         {
 
-                                                            MapiMessage msg = sourceStore.ExtractMessage(message);
+                                                            MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                             i++;
 
                                                             bool blnFlag1 = false;
-                                                            if (CheckDate.Checked == true)
+                                                            if (useDateFilterCheck.Checked == true)
                                                             {
-                                                                if (CheckDateRange(msg.DeliveryTime, dateTimePickerFrom.Value, dateTimePickerTo.Value) == true)
+                                                                if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
                                                                     blnFlag1 = false;
                                                                 }
@@ -1223,21 +1223,21 @@ namespace AlbeZo
 
 
                                                             }
-                                                            if (noOfMessages.InvokeRequired)
+                                                            if (StatusLabel.InvokeRequired)
                                                             {
                                                                 Invoke(new MethodInvoker(delegate
                                                                 {
 
-                                                                    progressBar1.Value = i;
+                                                                    ExportProgress.Value = i;
                                                                     if (msg.Subject != null)
-                                                                        noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
-                                                                progressBar1.Value = i;
+                                                                ExportProgress.Value = i;
                                                                 if (msg.Subject != null)
-                                                                    noOfMessages.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
                                                             }
                                                         }
                                                         catch
@@ -1333,15 +1333,15 @@ namespace AlbeZo
                         // begins.
                         try
                         {
-                            if ((selectedFormat == ".vcf") && radioButton1.Checked)
+                            if ((selectedFormat == ".vcf") && radioFormatDefault.Checked)
                             {
                                 textWriter.Close();
                             }
-                            if (selectedFormat == ".ics" && radioButton1.Checked)
+                            if (selectedFormat == ".ics" && radioFormatDefault.Checked)
                             {
                                 textWriter.Close();
                             }
-                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioButton1.Checked)
+                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioFormatDefault.Checked)
                             {
                                 stFormatWriter1.Dispose();
                             }
@@ -1358,19 +1358,19 @@ namespace AlbeZo
                     {
                         Invoke(new MethodInvoker(delegate
                         {
-                            SaveTo.Enabled = true;
+                            OptionsGroup.Enabled = true;
 
-                            FetchButton.Enabled = true;
-                            CancelButton.Enabled = true;
-                            FolderTree.Enabled = true;
-                            SelectButton.Enabled = true;
-                            splitContainer1.Enabled = true;
-                            progressBar1.Value = 0;
-                            currentLocation.Text = "";
-                            panel1.Visible = false;
-                            label2.Active = false;
-                            FetchButton.Text = MyResourceManager.GetString("Fetch");
-                            noOfMessages.Text = Resources.CompleteAndSaved;
+                            ExportButton.Enabled = true;
+                            SelectionGroup.Enabled = true;
+                            folderTree.Enabled = true;
+                            FormatGroup.Enabled = true;
+                            ExportOptionsList.Enabled = true;
+                            ExportProgress.Value = 0;
+                            CurrentFolderLink.Text = "";
+                            ProgressPanel.Visible = false;
+                            LoadingSpinner.Active = false;
+                            ExportButton.Text = Resources.ResourceManager.GetString("Fetch");
+                            StatusLabel.Text = Resources.CompleteAndSaved;
                             MessageBox.Show(Resources.CompleteAndSaved, ProductInfo.pd_title);
                             Process.Start(outputFolder);
                         }));
@@ -1380,19 +1380,19 @@ namespace AlbeZo
                     else
                     {
 
-                        SaveTo.Enabled = true;
+                        OptionsGroup.Enabled = true;
 
-                        FetchButton.Enabled = true;
-                        CancelButton.Enabled = true;
-                        FolderTree.Enabled = true;
-                        SelectButton.Enabled = true;
-                        splitContainer1.Enabled = true;
-                        progressBar1.Value = 0;
-                        currentLocation.Text = "";
-                        panel1.Visible = false;
-                        label2.Active = false;
-                        FetchButton.Text = MyResourceManager.GetString("Fetch");
-                        noOfMessages.Text = Resources.CompleteAndSaved;
+                        ExportButton.Enabled = true;
+                        SelectionGroup.Enabled = true;
+                        folderTree.Enabled = true;
+                        FormatGroup.Enabled = true;
+                        ExportOptionsList.Enabled = true;
+                        ExportProgress.Value = 0;
+                        CurrentFolderLink.Text = "";
+                        ProgressPanel.Visible = false;
+                        LoadingSpinner.Active = false;
+                        ExportButton.Text = Resources.ResourceManager.GetString("Fetch");
+                        StatusLabel.Text = Resources.CompleteAndSaved;
                         MessageBox.Show(Resources.CompleteAndSaved, ProductInfo.pd_title);
                         Process.Start(outputFolder);
 
@@ -1406,16 +1406,16 @@ namespace AlbeZo
                     if (textWriter != null) textWriter.Close();
                     Invoke(new MethodInvoker(delegate
                     {
-                        if (!FetchButton.Enabled)
+                        if (!ExportButton.Enabled)
                         {
-                            SaveTo.Enabled = true;
-                            FetchButton.Enabled = true;
-                            CancelButton.Enabled = true;
-                            FolderTree.Enabled = true;
-                            SelectButton.Enabled = true;
-                            splitContainer1.Enabled = true;
-                            panel1.Visible = false;
-                            label2.Active = false;
+                            OptionsGroup.Enabled = true;
+                            ExportButton.Enabled = true;
+                            SelectionGroup.Enabled = true;
+                            folderTree.Enabled = true;
+                            FormatGroup.Enabled = true;
+                            ExportOptionsList.Enabled = true;
+                            ProgressPanel.Visible = false;
+                            LoadingSpinner.Active = false;
                             MessageBox.Show(ex.Message, ProductInfo.pd_title);
                         }
                     }));

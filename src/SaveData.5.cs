@@ -200,9 +200,9 @@ namespace AlbeZo
 				cancelRequested = 1;
 				try
 				{
-					if (this.I9WbkiBtet.ThreadState.ToString() == ThreadState.Running.ToString() && this.I9WbkiBtet != null)
+					if (this.workerThread.ThreadState.ToString() == ThreadState.Running.ToString() && this.workerThread != null)
 					{
-						this.I9WbkiBtet.Abort();
+						this.workerThread.Abort();
 						this.workerThreadStart = null;
 					}
 				}
@@ -220,9 +220,9 @@ namespace AlbeZo
 			cancelRequested = 1;
 			try
 			{
-				if (this.I9WbkiBtet.ThreadState.ToString() == ThreadState.Running.ToString() && this.I9WbkiBtet != null)
+				if (this.workerThread.ThreadState.ToString() == ThreadState.Running.ToString() && this.workerThread != null)
 				{
-					this.I9WbkiBtet.Abort();
+					this.workerThread.Abort();
 					this.workerThreadStart = null;
 				}
 			}

@@ -51,7 +51,7 @@ namespace AlbeZo
                 // Image index 10 is used for every file root; num is reused afterwards for each
                 // folder node's image.
                 num = 10;
-                node = this.FolderTree.Nodes.Add(list.FilePath, list.FilePath, num, num);
+                node = this.folderTree.Nodes.Add(list.FilePath, list.FilePath, num, num);
                 node.Checked = true;
                 // The field is overwritten per file and holds the last file's list once the loop
                 // ends.
@@ -340,7 +340,7 @@ namespace AlbeZo
         {
             // The first row, ALL, starts checked and enabled along with this box, but
             // selectedOption starts as ipf.note below.
-            this.OptionCheckBox.Enabled = true;
+            this.saveAsEmlCheckBox.Enabled = true;
             ExportDataOption item = new ExportDataOption();
             item.exportcheck = true;
             item.ExportOption = "ALL";
@@ -392,7 +392,7 @@ namespace AlbeZo
             // The starting tree is built with the mail branch, which lists every folder that has a
             // path.
             this.BuildFolderTree("IPF.Note");
-            this.FolderTree.ExpandAll();
+            this.folderTree.ExpandAll();
             // FindString matches by prefix and returns -1 when nothing matches. Assigning -1
             // leaves the box with no selection.
             int index = this.MaxItemsBox.FindString("2048");
@@ -545,31 +545,31 @@ namespace AlbeZo
                 // disable it.
                 if (this.selectedOption == "ipf.note")
                 {
-                    this.OptionCheckBox.Enabled = true;
+                    this.saveAsEmlCheckBox.Enabled = true;
                 }
                 else if (this.selectedOption == "ipf.note.calendarnotification")
                 {
-                    this.OptionCheckBox.Enabled = true;
+                    this.saveAsEmlCheckBox.Enabled = true;
                 }
                 else if (this.selectedOption == "ipf.note.outlook.homepage")
                 {
-                    this.OptionCheckBox.Enabled = true;
+                    this.saveAsEmlCheckBox.Enabled = true;
                 }
                 else
                 {
-                    this.OptionCheckBox.Enabled = false;
+                    this.saveAsEmlCheckBox.Enabled = false;
                 }
             }
         }
 
         private void BeginTreeUpdate()
         {
-            this.FolderTree.BeginUpdate();
+            this.folderTree.BeginUpdate();
         }
 
         private void EndTreeUpdate()
         {
-            this.FolderTree.EndUpdate();
+            this.folderTree.EndUpdate();
         }
 
         private void ResetLinkText()
@@ -609,7 +609,7 @@ namespace AlbeZo
         private void RestoreUiAfterExport()
         {
             this.ExportButton.Enabled = true;
-            this.FolderTree.Enabled = true;
+            this.folderTree.Enabled = true;
             this.SelectionGroup.Enabled = true;
             this.OptionsGroup.Enabled = true;
             this.FormatGroup.Enabled = true;
@@ -643,7 +643,7 @@ namespace AlbeZo
             public void LockUi()
             {
                 this.Owner.ExportButton.Enabled = false;
-                this.Owner.FolderTree.Enabled = false;
+                this.Owner.folderTree.Enabled = false;
                 this.Owner.SelectionGroup.Enabled = false;
                 this.Owner.OptionsGroup.Enabled = false;
                 this.Owner.FormatGroup.Enabled = false;
@@ -684,7 +684,6 @@ namespace AlbeZo
         {
             public int Index;
             public int counter;
-            public int i { get { return Index; } }
         }
 
         private sealed partial class MessageTextUpdater

@@ -10,15 +10,14 @@ namespace AlbeZo
         private sealed partial class MessageTextUpdater
         {
             /// <summary>
-            /// Counters.i here plays the role that Index plays in the other message contexts, and
-            /// it must stay within the bar's Maximum as well.
+            /// Counters.Index must stay within the bar's Maximum, as in the other message contexts.
             /// </summary>
             public void UpdateProgress()
             {
-                Owner.Form.progressBar.Value = Counters.i;
+                Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.messageLabel.Text = "File " + Counters.i + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
                 }
             }
         }
@@ -38,8 +37,8 @@ namespace AlbeZo
                 // Maximum is the message count plus one, so an Index in the range 0 to Count stays
                 // within the bar. Assigning a Value above Maximum makes the ProgressBar throw, so
                 // a counter that runs one past Count still fits.
-                Owner.Form.progressBar.Maximum = messageInfoCollection.Count + 1;
-                Owner.Form.folderLabel.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
+                Owner.Form.ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                Owner.Form.CurrentFolderLink.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
             }
         }
 
@@ -65,12 +64,12 @@ namespace AlbeZo
                 // Index must lie between the bar's Minimum and the Maximum set by
                 // UpdateFolderProgress, so the folder setup has to run before the first message
                 // update.
-                Owner.Form.progressBar.Value = Counters.Index;
+                Owner.Form.ExportProgress.Value = Counters.Index;
                 // A null Subject only skips the label text; the progress bar has already moved for
                 // this message.
                 if (message.Subject != null)
                 {
-                    Owner.Form.messageLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
                 }
             }
         }
@@ -83,8 +82,8 @@ namespace AlbeZo
 
             public void UpdateFolderProgress()
             {
-                Owner.Form.progressBar.Maximum = messageInfoCollection.Count + 1;
-                Owner.Form.folderLabel.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
+                Owner.Form.ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                Owner.Form.CurrentFolderLink.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
             }
         }
 
@@ -103,12 +102,12 @@ namespace AlbeZo
 
             public void UpdateProgress()
             {
-                Owner.Form.progressBar.Value = Counters.Index;
+                Owner.Form.ExportProgress.Value = Counters.Index;
                 // Unlike the other formats, an empty Subject also leaves the label unchanged, so
                 // the label keeps showing the previous message.
                 if (!string.IsNullOrEmpty(message.Subject))
                 {
-                    Owner.Form.messageLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
                 }
             }
         }
@@ -130,8 +129,8 @@ namespace AlbeZo
 
             public void UpdateFolderProgress()
             {
-                Owner.Form.progressBar.Maximum = messageInfoCollection.Count + 1;
-                Owner.Form.folderLabel.Text = "Total emails are in folder " + FolderInfoHolder.folderInfo.RetrieveFullPath().ToString() + ".";
+                Owner.Form.ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                Owner.Form.CurrentFolderLink.Text = "Total emails are in folder " + FolderInfoHolder.folderInfo.RetrieveFullPath().ToString() + ".";
             }
         }
 
@@ -155,10 +154,10 @@ namespace AlbeZo
 
             public void UpdateProgress()
             {
-                Owner.Form.progressBar.Value = Counters.Index;
+                Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.messageLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
                 }
             }
         }
@@ -171,8 +170,8 @@ namespace AlbeZo
 
             public void UpdateFolderProgress()
             {
-                Owner.Form.progressBar.Maximum = messageInfoCollection.Count + 1;
-                Owner.Form.folderLabel.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
+                Owner.Form.ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                Owner.Form.CurrentFolderLink.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
             }
         }
 
@@ -191,10 +190,10 @@ namespace AlbeZo
 
             public void UpdateProgress()
             {
-                Owner.Form.progressBar.Value = Counters.Index;
+                Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.messageLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
                 }
             }
         }
@@ -207,8 +206,8 @@ namespace AlbeZo
 
             public void UpdateFolderProgress()
             {
-                Owner.Form.progressBar.Maximum = messageInfoCollection.Count + 1;
-                Owner.Form.folderLabel.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
+                Owner.Form.ExportProgress.Maximum = messageInfoCollection.Count + 1;
+                Owner.Form.CurrentFolderLink.Text = "Total emails are in folder " + folderInfo.RetrieveFullPath().ToString() + ".";
             }
         }
 
@@ -231,10 +230,10 @@ namespace AlbeZo
 
             public void UpdateProgress()
             {
-                Owner.Form.progressBar.Value = Counters.Index;
+                Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.messageLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
                 }
             }
         }

@@ -13,7 +13,7 @@ namespace AlbeZo
             this.destinationTextBox = new System.Windows.Forms.TextBox();
             this.SelectionGroup = new System.Windows.Forms.GroupBox();
             this.radioSelectedOnly = new System.Windows.Forms.RadioButton();
-            this.radioNotesOnly = new System.Windows.Forms.RadioButton();
+            this.radioFormatDefault = new System.Windows.Forms.RadioButton();
             this.radioDateRangeAll = new System.Windows.Forms.RadioButton();
             this.radioDateRangeCustom = new System.Windows.Forms.RadioButton();
             this.radioFilterAll = new System.Windows.Forms.RadioButton();
@@ -43,8 +43,8 @@ namespace AlbeZo
             this.dateToLabel = new System.Windows.Forms.Label();
             this.FormatGroup = new System.Windows.Forms.GroupBox();
             this.useDateFilterCheck = new System.Windows.Forms.CheckBox();
-            this.endDateCaption = new System.Windows.Forms.Label();
             this.endDateLabel = new System.Windows.Forms.Label();
+            this.startDateLabel = new System.Windows.Forms.Label();
             this.endDatePicker = new System.Windows.Forms.DateTimePicker();
             this.startDatePicker = new System.Windows.Forms.DateTimePicker();
             this.formatGroup = new System.Windows.Forms.GroupBox();
@@ -76,7 +76,7 @@ namespace AlbeZo
             // SelectionGroup
             // 
             this.SelectionGroup.Controls.Add(this.radioSelectedOnly);
-            this.SelectionGroup.Controls.Add(this.radioNotesOnly);
+            this.SelectionGroup.Controls.Add(this.radioFormatDefault);
             this.SelectionGroup.Controls.Add(this.radioDateRangeAll);
             this.SelectionGroup.Controls.Add(this.radioDateRangeCustom);
             this.SelectionGroup.Controls.Add(this.radioFilterAll);
@@ -105,17 +105,17 @@ namespace AlbeZo
             this.radioSelectedOnly.UseVisualStyleBackColor = true;
             this.radioSelectedOnly.CheckedChanged += new System.EventHandler(this.OnJournalSelected);
             // 
-            // radioNotesOnly
+            // radioFormatDefault
             // 
-            this.radioNotesOnly.AutoSize = true;
-            this.radioNotesOnly.Location = new System.Drawing.Point(373, 82);
-            this.radioNotesOnly.Name = "rbtnRed";
-            this.radioNotesOnly.Size = new System.Drawing.Size(86, 17);
-            this.radioNotesOnly.TabIndex = 9;
-            this.radioNotesOnly.TabStop = true;
-            this.radioNotesOnly.Text = "Red Category";
-            this.radioNotesOnly.UseVisualStyleBackColor = true;
-            this.radioNotesOnly.CheckedChanged += new System.EventHandler(this.OnNotesSelected);
+            this.radioFormatDefault.AutoSize = true;
+            this.radioFormatDefault.Location = new System.Drawing.Point(373, 82);
+            this.radioFormatDefault.Name = "rbtnRed";
+            this.radioFormatDefault.Size = new System.Drawing.Size(86, 17);
+            this.radioFormatDefault.TabIndex = 9;
+            this.radioFormatDefault.TabStop = true;
+            this.radioFormatDefault.Text = "Red Category";
+            this.radioFormatDefault.UseVisualStyleBackColor = true;
+            this.radioFormatDefault.CheckedChanged += new System.EventHandler(this.OnNotesSelected);
             // 
             // radioDateRangeAll
             // 
@@ -418,8 +418,8 @@ namespace AlbeZo
             // FormatGroup
             // 
             this.FormatGroup.Controls.Add(this.useDateFilterCheck);
-            this.FormatGroup.Controls.Add(this.endDateCaption);
             this.FormatGroup.Controls.Add(this.endDateLabel);
+            this.FormatGroup.Controls.Add(this.startDateLabel);
             this.FormatGroup.Controls.Add(this.endDatePicker);
             this.FormatGroup.Controls.Add(this.startDatePicker);
             this.FormatGroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -439,23 +439,23 @@ namespace AlbeZo
             this.useDateFilterCheck.Text = "Regulari sed Mail";
             this.useDateFilterCheck.UseVisualStyleBackColor = true;
             // 
-            // endDateCaption
-            // 
-            this.endDateCaption.AutoSize = true;
-            this.endDateCaption.Location = new System.Drawing.Point(238, 29);
-            this.endDateCaption.Name = "label5";
-            this.endDateCaption.Size = new System.Drawing.Size(52, 13);
-            this.endDateCaption.TabIndex = 3;
-            this.endDateCaption.Text = "End Date";
-            // 
             // endDateLabel
             // 
             this.endDateLabel.AutoSize = true;
-            this.endDateLabel.Location = new System.Drawing.Point(1, 29);
-            this.endDateLabel.Name = "label4";
-            this.endDateLabel.Size = new System.Drawing.Size(55, 13);
-            this.endDateLabel.TabIndex = 2;
-            this.endDateLabel.Text = "Start Date";
+            this.endDateLabel.Location = new System.Drawing.Point(238, 29);
+            this.endDateLabel.Name = "label5";
+            this.endDateLabel.Size = new System.Drawing.Size(52, 13);
+            this.endDateLabel.TabIndex = 3;
+            this.endDateLabel.Text = "End Date";
+            // 
+            // startDateLabel
+            // 
+            this.startDateLabel.AutoSize = true;
+            this.startDateLabel.Location = new System.Drawing.Point(1, 29);
+            this.startDateLabel.Name = "label4";
+            this.startDateLabel.Size = new System.Drawing.Size(55, 13);
+            this.startDateLabel.TabIndex = 2;
+            this.startDateLabel.Text = "Start Date";
             // 
             // endDatePicker
             // 

@@ -82,7 +82,7 @@ namespace AlbeZo
     private int cancelRequested;
     private int errorCount;
     private string logText;
-    private System.IO.StreamWriter logWriter;
+    private System.IO.StreamWriter textWriter;
     private bool isDragging;
     private System.Drawing.Point lastMouseLocation;
     private System.Drawing.Point dragOffset;
@@ -91,11 +91,11 @@ namespace AlbeZo
     private System.Windows.Forms.TreeView folderTree;
     private string sourceStoreName;
     private string destinationStoreName;
-    private string mboxFilePath;
+    private string sourceOstPath;
     private System.Collections.Generic.List<clsFolderList> folderList;
     private Product licenseProduct;
     private System.Collections.Generic.List<sourceFileList> sourceFiles;
-    private string lastErrorMessage;
+    private string tempFolderPath;
 
     /// <summary>
     /// Clean up any resources being used.
