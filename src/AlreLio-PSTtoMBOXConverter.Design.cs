@@ -8,10 +8,10 @@ namespace AlbeZo {
         private System.Windows.Forms.ToolStripButton exportButton;
         private System.Windows.Forms.TreeView folderTreeView;
         private System.Windows.Forms.SplitContainer mainSplit;
-        private Paravit.FastObjectListView messageListView;
-        private Paravit.OLVColumn fromColumn;
-        private Paravit.OLVColumn subjectColumn;
-        private Paravit.OLVColumn dateColumn;
+        private BrightIdeasSoftware.FastObjectListView messageListView;
+        private BrightIdeasSoftware.OLVColumn fromColumn;
+        private BrightIdeasSoftware.OLVColumn subjectColumn;
+        private BrightIdeasSoftware.OLVColumn dateColumn;
         private System.Windows.Forms.Panel headerPanel;
         private System.Windows.Forms.TextBox fromTextBox;
         private System.Windows.Forms.TextBox subjectTextBox;
@@ -30,10 +30,10 @@ namespace AlbeZo {
             this.exportButton = new System.Windows.Forms.ToolStripButton();
             this.folderTreeView = new System.Windows.Forms.TreeView();
             this.mainSplit = new System.Windows.Forms.SplitContainer();
-            this.messageListView = new Paravit.FastObjectListView();
-            this.fromColumn = new Paravit.OLVColumn();
-            this.subjectColumn = new Paravit.OLVColumn();
-            this.dateColumn = new Paravit.OLVColumn();
+            this.messageListView = new BrightIdeasSoftware.FastObjectListView();
+            this.fromColumn = new BrightIdeasSoftware.OLVColumn();
+            this.subjectColumn = new BrightIdeasSoftware.OLVColumn();
+            this.dateColumn = new BrightIdeasSoftware.OLVColumn();
             this.headerPanel = new System.Windows.Forms.Panel();
             this.fromTextBox = new System.Windows.Forms.TextBox();
             this.subjectTextBox = new System.Windows.Forms.TextBox();
@@ -75,7 +75,7 @@ namespace AlbeZo {
             // 
             // messageListView
             // 
-            this.messageListView.AllColumns.AddRange(new Paravit.OLVColumn[] { this.fromColumn, this.subjectColumn, this.dateColumn });
+            this.messageListView.AllColumns.AddRange(new BrightIdeasSoftware.OLVColumn[] { this.fromColumn, this.subjectColumn, this.dateColumn });
             this.messageListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.fromColumn, this.subjectColumn, this.dateColumn });
             this.messageListView.CheckBoxes = true;
             this.messageListView.Dock = System.Windows.Forms.DockStyle.Fill;

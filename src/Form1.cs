@@ -1,7 +1,7 @@
 #pragma warning disable
 using System;
 using System.Windows.Forms;
-using Paravit;
+using BrightIdeasSoftware;
 namespace AlbeZo
 {
     public partial class Form1 : Form

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using Paravit;
+using BrightIdeasSoftware;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;

@@ -506,13 +506,13 @@ namespace AlbeZo
         /// </summary>
         private void OnExportItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            Paravit.OLVListItem setFocus = e.Item as Paravit.OLVListItem;
+            BrightIdeasSoftware.OLVListItem setFocus = e.Item as BrightIdeasSoftware.OLVListItem;
             // Unchecking the other rows raises this event again with Checked false. This test
             // skips those calls, so they do not cascade.
             if (setFocus != null && e.Item.Checked)
             {
                 this.ExportOptionsList.SelectedItem = setFocus;
-                ArrayList list = Paravit.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
+                ArrayList list = BrightIdeasSoftware.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
                 // The checked row is removed from the array so that it is not unchecked along with
                 // the rest.
                 list.Remove(setFocus.RowObject);
@@ -526,11 +526,11 @@ namespace AlbeZo
         /// </summary>
         private void OnExportSelectionChanged(object sender, EventArgs e)
         {
-            Paravit.OLVListItem selectedItem = this.ExportOptionsList.SelectedItem;
+            BrightIdeasSoftware.OLVListItem selectedItem = this.ExportOptionsList.SelectedItem;
             if (selectedItem != null)
             {
                 selectedItem.Checked = true;
-                ArrayList list = Paravit.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
+                ArrayList list = BrightIdeasSoftware.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
                 list.Remove(selectedItem.RowObject);
                 this.ExportOptionsList.UncheckObjects(list);
             }

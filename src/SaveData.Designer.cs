@@ -51,9 +51,9 @@ namespace AlbeZo
             this.ProgressPanel = new System.Windows.Forms.Panel();
             this.LoadingSpinner = new MRG.Controls.UI.LoadingCircle();
             this.loadingLabel = new System.Windows.Forms.Label();
-            this.ExportOptionsList = new Paravit.FastObjectListView();
-            this.nameColumn = new Paravit.OLVColumn();
-            this.sizeColumn = new Paravit.OLVColumn();
+            this.ExportOptionsList = new BrightIdeasSoftware.FastObjectListView();
+            this.nameColumn = new BrightIdeasSoftware.OLVColumn();
+            this.sizeColumn = new BrightIdeasSoftware.OLVColumn();
             this.saveAsEmlCheckBox = new System.Windows.Forms.CheckBox();
             this.SelectionGroup.SuspendLayout();
             this.destinationGroup.SuspendLayout();

@@ -1,7 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 namespace AlreLio.Tests

@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
 using MimeKit;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 namespace AlreLio.Tests

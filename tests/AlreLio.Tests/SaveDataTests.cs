@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MimeKit;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 namespace AlreLio.Tests

@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace Paravit
+namespace BrightIdeasSoftware
 {
     public class OLVColumn : ColumnHeader
     {
