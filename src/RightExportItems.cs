@@ -24,7 +24,7 @@ namespace AlbeZo
 
         Thread thrUpdateWorkers;
         ThreadStart threadStart;
-        int threadID;
+        int cancelRequested;
         StreamWriter mboxWriter;
 
         #region ( PST Variable )
@@ -84,7 +84,7 @@ namespace AlbeZo
         /// <summary>
         /// Wired to radioEML.CheckedChanged in InitializeComponent.
         /// </summary>
-        private void Button3_Click(object sender, EventArgs e)
+        private void EmlRadio_CheckedChanged(object sender, EventArgs e)
         {
             FileType = "EML";
         }
@@ -93,7 +93,7 @@ namespace AlbeZo
         {
             try
             {
-                threadID = 0;
+                cancelRequested = 0;
                 // Cancel_btn is labelled "Continue" in the designer. FileType starts as "PST", so
                 // this branch is taken unless the button text changes; any other text just closes
                 // the form.
@@ -118,9 +118,9 @@ namespace AlbeZo
                     {
                         // The export runs on a BackgroundWorker so the dialog keeps painting while
                         // the progress label is updated.
-                        var x = new BackgroundWorker();
-                        x.DoWork += LoadData;
-                        x.RunWorkerAsync();
+                        var worker = new BackgroundWorker();
+                        worker.DoWork += LoadData;
+                        worker.RunWorkerAsync();
                     }
                     catch { }
                 }
@@ -189,7 +189,7 @@ namespace AlbeZo
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
-                                    if (threadID == 1) break;
+                                    if (cancelRequested == 1) break;
                                     // ExportItemIndex holds positions in tempMessageList, filled
                                     // by the Load handler and the item-scope radio handlers.
                                     var item = tempMessageList[index];
@@ -217,7 +217,7 @@ namespace AlbeZo
                                                 if (item.Subject != null)
                                                     progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                             });
                                         }
                                         else
@@ -225,7 +225,7 @@ namespace AlbeZo
                                             if (item.Subject != null)
                                                 progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                         }
                                     }
                                     catch { }
@@ -248,7 +248,7 @@ namespace AlbeZo
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
-                                    if (threadID == 1) break;
+                                    if (cancelRequested == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -269,7 +269,7 @@ namespace AlbeZo
                                         {
                                             var file = item.Subject;
                                             // A null subject becomes an empty name, so the file is
-                                            // named by the running number alone, e.g. "7.html".
+                                            // named by the running number alone, e.g. "7.eml".
                                             if (string.IsNullOrEmpty(file))
                                                 file = "";
 
@@ -378,7 +378,7 @@ namespace AlbeZo
                                                 if (item.Subject != null)
                                                     progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                             });
                                         }
                                         else
@@ -386,7 +386,7 @@ namespace AlbeZo
                                             if (item.Subject != null)
                                                 progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                         }
                                     }
                                     catch { }
@@ -409,7 +409,7 @@ namespace AlbeZo
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
-                                    if (threadID == 1) break;
+                                    if (cancelRequested == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -454,7 +454,7 @@ namespace AlbeZo
                                                 if (item.Subject != null)
                                                     progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                             });
                                         }
                                         else
@@ -462,7 +462,7 @@ namespace AlbeZo
                                             if (item.Subject != null)
                                                 progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                         }
 
                                     }
@@ -484,7 +484,7 @@ namespace AlbeZo
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
-                                    if (threadID == 1) break;
+                                    if (cancelRequested == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -535,7 +535,7 @@ namespace AlbeZo
                                                 if (item.Subject != null)
                                                     progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                             });
 
                                         }
@@ -544,7 +544,7 @@ namespace AlbeZo
                                             if (item.Subject != null)
                                                 progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                         }
                                     }
                                     catch { }
@@ -568,22 +568,22 @@ namespace AlbeZo
                             // The mbox file takes its name from the leaf folder, with dots and
                             // slashes removed. For example, a folder "Sent.Items" gives
                             // "Sent.Items\SentItems.mbox".
-                            string path = di.Name;
-                            path = path.Replace("/", "");
-                            path = path.Replace(".", "");
-                            path = path.Replace(@"\", "");
-                            path = path.Replace(@"\'", "");
-                            string sb = (savepath + @"\" + @"" + path + ".mbox").ToString();
+                            string mboxName = di.Name;
+                            mboxName = mboxName.Replace("/", "");
+                            mboxName = mboxName.Replace(".", "");
+                            mboxName = mboxName.Replace(@"\", "");
+                            mboxName = mboxName.Replace(@"\'", "");
+                            string mboxPath = savepath + @"\" + mboxName + ".mbox";
                             // One writer is shared by the whole MBOX run, and it is closed only
                             // once the loop has finished.
-                            mboxWriter = new System.IO.StreamWriter(@"" + sb);
+                            mboxWriter = new System.IO.StreamWriter(mboxPath);
                             try
                             {
                                 var counter = this.ExportItemIndex.Count;
                                 var i = 0;
                                 foreach (var index in this.ExportItemIndex)
                                 {
-                                    if (threadID == 1) break;
+                                    if (cancelRequested == 1) break;
                                     var item = tempMessageList[index];
                                     i++;
                                     if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -623,26 +623,26 @@ namespace AlbeZo
                                             // Each message is first written as a standalone EML
                                             // file beside the mbox. Its text is then appended to
                                             // the mbox, and the file is deleted.
-                                            item.Save(savepath + @"\" + file.ToString() + i.ToString() + ".eml", Aspose.Email.SaveOptions.DefaultEml);
+                                            item.Save(savepath + @"\" + file + i.ToString() + ".eml", Aspose.Email.SaveOptions.DefaultEml);
                                             try
                                             {
-                                                if (File.Exists(savepath + @"\" + file.ToString() + i.ToString() + ".eml"))
+                                                if (File.Exists(savepath + @"\" + file + i.ToString() + ".eml"))
                                                 {
                                                     // In mbox every message starts with a line beginning
                                                     // "From ", and that line is what separates one
                                                     // message from the next. The blank line written
                                                     // after each record keeps the following separator on
                                                     // a line of its own.
-                                                    string ss = "From MAILER-DAEMON ";
+                                                    string separator = "From MAILER-DAEMON ";
 
-                                                    string filePath = savepath + @"\" + file.ToString() + i.ToString() + ".eml";
+                                                    string filePath = savepath + @"\" + file + i.ToString() + ".eml";
                                                     StreamReader reader = new StreamReader(filePath);
                                                     string record = reader.ReadToEnd(); // Read existing contents
                                                     reader.Close();
                                                     // A body line starting "From " (after any ">") gets
                                                     // one more ">", so readers don't split there.
                                                     record = Regex.Replace(record, "^(>*From )", ">$1", RegexOptions.Multiline);
-                                                    mboxWriter.Write(ss);
+                                                    mboxWriter.Write(separator);
                                                     mboxWriter.Write("\n");
                                                     mboxWriter.Write(record);
                                                     mboxWriter.Write("\n");
@@ -664,7 +664,7 @@ namespace AlbeZo
                                                 if (item.Subject != null)
                                                     progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                             });
                                         }
                                         else
@@ -672,7 +672,7 @@ namespace AlbeZo
                                             if (item.Subject != null)
                                                 progresslabell.Text = "Exporting..." + i +
                                                                         " of " + counter + ": " +
-                                                                        item.Subject.ToString() + "...";
+                                                                        item.Subject + "...";
                                         }
                                     }
                                     catch { }
@@ -697,7 +697,7 @@ namespace AlbeZo
                                     var i = 0;
                                     foreach (var index in this.ExportItemIndex)
                                     {
-                                        if (threadID == 1) break;
+                                        if (cancelRequested == 1) break;
                                         var item = tempMessageList[index];
                                         i++;
                                         if ((this.SoftwareAs != "PRO") && (i > 29))
@@ -746,7 +746,7 @@ namespace AlbeZo
                                                     if (item.Subject != null)
                                                         progresslabell.Text = "Exporting..." + i +
                                                                             " of " + counter + ": " +
-                                                                            item.Subject.ToString() + "...";
+                                                                            item.Subject + "...";
                                                 });
                                             }
                                             else
@@ -754,7 +754,7 @@ namespace AlbeZo
                                                 if (item.Subject != null)
                                                     progresslabell.Text = "Exporting..." + i +
                                                                             " of " + counter + ": " +
-                                                                            item.Subject.ToString() + "...";
+                                                                            item.Subject + "...";
                                             }
                                         }
                                         catch { }
@@ -876,7 +876,7 @@ namespace AlbeZo
 
 
                 FolderInfo f = CreatedPersonalStore.RootFolder;
-                foreach (string fnew in Folders)
+                foreach (string segment in Folders)
                 {
                     if (CreatedPersonalStore != null)
                     {
@@ -886,14 +886,14 @@ namespace AlbeZo
                             bool foundExistingFolder = false;
                             foreach (var fi in fs)
                             {
-                                if (fi.DisplayName == fnew)
+                                if (fi.DisplayName == segment)
                                 {
                                     foundExistingFolder = true;
                                     f = fi;
                                 }
                             }
                             if (!foundExistingFolder)
-                                f = f.AddSubFolder(fnew);
+                                f = f.AddSubFolder(segment);
                         }
                         catch { }
                     }
@@ -907,17 +907,17 @@ namespace AlbeZo
         }
 
         /// <summary>
-        /// Creates a new Unicode PST at Path, or opens an existing file writable. The store is
+        /// Creates a new Unicode PST at pstPath, or opens an existing file writable. The store is
         /// renamed and the standard folders are created only when a store name is given. A failure
         /// while creating the standard folders stops the rest of them and is ignored.
         /// </summary>
-        public void CreatePST(string Path, string PSTStoreName)
+        public void CreatePST(string pstPath, string PSTStoreName)
         {
 
-            if (!File.Exists(Path))
-                CreatedPersonalStore = PersonalStorage.Create(Path, FileFormatVersion.Unicode);
+            if (!File.Exists(pstPath))
+                CreatedPersonalStore = PersonalStorage.Create(pstPath, FileFormatVersion.Unicode);
             else
-                CreatedPersonalStore = PersonalStorage.FromFile(Path, true);
+                CreatedPersonalStore = PersonalStorage.FromFile(pstPath, true);
 
             if (PSTStoreName != "")
             {
@@ -979,7 +979,7 @@ namespace AlbeZo
             }
 
             FolderInfo f = CreatedPersonalStore.RootFolder;
-            foreach (string fnew in Folders)
+            foreach (string segment in Folders)
             {
                 if (CreatedPersonalStore != null)
                 {
@@ -989,7 +989,7 @@ namespace AlbeZo
                         bool foundExistingFolder = false;
                         foreach (var fi in fs)
                         {
-                            if (fi.DisplayName == fnew)
+                            if (fi.DisplayName == segment)
                             {
                                 foundExistingFolder = true;
                                 f = fi;
@@ -1003,27 +1003,27 @@ namespace AlbeZo
                             // with no class makes both folders IPF.Note.
                             if (FolderType == "")
                             {
-                                if (fnew == "Inbox")
+                                if (segment == "Inbox")
                                 {
                                     FolderType = "IPF.Note";
                                 }
-                                else if (fnew == "Contacts")
+                                else if (segment == "Contacts")
                                 {
                                     FolderType = "IPF.Contact";
                                 }
-                                else if (fnew == "Calendar")
+                                else if (segment == "Calendar")
                                 {
                                     FolderType = "IPF.Appointment";
                                 }
-                                else if (fnew == "Journal")
+                                else if (segment == "Journal")
                                 {
                                     FolderType = "IPF.Journal";
                                 }
-                                else if (fnew == "Notes")
+                                else if (segment == "Notes")
                                 {
                                     FolderType = "IPF.StickyNote";
                                 }
-                                else if (fnew == "Tasks")
+                                else if (segment == "Tasks")
                                 {
                                     FolderType = "IPF.Task";
                                 }
@@ -1033,7 +1033,7 @@ namespace AlbeZo
                                 }
                             }
 
-                            f = f.AddSubFolder(fnew, FolderType);
+                            f = f.AddSubFolder(segment, FolderType);
                         }
                     }
                     catch { }
@@ -1045,10 +1045,10 @@ namespace AlbeZo
 
         #region (Mail Export)  
         /// <summary>
-        /// Writes a multipart/mixed MIME file from the given parts and returns savepath whether or
+        /// Writes a multipart/mixed MIME file from the given parts and returns emlPath whether or
         /// not the write succeeded. Each address list is split on ";" and then on "&lt;".
         /// </summary>
-        private String CreateMimeFile(string savepath, string subject, string body, string bodyType, string attachment, string from, string to, string cc, string bcc, string date, string title)
+        private String CreateMimeFile(string emlPath, string headers, string body, string bodyType, string attachment, string from, string to, string cc, string bcc, string date, string title)
         {
             string attachmentname = "";
             try
@@ -1069,11 +1069,11 @@ namespace AlbeZo
                         {
                             if (n != "")
                             {
-                                var splitRecipinet = Regex.Split(n, "<");
+                                var addressParts = Regex.Split(n, "<");
                                 int count = 0;
                                 string tonamepart = "";
                                 string toemailpart = "";
-                                count = splitRecipinet.Length;
+                                count = addressParts.Length;
                                 // An entry with no "<" is passed whole as a single value.
                                 if (count == 1)
                                 {
@@ -1083,10 +1083,9 @@ namespace AlbeZo
                                 {
                                     if (count > 1)
                                     {
-                                        tonamepart = splitRecipinet[0];
-                                        toemailpart = splitRecipinet[1];
-                                        var rmv = toemailpart.Replace(">", "");
-                                        toemailpart = rmv;
+                                        tonamepart = addressParts[0];
+                                        toemailpart = addressParts[1];
+                                        toemailpart = toemailpart.Replace(">", "");
                                     }
                                     // When the name and the address are the same text, only one
                                     // value is passed to MailboxAddress.
@@ -1120,11 +1119,11 @@ namespace AlbeZo
                         {
                             if (n != "")
                             {
-                                var splitRecipinet = Regex.Split(n, "<");
+                                var addressParts = Regex.Split(n, "<");
                                 int count = 0;
                                 string fromnamepart = "";
                                 string fromemailpart = "";
-                                count = splitRecipinet.Length;
+                                count = addressParts.Length;
                                 if (count == 1)
                                 {
                                     mainEntity.From.Add(new MailboxAddress(n));
@@ -1134,10 +1133,9 @@ namespace AlbeZo
 
                                     if (count > 1)
                                     {
-                                        fromnamepart = splitRecipinet[0];
-                                        fromemailpart = splitRecipinet[1];
-                                        var rmv = fromemailpart.Replace(">", "");
-                                        fromemailpart = rmv;
+                                        fromnamepart = addressParts[0];
+                                        fromemailpart = addressParts[1];
+                                        fromemailpart = fromemailpart.Replace(">", "");
                                     }
                                     if (fromnamepart == fromemailpart)
                                     {
@@ -1169,11 +1167,11 @@ namespace AlbeZo
                         {
                             if (n != "")
                             {
-                                var splitRecipinet = Regex.Split(n, "<");
+                                var addressParts = Regex.Split(n, "<");
                                 int count = 0;
                                 string ccnamepart = "";
                                 string ccemailpart = "";
-                                count = splitRecipinet.Length;
+                                count = addressParts.Length;
                                 if (count == 1)
                                 {
                                     mainEntity.Cc.Add(new MailboxAddress(n));
@@ -1182,10 +1180,9 @@ namespace AlbeZo
                                 {
                                     if (count > 1)
                                     {
-                                        ccnamepart = splitRecipinet[0];
-                                        ccemailpart = splitRecipinet[1];
-                                        var rmv = ccemailpart.Replace(">", "");
-                                        ccemailpart = rmv;
+                                        ccnamepart = addressParts[0];
+                                        ccemailpart = addressParts[1];
+                                        ccemailpart = ccemailpart.Replace(">", "");
                                     }
                                     if (ccnamepart == ccemailpart)
                                     {
@@ -1212,16 +1209,16 @@ namespace AlbeZo
                     {
                         mainEntity.Bcc = new AddressList();
                         bcc.Trim();
-                        var allcc = Regex.Split(bcc, ";");
-                        foreach (string n in allcc)
+                        var allbcc = Regex.Split(bcc, ";");
+                        foreach (string n in allbcc)
                         {
                             if (n != "")
                             {
-                                var splitRecipinet = Regex.Split(n, "<");
+                                var addressParts = Regex.Split(n, "<");
                                 int count = 0;
-                                string ccnamepart = "";
-                                string ccemailpart = "";
-                                count = splitRecipinet.Length;
+                                string bccnamepart = "";
+                                string bccemailpart = "";
+                                count = addressParts.Length;
                                 if (count == 1)
                                 {
                                     mainEntity.Bcc.Add(new MailboxAddress(n));
@@ -1230,18 +1227,17 @@ namespace AlbeZo
                                 {
                                     if (count > 1)
                                     {
-                                        ccnamepart = splitRecipinet[0];
-                                        ccemailpart = splitRecipinet[1];
-                                        var rmv = ccemailpart.Replace(">", "");
-                                        ccemailpart = rmv;
+                                        bccnamepart = addressParts[0];
+                                        bccemailpart = addressParts[1];
+                                        bccemailpart = bccemailpart.Replace(">", "");
                                     }
-                                    if (ccnamepart == ccemailpart)
+                                    if (bccnamepart == bccemailpart)
                                     {
-                                        mainEntity.Bcc.Add(new MailboxAddress(ccnamepart));
+                                        mainEntity.Bcc.Add(new MailboxAddress(bccnamepart));
                                     }
                                     else
                                     {
-                                        mainEntity.Bcc.Add(new MailboxAddress(ccnamepart, ccemailpart));
+                                        mainEntity.Bcc.Add(new MailboxAddress(bccnamepart, bccemailpart));
                                     }
 
                                 }
@@ -1320,13 +1316,13 @@ namespace AlbeZo
                 }
                 catch { }
                 #endregion
-                mimeMessage.ToFile(savepath);
+                mimeMessage.ToFile(emlPath);
             }
             catch
             {
 
             }
-            return savepath;
+            return emlPath;
         }
 
         #endregion
@@ -1398,7 +1394,7 @@ namespace AlbeZo
         /// Returns outputpath\DestinationStoreName.pst. If that file already exists, the current
         /// time is appended, with ', \, / and : removed, to get a new name.
         /// </summary>
-        public string getPSTPath(string SelectedFolder)
+        public string getPSTPath(string pstName)
         {
             string path = outputpath + "\\" + DestinationStoreName + ".pst";
             if (File.Exists(path))
@@ -1444,7 +1440,7 @@ namespace AlbeZo
             DialogResult result = MessageBox.Show("Do you want to cancel?", "Confirmation", MessageBoxButtons.YesNo);
             if (result == DialogResult.Yes)
             {
-                threadID = 1;
+                cancelRequested = 1;
                 try
                 {
                     if (thrUpdateWorkers.ThreadState.ToString() == ThreadState.Running.ToString() && thrUpdateWorkers != null)
@@ -1462,7 +1458,7 @@ namespace AlbeZo
         private void RightExportItems_FormClosing(object sender, FormClosingEventArgs e)
         {
             // A running export stops before its next item.
-            threadID = 1;
+            cancelRequested = 1;
             try
             {
                 if (thrUpdateWorkers.ThreadState.ToString() == ThreadState.Running.ToString() && thrUpdateWorkers != null)
@@ -1493,11 +1489,9 @@ namespace AlbeZo
         {
             List<int> indexes = new List<int>();
             // The list view's selected indices are used directly as positions in tempMessageList.
-            ListView.SelectedIndexCollection selected = objectListView1.SelectedIndices;
-            foreach (object selectedIndex in selected)
+            foreach (int selectedIndex in objectListView1.SelectedIndices)
             {
-                int index = int.Parse(selectedIndex.ToString());
-                indexes.Add(index);
+                indexes.Add(selectedIndex);
             }
             ExportItemIndex = indexes;
         }
@@ -1521,12 +1515,10 @@ namespace AlbeZo
         private void CheckedItems_CheckedChanged(object sender, EventArgs e)
         {
             List<int> indexes = new List<int>();
-            IList checkedObjects = objectListView1.CheckedObjects;
-            foreach (clsMessageHeader header in checkedObjects)
+            foreach (clsMessageHeader header in objectListView1.CheckedObjects)
             {
                 // The header's "no" value is used as the position in tempMessageList.
-                int index = int.Parse(header.no.ToString());
-                indexes.Add(index);
+                indexes.Add(header.no);
             }
             ExportItemIndex = indexes;
         }
@@ -1597,7 +1589,7 @@ namespace AlbeZo
             this.radioEML.TabIndex = 2;
             this.radioEML.Text = "EML File";
             this.radioEML.UseVisualStyleBackColor = true;
-            this.radioEML.CheckedChanged += new EventHandler(this.Button3_Click);
+            this.radioEML.CheckedChanged += new EventHandler(this.EmlRadio_CheckedChanged);
             // 
             // radioMSG
             // 
