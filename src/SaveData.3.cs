@@ -31,7 +31,7 @@ namespace AlbeZo
             string directoryPathTopLevel = "";
             string directoryPath = "";
 
-            MboxrdStorageWriter stFormatWriter1 = null;
+            MboxrdStorageWriter mboxWriter = null;
             if (sourceFileListData != null)
             {
                 try
@@ -39,7 +39,7 @@ namespace AlbeZo
                     // This holds the PST size limit in gigabytes, read from MaxItemsBox on the
                     // UI thread. It starts at 1 so it has a value even if the read does not
                     // happen; empty or non-numeric text reads as 0, no limit.
-                    int textFileSize1 = 1;
+                    int sizeLimitGb = 1;
                     // Controls are disabled for the whole run so that folder selection and output
                     // settings cannot change while the worker reads them.
                     if (InvokeRequired)
@@ -52,7 +52,7 @@ namespace AlbeZo
                             OptionsGroup.Enabled = false;
                             FormatGroup.Enabled = false;
                             ExportOptionsList.Enabled = false;
-                            int.TryParse(MaxItemsBox.Text, out textFileSize1);
+                            int.TryParse(MaxItemsBox.Text, out sizeLimitGb);
                             ProgressPanel.Visible = true;
                             LoadingSpinner.Active = true;
                         }));
@@ -65,7 +65,7 @@ namespace AlbeZo
                         OptionsGroup.Enabled = false;
                         FormatGroup.Enabled = false;
                         ExportOptionsList.Enabled = false;
-                        int.TryParse(MaxItemsBox.Text, out textFileSize1);
+                        int.TryParse(MaxItemsBox.Text, out sizeLimitGb);
                         ProgressPanel.Visible = true;
                         LoadingSpinner.Active = true;
                     }
@@ -97,19 +97,16 @@ namespace AlbeZo
                             // is written per item, or one MBOX per folder.
                             if ((selectedFormat == ".vcf") && radioFormatDefault.Checked)
                             {
-                                string xmlpath = directoryPath + Resources.vCardExetension;
-                                textWriter = new StreamWriter(xmlpath, false, System.Text.Encoding.UTF8);
+                                textWriter = new StreamWriter(directoryPath + Resources.vCardExetension, false, System.Text.Encoding.UTF8);
                             }
                             if (selectedFormat == ".ics" && radioFormatDefault.Checked)
                             {
-                                string xmlpath = directoryPath + Resources.iCalendarExetension;
-                                textWriter = new StreamWriter(xmlpath, false, System.Text.Encoding.UTF8);
+                                textWriter = new StreamWriter(directoryPath + Resources.iCalendarExetension, false, System.Text.Encoding.UTF8);
                             }
 
                             if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioFormatDefault.Checked)
                             {
-                                string xmlpath_MBOX = directoryPath + Resources.ForwardSash + DestinationStoreName + Resources.Mbox;
-                                stFormatWriter1 = new MboxrdStorageWriter(xmlpath_MBOX, true);
+                                mboxWriter = new MboxrdStorageWriter(directoryPath + Resources.ForwardSash + DestinationStoreName + Resources.Mbox, true);
                             }
                         }
                         catch
@@ -142,23 +139,21 @@ namespace AlbeZo
                                                 FolderInfo objFolderInfo1;
                                                 objFolderInfo1 = sourceStorage.GetFolderById(folder.folderInfo.EntryId);
 
-                                                if (numberFilesCheckBox.Checked && textFileSize1 != 0)
+                                                if (numberFilesCheckBox.Checked && sizeLimitGb != 0)
                                                 {
                                                     // The product is evaluated in long arithmetic, so
                                                     // 1 gives 1073741824 and 2048 gives 2 TB; the check
                                                     // below only goes ahead when the result is positive.
-                                                    pstSizeLimit = (long)textFileSize1 * 1024 * 1024 * 1024;
+                                                    pstSizeLimit = (long)sizeLimitGb * 1024 * 1024 * 1024;
                                                     if (pstSizeLimit > 0)
                                                     {
 
-                                                        FileInfo f1 = new FileInfo(pstFullPath);
-                                                        long s1 = f1.Length;
                                                         // When the current output PST has reached the limit,
                                                         // a fresh PST is created before this folder is
                                                         // added. A single folder is therefore never split
                                                         // across files, and a file can exceed the limit by
                                                         // up to one folder's worth of items.
-                                                        if (s1 >= pstSizeLimit)
+                                                        if (new FileInfo(pstFullPath).Length >= pstSizeLimit)
                                                         {
                                                             CreatePST(getPSTPath(useExcelData), DestinationStoreName);
                                                         }
@@ -228,22 +223,22 @@ namespace AlbeZo
                                                             {
                                                                 MapiMessage message1 = sourceStorage.ExtractMessage(message);
 
-                                                                // blnFlag1 set to true means the item falls outside
+                                                                // outsideDateRange set to true means the item falls outside
                                                                 // the chosen date range and is skipped. When date
                                                                 // filtering is off, every item passes.
-                                                                bool blnFlag1 = false;
+                                                                bool outsideDateRange = false;
                                                                 if (useDateFilterCheck.Checked == true)
                                                                 {
                                                                     if (IsWithinRange(message1.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                     {
-                                                                        blnFlag1 = false;
+                                                                        outsideDateRange = false;
                                                                     }
                                                                     else
                                                                     {
-                                                                        blnFlag1 = true;
+                                                                        outsideDateRange = true;
                                                                     }
                                                                 }
-                                                                if (blnFlag1 == false)
+                                                                if (outsideDateRange == false)
                                                                 {
                                                                     currentFolder.AddMessage(message1);
                                                                 }
@@ -257,11 +252,11 @@ namespace AlbeZo
                                                                     Invoke(new MethodInvoker(delegate
                                                                     {
                                                                         if (message1.Subject != null)
-                                                                            StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
+                                                                            StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject + Resources.EndBracket;
                                                                     }));
                                                                 }
                                                                 else if (message1.Subject != null)
-                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + message1.Subject + Resources.EndBracket;
 
                                                             }
                                                             catch
@@ -354,19 +349,19 @@ namespace AlbeZo
                                                         {
                                                             MapiMessage msg = sourceStorage.ExtractMessage(message);
 
-                                                            bool blnFlag1 = false;
+                                                            bool outsideDateRange = false;
                                                             if (useDateFilterCheck.Checked == true)
                                                             {
                                                                 if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
-                                                                    blnFlag1 = false;
+                                                                    outsideDateRange = false;
                                                                 }
                                                                 else
                                                                 {
-                                                                    blnFlag1 = true;
+                                                                    outsideDateRange = true;
                                                                 }
                                                             }
-                                                            if (blnFlag1 == false)
+                                                            if (outsideDateRange == false)
                                                             {
                                                                 // The subject becomes part of the file name. A null
                                                                 // or empty subject becomes an empty string, and the
@@ -418,8 +413,7 @@ namespace AlbeZo
                                                                                     // temp file, read back, appended to textWriter with
                                                                                     // a line break, and then deleted. This concatenates
                                                                                     // the individual vCards into one file.
-                                                                                    string tempFolder = System.IO.Path.GetTempPath();
-                                                                                    string contactFile = tempFolder + Resources.ForwardSash + subject + i.ToString() + Resources.vcf;
+                                                                                    string contactFile = System.IO.Path.GetTempPath() + Resources.ForwardSash + subject + i.ToString() + Resources.vcf;
                                                                                     contact.Save(contactFile, ContactSaveFormat.VCard);
                                                                                     StreamReader reader = new StreamReader(contactFile);
                                                                                     string content = reader.ReadToEnd();
@@ -458,8 +452,7 @@ namespace AlbeZo
                                                                             {
                                                                                 try
                                                                                 {
-                                                                                    string tempFolder = System.IO.Path.GetTempPath();
-                                                                                    string calendarFile = tempFolder + Resources.ForwardSash + subject + i.ToString() + Resources.ics;
+                                                                                    string calendarFile = System.IO.Path.GetTempPath() + Resources.ForwardSash + subject + i.ToString() + Resources.ics;
                                                                                     calendar.Save(calendarFile, Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
                                                                                     StreamReader reader = new StreamReader(calendarFile);
                                                                                     string content = reader.ReadToEnd();
@@ -497,14 +490,14 @@ namespace AlbeZo
                                                                 {
                                                                     ExportProgress.Value = i;
                                                                     if (msg.Subject != null)
-                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 ExportProgress.Value = i;
                                                                 if (msg.Subject != null)
-                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                             }
                                                         }
                                                         catch
@@ -532,8 +525,7 @@ namespace AlbeZo
                                         directoryPathTopLevel = System.IO.Path.GetTempPath() + Resources.ForwardSash + DestinationStoreName;
                                         try
                                         {
-                                            DirectoryInfo topLevelInfo = new DirectoryInfo(directoryPathTopLevel);
-                                            RecursiveDelete(topLevelInfo);
+                                            RecursiveDelete(new DirectoryInfo(directoryPathTopLevel));
                                         }
                                         catch
                                         {
@@ -606,23 +598,23 @@ namespace AlbeZo
                                                             // items handled.
                                                             i++;
 
-                                                            bool blnFlag1 = false;
+                                                            bool outsideDateRange = false;
                                                             if (useDateFilterCheck.Checked == true)
                                                             {
                                                                 if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
-                                                                    blnFlag1 = false;
+                                                                    outsideDateRange = false;
                                                                 }
                                                                 else
                                                                 {
-                                                                    blnFlag1 = true;
+                                                                    outsideDateRange = true;
                                                                 }
                                                             }
 
                                                             // Appointments, contacts, sticky notes, tasks and
                                                             // journal entries are excluded, so only mail items
                                                             // are written in this format.
-                                                            if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                            if (outsideDateRange == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
                                                             {
                                                                 string subject = msg.Subject;
                                                                 if (string.IsNullOrEmpty(subject))
@@ -644,9 +636,8 @@ namespace AlbeZo
                                                                 {
                                                                     subject = subject.Substring(0, Math.Min(25, subject.Length));
                                                                 }
-                                                                string filePath = directoryPath2 + Resources.ForwardSash + subject + i + Resources.eml;
 
-                                                                msg.Save(filePath, Aspose.Email.SaveOptions.DefaultEml);
+                                                                msg.Save(directoryPath2 + Resources.ForwardSash + subject + i + Resources.eml, Aspose.Email.SaveOptions.DefaultEml);
 
 
 
@@ -657,14 +648,14 @@ namespace AlbeZo
                                                                 {
                                                                     ExportProgress.Value = i;
                                                                     if (!string.IsNullOrEmpty(msg.Subject))
-                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 ExportProgress.Value = i;
                                                                 if (!string.IsNullOrEmpty(msg.Subject))
-                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                             }
 
 
@@ -726,14 +717,12 @@ namespace AlbeZo
                                                     // is disposed after the folder's loop.
                                                     if (!(radioFormatDefault.Checked))
                                                     {
-                                                        String foldrname = objFolderInfo1.DisplayName.
+                                                        String mboxFileName = objFolderInfo1.DisplayName.
                                                             Replace(Resources.Slash, Resources.Space)
                                                             .Replace(Resources.ForwardSash, Resources.Space)
                                                             .Replace(Resources.Pipe, Resources.Space)
                                                             .Replace(Resources.MessageCountOutOf, Resources.Space);
-                                                        string directoryPathTopLevelMBOX = directoryPath2 + Resources.ForwardSash + foldrname + Resources.Mbox;
-
-                                                        stFormatWriter1 = new MboxrdStorageWriter(directoryPathTopLevelMBOX, true);
+                                                        mboxWriter = new MboxrdStorageWriter(directoryPath2 + Resources.ForwardSash + mboxFileName + Resources.Mbox, true);
                                                     }
                                                     try
                                                     {
@@ -783,19 +772,19 @@ namespace AlbeZo
                                                                     MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                                     i++;
 
-                                                                    bool blnFlag1 = false;
+                                                                    bool outsideDateRange = false;
                                                                     if (useDateFilterCheck.Checked == true)
                                                                     {
                                                                         if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                         {
-                                                                            blnFlag1 = false;
+                                                                            outsideDateRange = false;
                                                                         }
                                                                         else
                                                                         {
-                                                                            blnFlag1 = true;
+                                                                            outsideDateRange = true;
                                                                         }
                                                                     }
-                                                                    if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                                    if (outsideDateRange == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
                                                                     {
                                                                         string subject = msg.Subject;
                                                                         if (string.IsNullOrEmpty(subject))
@@ -822,20 +811,19 @@ namespace AlbeZo
                                                                         // reloaded as a MailMessage and passed to the MBOX
                                                                         // writer. The temp file is deleted only after a
                                                                         // successful write.
-                                                                        string a = tempPath + Resources.ForwardSash + subject + i + Resources.eml;
-                                                                        msg.Save(a, Aspose.Email.SaveOptions.DefaultEml);
+                                                                        string tempEmlPath = tempPath + Resources.ForwardSash + subject + i + Resources.eml;
+                                                                        msg.Save(tempEmlPath, Aspose.Email.SaveOptions.DefaultEml);
 
 
                                                                         try
                                                                         {
 
-                                                                            if (File.Exists(a))
+                                                                            if (File.Exists(tempEmlPath))
                                                                             {
-                                                                                string tempFilesForDelete = a;
-                                                                                MailMessage msgma = MailMessage.Load(a);
+                                                                                MailMessage mailMessage = MailMessage.Load(tempEmlPath);
 
-                                                                                stFormatWriter1.WriteMessage(msgma);
-                                                                                File.Delete(tempFilesForDelete);
+                                                                                mboxWriter.WriteMessage(mailMessage);
+                                                                                File.Delete(tempEmlPath);
                                                                             }
 
                                                                         }
@@ -850,14 +838,14 @@ namespace AlbeZo
 
                                                                             ExportProgress.Value = i;
                                                                             if (msg.Subject != null)
-                                                                                StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                                StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                                         }));
                                                                     }
                                                                     else
                                                                     {
                                                                         ExportProgress.Value = i;
                                                                         if (msg.Subject != null)
-                                                                            StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                            StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                                     }
 
 
@@ -878,7 +866,7 @@ namespace AlbeZo
                                                     // until the store is finished.
                                                     if (!radioFormatDefault.Checked)
                                                     {
-                                                        stFormatWriter1.Dispose();
+                                                        mboxWriter.Dispose();
                                                     }
 
 
@@ -956,20 +944,20 @@ namespace AlbeZo
                                                             MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                             i++;
 
-                                                            bool blnFlag1 = false;
+                                                            bool outsideDateRange = false;
                                                             if (useDateFilterCheck.Checked == true)
                                                             {
                                                                 if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
-                                                                    blnFlag1 = false;
+                                                                    outsideDateRange = false;
                                                                 }
                                                                 else
                                                                 {
-                                                                    blnFlag1 = true;
+                                                                    outsideDateRange = true;
                                                                 }
                                                             }
 
-                                                            if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                            if (outsideDateRange == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
                                                             {
                                                                 string subject = msg.Subject;
                                                                 if (string.IsNullOrEmpty(subject))
@@ -994,38 +982,38 @@ namespace AlbeZo
                                                                 // The body and its label are chosen by body type.
                                                                 // Plain text gets its own label, and anything that
                                                                 // is neither HTML nor plain text is treated as RTF.
-                                                                string fsfs = System.IO.Path.GetTempPath();
-                                                                string fsf = "";
-                                                                string fsffss = "";
+                                                                string tempBodyPath = System.IO.Path.GetTempPath();
+                                                                string bodyContentType = "";
+                                                                string bodyText = "";
                                                                 if (msg.BodyType == BodyContentType.Html)
                                                                 {
-                                                                    fsfs = fsfs + Resources.html;
-                                                                    fsf = Resources.HTMLFormat;
+                                                                    tempBodyPath = tempBodyPath + Resources.html;
+                                                                    bodyContentType = Resources.HTMLFormat;
 
-                                                                    fsffss = msg.BodyHtml;
+                                                                    bodyText = msg.BodyHtml;
 
                                                                 }
                                                                 else if (msg.BodyType == BodyContentType.PlainText)
                                                                 {
 
-                                                                    fsfs = fsfs + Resources.txt;
-                                                                    fsffss = msg.Body;
-                                                                    fsf = Resources.body;
+                                                                    tempBodyPath = tempBodyPath + Resources.txt;
+                                                                    bodyText = msg.Body;
+                                                                    bodyContentType = Resources.body;
                                                                 }
 
 
                                                                 else
                                                                 {
-                                                                    fsfs = fsfs + Resources.html;
-                                                                    fsf = Resources.rtf;
-                                                                    fsffss = msg.BodyRtf;
+                                                                    tempBodyPath = tempBodyPath + Resources.html;
+                                                                    bodyContentType = Resources.rtf;
+                                                                    bodyText = msg.BodyRtf;
                                                                 }
 
                                                                 // Each attachment is written to the temp directory
                                                                 // under its own file name. The paths are joined with
                                                                 // Resources.DoubleColon for BuildMessage, and
                                                                 // attachments that fail to write are left out.
-                                                                string attactments = "";
+                                                                string attachmentPaths = "";
                                                                 if (msg.Attachments.Count > 0)
                                                                 {
                                                                     foreach (Aspose.Email.Mapi.MapiAttachment att in msg.Attachments)
@@ -1034,7 +1022,7 @@ namespace AlbeZo
                                                                         {
                                                                             string attPath = System.IO.Path.GetTempPath() + System.IO.Path.GetFileName(att.FileName);
                                                                             ByteArrayToFile(attPath, att.BinaryData);
-                                                                            attactments = attactments + attPath + Resources.DoubleColon;
+                                                                            attachmentPaths = attachmentPaths + attPath + Resources.DoubleColon;
                                                                         }
                                                                         catch
                                                                         {
@@ -1079,8 +1067,8 @@ namespace AlbeZo
                                                                 // BuildMessage renders headers, body, sender,
                                                                 // recipients, date and attachment list into one
                                                                 // .html file per message.
-                                                                string attactmente = directoryPath2 + Resources.ForwardSash + subject + i + ".html";
-                                                                BuildMessage(attactmente, msg.Headers.ToString(), fsffss, fsf, attactments, messageSender, emailDisplayTO, emailCC, emailBCC, msg.DeliveryTime.ToString(), msg.Subject);
+                                                                string messageFilePath = directoryPath2 + Resources.ForwardSash + subject + i + ".html";
+                                                                BuildMessage(messageFilePath, msg.Headers.ToString(), bodyText, bodyContentType, attachmentPaths, messageSender, emailDisplayTO, emailCC, emailBCC, msg.DeliveryTime.ToString(), msg.Subject);
                                                             }
                                                             if (StatusLabel.InvokeRequired)
                                                             {
@@ -1088,14 +1076,14 @@ namespace AlbeZo
                                                                 {
                                                                     ExportProgress.Value = i;
                                                                     if (msg.Subject != null)
-                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 ExportProgress.Value = i;
                                                                 if (msg.Subject != null)
-                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                             }
 
 
@@ -1182,20 +1170,20 @@ namespace AlbeZo
                                                             MapiMessage msg = sourceStorage.ExtractMessage(message);
                                                             i++;
 
-                                                            bool blnFlag1 = false;
+                                                            bool outsideDateRange = false;
                                                             if (useDateFilterCheck.Checked == true)
                                                             {
                                                                 if (IsWithinRange(msg.DeliveryTime, startDatePicker.Value, endDatePicker.Value) == true)
                                                                 {
-                                                                    blnFlag1 = false;
+                                                                    outsideDateRange = false;
                                                                 }
                                                                 else
                                                                 {
-                                                                    blnFlag1 = true;
+                                                                    outsideDateRange = true;
                                                                 }
                                                             }
 
-                                                            if (blnFlag1 == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
+                                                            if (outsideDateRange == false && msg.MessageClass.ToLower().Contains(Resources.APPOINTMENT) == false && msg.MessageClass.ToLower().Contains(Resources.CONTACT) == false && msg.MessageClass.ToLower().Contains(Resources.STICKYNOTE) == false && msg.MessageClass.ToLower().Contains(Resources.TASK) == false && msg.MessageClass.ToLower().Contains(Resources.JOURNAL) == false)
                                                             {
                                                                 string subject = msg.Subject;
                                                                 if (string.IsNullOrEmpty(subject))
@@ -1230,14 +1218,14 @@ namespace AlbeZo
 
                                                                     ExportProgress.Value = i;
                                                                     if (msg.Subject != null)
-                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                        StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                                 }));
                                                             }
                                                             else
                                                             {
                                                                 ExportProgress.Value = i;
                                                                 if (msg.Subject != null)
-                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject.ToString() + Resources.EndBracket;
+                                                                    StatusLabel.Text = Resources.MessageCount + i + Resources.MessageCountOutOf + counter + Resources.Subject + msg.Subject + Resources.EndBracket;
                                                             }
                                                         }
                                                         catch
@@ -1262,7 +1250,7 @@ namespace AlbeZo
                             {
                                 // The store is disposed before ReleaseStore, so the source file is
                                 // closed before the next store is opened.
-                                if (objStore != null) ((IDisposable)(objStore)).Dispose();
+                                if (objStore != null) objStore.Dispose();
                             }
                             ReleaseStore();
 
@@ -1275,22 +1263,22 @@ namespace AlbeZo
                         // afterwards.
                         if (selectedFormat == Resources.EnhancedOutlookMessage)
                         {
-                            string temPath1 = directoryPathTopLevel;
+                            string converterInputPath = directoryPathTopLevel;
                             string outputFilePath = outputFolder + Resources.ForwardSash + DestinationStoreName + Resources.EnhancedPST;
 
 
                             string appPath = Application.StartupPath + Resources.BACKSLASH + Resources.DATACONVERT;
                             try
                             {
-                                ProcessStartInfo pro = new ProcessStartInfo();
-                                pro.FileName = appPath;
-                                pro.Arguments = Resources.StartQt + outputFilePath + Resources.AppendQt + temPath1 + Resources.ShowMessages +
+                                ProcessStartInfo firstPassStartInfo = new ProcessStartInfo();
+                                firstPassStartInfo.FileName = appPath;
+                                firstPassStartInfo.Arguments = Resources.StartQt + outputFilePath + Resources.AppendQt + converterInputPath + Resources.ShowMessages +
                                 "0" + Resources.EndQt;
-                                pro.WindowStyle = ProcessWindowStyle.Hidden;
-                                Process x1 = Process.Start(pro);
+                                firstPassStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                                Process converterProcess = Process.Start(firstPassStartInfo);
                                 // Each pass waits for the converter to exit, because the next step
                                 // reads or deletes the converter's input and output.
-                                x1.WaitForExit();
+                                converterProcess.WaitForExit();
                             }
                             catch
                             {
@@ -1300,8 +1288,7 @@ namespace AlbeZo
                             {
                                 // The staged .eml files are removed after the first pass whether
                                 // or not it succeeded.
-                                DirectoryInfo downloadedMessageInfo1 = new DirectoryInfo(temPath1);
-                                RecursiveDelete(downloadedMessageInfo1);
+                                RecursiveDelete(new DirectoryInfo(converterInputPath));
                             }
                             catch
                             {
@@ -1309,19 +1296,19 @@ namespace AlbeZo
 
                             try
                             {
-                                temPath1 = outputFilePath;
-                                if (File.Exists(temPath1))
+                                converterInputPath = outputFilePath;
+                                if (File.Exists(converterInputPath))
                                 {
                                     outputFilePath = outputFolder + Resources.ForwardSash + DestinationStoreName + Resources.MicrosoftPST;
 
-                                    ProcessStartInfo proo = new ProcessStartInfo();
-                                    proo.FileName = appPath;
-                                    proo.Arguments = Resources.StartQt + outputFilePath + Resources.AppendQt + temPath1 + Resources.ShowMessages +
+                                    ProcessStartInfo secondPassStartInfo = new ProcessStartInfo();
+                                    secondPassStartInfo.FileName = appPath;
+                                    secondPassStartInfo.Arguments = Resources.StartQt + outputFilePath + Resources.AppendQt + converterInputPath + Resources.ShowMessages +
                                     "0" + Resources.EndQt;
-                                    proo.WindowStyle = ProcessWindowStyle.Hidden;
-                                    Process x1 = Process.Start(proo);
-                                    x1.WaitForExit();
-                                    File.Delete(temPath1);
+                                    secondPassStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                                    Process converterProcess = Process.Start(secondPassStartInfo);
+                                    converterProcess.WaitForExit();
+                                    File.Delete(converterInputPath);
                                 }
                             }
                             catch
@@ -1343,7 +1330,7 @@ namespace AlbeZo
                             }
                             if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioFormatDefault.Checked)
                             {
-                                stFormatWriter1.Dispose();
+                                mboxWriter.Dispose();
                             }
                         }
                         catch
@@ -1402,7 +1389,7 @@ namespace AlbeZo
                 {
                     // A failure that ends the run early closes the single-file writers and, while
                     // the controls are still locked, unlocks them and says why.
-                    if (stFormatWriter1 != null) stFormatWriter1.Dispose();
+                    if (mboxWriter != null) mboxWriter.Dispose();
                     if (textWriter != null) textWriter.Close();
                     Invoke(new MethodInvoker(delegate
                     {
