@@ -1,72 +1,64 @@
 #pragma warning disable
 using System;
 using System.Windows.Forms;
-using BrightIdeasSoftware;
 namespace AlbeZo
 {
     public partial class Form1 : Form
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void MessageListView_SelectedIndexChanged(object gg, EventArgs e)
+        private void MessageListView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Object ff = ((ObjectListView)messageListView).SelectedObject;
-            string cc = "";
+            Object selectedObject = messageListView.SelectedObject;
 
-            if (ff == null)
+            if (selectedObject == null)
             {
                 return;
             }
 
-            clsMessageHeader gg1 = (clsMessageHeader)ff;
+            clsMessageHeader header = (clsMessageHeader)selectedObject;
 
-            if (gg1 != null)
+            if (header != null)
             {
-                cc = gg1.no.ToString();
-                int hh = 0;
-                Aspose.Email.Mapi.MapiMessage d = null;
+                int index = 0;
+                Aspose.Email.Mapi.MapiMessage message = null;
 
-                string y0 = "";
-                string y1 = "";
-                string y2 = "";
+                string toAddresses = "";
+                string ccAddresses = "";
+                string bccAddresses = "";
 
                 try
                 {
-                    hh = int.Parse(cc);
-                    d = null;
+                    index = header.no;
 
                     if (messageSource.MessageList == null)
                     {
-                        d = loadedMessages[hh];
+                        message = loadedMessages[index];
                     }
                     else
                     {
-                        d = messageSource.MessageList[hh];
+                        message = messageSource.MessageList[index];
                     }
 
-                    if (d != null)
+                    if (message != null)
                     {
-
-                        y0 = "";
-                        y1 = "";
-                        y2 = "";
 
                         try
                         {
-                            foreach (Aspose.Email.Mapi.MapiRecipient r in d.Recipients)
+                            foreach (Aspose.Email.Mapi.MapiRecipient r in message.Recipients)
                             {
                                 if ((r.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_TO))
                                 {
-                                    y0 = y0 + r.DisplayName + "<" + r.EmailAddress + ">, ";
+                                    toAddresses = toAddresses + r.DisplayName + "<" + r.EmailAddress + ">, ";
                                 }
 
                                 if ((r.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_CC))
                                 {
-                                    y1 = y1 + r.DisplayName + "<" + r.EmailAddress + ">, ";
+                                    ccAddresses = ccAddresses + r.DisplayName + "<" + r.EmailAddress + ">, ";
                                 }
 
                                 if ((r.RecipientType == Aspose.Email.Mapi.MapiRecipientType.MAPI_BCC))
                                 {
-                                    y2 = y2 + r.DisplayName + "<" + r.EmailAddress + ">, ";
+                                    bccAddresses = bccAddresses + r.DisplayName + "<" + r.EmailAddress + ">, ";
                                 }
 
                             }
@@ -75,23 +67,23 @@ namespace AlbeZo
                         {
                         }
 
-                        fromTextBox.Text = gg1.From;
-                        subjectTextBox.Text = gg1.Subject;
-                        dateTextBox.Text = gg1.Date;
-                        toTextBox.Text = y0;
-                        ccTextBox.Text = y1;
+                        fromTextBox.Text = header.From;
+                        subjectTextBox.Text = header.Subject;
+                        dateTextBox.Text = header.Date;
+                        toTextBox.Text = toAddresses;
+                        ccTextBox.Text = ccAddresses;
 
                         attachmentListView.Items.Clear();
 
-                        if (d.Attachments.Count > 0)
+                        if (message.Attachments.Count > 0)
                         {
-                            foreach (Aspose.Email.Mapi.MapiAttachment at1 in d.Attachments)
+                            foreach (Aspose.Email.Mapi.MapiAttachment attachment in message.Attachments)
                             {
                                 try
                                 {
-                                    string n1 = System.IO.Path.GetTempPath() + System.IO.Path.GetFileName(at1.FileName);
-                                    WriteAttachmentFile(n1, at1.BinaryData);
-                                    attachmentListView.Items.Add(at1.FileName, attachmentIcons.AddFileIcon(n1));
+                                    string attachmentFile = System.IO.Path.GetTempPath() + System.IO.Path.GetFileName(attachment.FileName);
+                                    WriteAttachmentFile(attachmentFile, attachment.BinaryData);
+                                    attachmentListView.Items.Add(attachment.FileName, attachmentIcons.AddFileIcon(attachmentFile));
                                 }
                                 catch
                                 {
@@ -99,513 +91,510 @@ namespace AlbeZo
                             }
                         }
 
-                        string h3 = System.IO.Path.GetTempPath();
+                        string bodyFile = System.IO.Path.GetTempPath();
 
-                        if (d.BodyType == Aspose.Email.Mapi.BodyContentType.Html)
+                        if (message.BodyType == Aspose.Email.Mapi.BodyContentType.Html)
                         {
-                            h3 = h3 + "temp.html";
-                            System.IO.File.WriteAllText(h3, d.BodyHtml);
+                            bodyFile = bodyFile + "temp.html";
+                            System.IO.File.WriteAllText(bodyFile, message.BodyHtml);
                         }
-                        else if (d.BodyType == Aspose.Email.Mapi.BodyContentType.PlainText)
+                        else if (message.BodyType == Aspose.Email.Mapi.BodyContentType.PlainText)
                         {
-                            h3 = h3 + "temp.txt";
-                            System.IO.File.WriteAllText(h3, d.Body);
+                            bodyFile = bodyFile + "temp.txt";
+                            System.IO.File.WriteAllText(bodyFile, message.Body);
                         }
                         else
                         {
-                            h3 = h3 + "temp.html";
-                            System.IO.File.WriteAllText(h3, ConvertRtfToHtml(d.BodyRtf));
+                            bodyFile = bodyFile + "temp.html";
+                            System.IO.File.WriteAllText(bodyFile, ConvertRtfToHtml(message.BodyRtf));
                         }
 
-                        if (d.MessageClass.ToLower().Contains("contact"))
+                        if (message.MessageClass.ToLower().Contains("contact"))
                         {
-                            string q3 = "";
-                            Aspose.Email.Mapi.MapiContact k = new Aspose.Email.Mapi.MapiContact();
-                            k = (Aspose.Email.Mapi.MapiContact)d.ToMapiMessageItem();
+                            string details = "";
+                            Aspose.Email.Mapi.MapiContact contact = (Aspose.Email.Mapi.MapiContact)message.ToMapiMessageItem();
 
-                            string z3 = k.NameInfo.DisplayName;
-                            if (!String.IsNullOrEmpty(z3))
+                            string displayName = contact.NameInfo.DisplayName;
+                            if (!String.IsNullOrEmpty(displayName))
                             {
-                                q3 = q3 + "DisplayName: " + z3 + "<br />";
+                                details = details + "DisplayName: " + displayName + "<br />";
                             }
-                            string z4 = k.ProfessionalInfo.CompanyName;
-                            if (!String.IsNullOrEmpty(z4))
+                            string companyName = contact.ProfessionalInfo.CompanyName;
+                            if (!String.IsNullOrEmpty(companyName))
                             {
-                                q3 = q3 + "Company: " + z4 + "<br />";
+                                details = details + "Company: " + companyName + "<br />";
                             }
-                            string z5 = k.ProfessionalInfo.DepartmentName;
-                            if (!String.IsNullOrEmpty(z5))
+                            string departmentName = contact.ProfessionalInfo.DepartmentName;
+                            if (!String.IsNullOrEmpty(departmentName))
                             {
-                                q3 = q3 + "DepartmentName: " + z5 + "<br />";
+                                details = details + "DepartmentName: " + departmentName + "<br />";
                             }
-                            string z6 = k.ProfessionalInfo.ManagerName;
-                            if (!String.IsNullOrEmpty(z6))
+                            string managerName = contact.ProfessionalInfo.ManagerName;
+                            if (!String.IsNullOrEmpty(managerName))
                             {
-                                q3 = q3 + "ManagerName: " + z6 + "<br />";
+                                details = details + "ManagerName: " + managerName + "<br />";
                             }
-                            string z7 = k.ProfessionalInfo.OfficeLocation;
-                            if (!String.IsNullOrEmpty(z7))
+                            string officeLocation = contact.ProfessionalInfo.OfficeLocation;
+                            if (!String.IsNullOrEmpty(officeLocation))
                             {
-                                q3 = q3 + "OfficeLocation: " + z7 + "<br />";
+                                details = details + "OfficeLocation: " + officeLocation + "<br />";
                             }
-                            string z8 = k.ProfessionalInfo.Profession;
-                            if (!String.IsNullOrEmpty(z8))
+                            string profession = contact.ProfessionalInfo.Profession;
+                            if (!String.IsNullOrEmpty(profession))
                             {
-                                q3 = q3 + "Profession: " + z8 + "<br />";
+                                details = details + "Profession: " + profession + "<br />";
                             }
-                            string z9 = k.ProfessionalInfo.Title;
-                            if (!String.IsNullOrEmpty(z9))
+                            string title = contact.ProfessionalInfo.Title;
+                            if (!String.IsNullOrEmpty(title))
                             {
-                                q3 = q3 + "Title: " + z9 + "<br />";
+                                details = details + "Title: " + title + "<br />";
                             }
-                            string z10 = k.ProfessionalInfo.Assistant;
-                            if (!String.IsNullOrEmpty(z10))
+                            string assistant = contact.ProfessionalInfo.Assistant;
+                            if (!String.IsNullOrEmpty(assistant))
                             {
-                                q3 = q3 + "Assistant: " + z10 + "<br />";
+                                details = details + "Assistant: " + assistant + "<br />";
                             }
-                            string z11 = k.PersonalInfo.PersonalHomePage;
-                            if (!String.IsNullOrEmpty(z11))
+                            string personalHomePage = contact.PersonalInfo.PersonalHomePage;
+                            if (!String.IsNullOrEmpty(personalHomePage))
                             {
-                                q3 = q3 + "PersonalHomePage: " + z11 + "<br />";
+                                details = details + "PersonalHomePage: " + personalHomePage + "<br />";
                             }
-                            string z12 = k.PersonalInfo.BusinessHomePage;
-                            if (!String.IsNullOrEmpty(z12))
+                            string businessHomePage = contact.PersonalInfo.BusinessHomePage;
+                            if (!String.IsNullOrEmpty(businessHomePage))
                             {
-                                q3 = q3 + "BusinessHomePage: " + z12 + "<br />";
+                                details = details + "BusinessHomePage: " + businessHomePage + "<br />";
                             }
-                            string z13 = k.PersonalInfo.SpouseName;
-                            if (!String.IsNullOrEmpty(z13))
+                            string spouseName = contact.PersonalInfo.SpouseName;
+                            if (!String.IsNullOrEmpty(spouseName))
                             {
-                                q3 = q3 + "SpouseName: " + z13 + "<br />";
+                                details = details + "SpouseName: " + spouseName + "<br />";
                             }
-                            string z14 = k.PhysicalAddresses.HomeAddress.Address;
-                            if (!String.IsNullOrEmpty(z14))
+                            string homeAddress = contact.PhysicalAddresses.HomeAddress.Address;
+                            if (!String.IsNullOrEmpty(homeAddress))
                             {
-                                q3 = q3 + "Home Address: " + z14 + "<br />";
+                                details = details + "Home Address: " + homeAddress + "<br />";
                             }
-                            string z15 = k.PhysicalAddresses.HomeAddress.City;
-                            if (!String.IsNullOrEmpty(z15))
+                            string homeCity = contact.PhysicalAddresses.HomeAddress.City;
+                            if (!String.IsNullOrEmpty(homeCity))
                             {
-                                q3 = q3 + "Home City: " + z15 + "<br />";
+                                details = details + "Home City: " + homeCity + "<br />";
                             }
-                            string z16 = k.PhysicalAddresses.HomeAddress.Country;
-                            if (!String.IsNullOrEmpty(z16))
+                            string homeCountry = contact.PhysicalAddresses.HomeAddress.Country;
+                            if (!String.IsNullOrEmpty(homeCountry))
                             {
-                                q3 = q3 + "Home Country: " + z16 + "<br />";
+                                details = details + "Home Country: " + homeCountry + "<br />";
                             }
-                            string z17 = k.PhysicalAddresses.HomeAddress.CountryCode;
-                            if (!String.IsNullOrEmpty(z17))
+                            string homeCountryCode = contact.PhysicalAddresses.HomeAddress.CountryCode;
+                            if (!String.IsNullOrEmpty(homeCountryCode))
                             {
-                                q3 = q3 + "Home CountryCode: " + z17 + "<br />";
+                                details = details + "Home CountryCode: " + homeCountryCode + "<br />";
                             }
-                            string z18 = k.PhysicalAddresses.HomeAddress.PostalCode;
-                            if (!String.IsNullOrEmpty(z18))
+                            string homePostalCode = contact.PhysicalAddresses.HomeAddress.PostalCode;
+                            if (!String.IsNullOrEmpty(homePostalCode))
                             {
-                                q3 = q3 + "Home PostalCode: " + z18 + "<br />";
+                                details = details + "Home PostalCode: " + homePostalCode + "<br />";
                             }
-                            string z19 = k.PhysicalAddresses.HomeAddress.PostOfficeBox;
-                            if (!String.IsNullOrEmpty(z19))
+                            string homePostOfficeBox = contact.PhysicalAddresses.HomeAddress.PostOfficeBox;
+                            if (!String.IsNullOrEmpty(homePostOfficeBox))
                             {
-                                q3 = q3 + "Home PostOfficeBox: " + z19 + "<br />";
+                                details = details + "Home PostOfficeBox: " + homePostOfficeBox + "<br />";
                             }
-                            string z20 = k.PhysicalAddresses.HomeAddress.StateOrProvince;
-                            if (!String.IsNullOrEmpty(z20))
+                            string homeStateOrProvince = contact.PhysicalAddresses.HomeAddress.StateOrProvince;
+                            if (!String.IsNullOrEmpty(homeStateOrProvince))
                             {
-                                q3 = q3 + "Home StateOrProvince: " + z20 + "<br />";
+                                details = details + "Home StateOrProvince: " + homeStateOrProvince + "<br />";
                             }
-                            string z21 = k.PhysicalAddresses.HomeAddress.Street;
-                            if (!String.IsNullOrEmpty(z21))
+                            string homeStreet = contact.PhysicalAddresses.HomeAddress.Street;
+                            if (!String.IsNullOrEmpty(homeStreet))
                             {
-                                q3 = q3 + "Home Street: " + z21 + "<br />";
+                                details = details + "Home Street: " + homeStreet + "<br />";
                             }
-                            string z22 = k.PhysicalAddresses.WorkAddress.Address;
-                            if (!String.IsNullOrEmpty(z22))
+                            string workAddress = contact.PhysicalAddresses.WorkAddress.Address;
+                            if (!String.IsNullOrEmpty(workAddress))
                             {
-                                q3 = q3 + "Work Address: " + z22 + "<br />";
+                                details = details + "Work Address: " + workAddress + "<br />";
                             }
-                            string z23 = k.PhysicalAddresses.WorkAddress.City;
-                            if (!String.IsNullOrEmpty(z23))
+                            string workCity = contact.PhysicalAddresses.WorkAddress.City;
+                            if (!String.IsNullOrEmpty(workCity))
                             {
-                                q3 = q3 + "Work City: " + z23 + "<br />";
+                                details = details + "Work City: " + workCity + "<br />";
                             }
-                            string z24 = k.PhysicalAddresses.WorkAddress.Country;
-                            if (!String.IsNullOrEmpty(z24))
+                            string workCountry = contact.PhysicalAddresses.WorkAddress.Country;
+                            if (!String.IsNullOrEmpty(workCountry))
                             {
-                                q3 = q3 + "Work Country: " + z24 + "<br />";
+                                details = details + "Work Country: " + workCountry + "<br />";
                             }
-                            string z25 = k.PhysicalAddresses.WorkAddress.CountryCode;
-                            if (!String.IsNullOrEmpty(z25))
+                            string workCountryCode = contact.PhysicalAddresses.WorkAddress.CountryCode;
+                            if (!String.IsNullOrEmpty(workCountryCode))
                             {
-                                q3 = q3 + "Work CountryCode: " + z25 + "<br />";
+                                details = details + "Work CountryCode: " + workCountryCode + "<br />";
                             }
-                            string z26 = k.PhysicalAddresses.WorkAddress.PostalCode;
-                            if (!String.IsNullOrEmpty(z26))
+                            string workPostalCode = contact.PhysicalAddresses.WorkAddress.PostalCode;
+                            if (!String.IsNullOrEmpty(workPostalCode))
                             {
-                                q3 = q3 + "Work PostalCode: " + z26 + "<br />";
+                                details = details + "Work PostalCode: " + workPostalCode + "<br />";
                             }
-                            string z27 = k.PhysicalAddresses.WorkAddress.PostOfficeBox;
-                            if (!String.IsNullOrEmpty(z27))
+                            string workPostOfficeBox = contact.PhysicalAddresses.WorkAddress.PostOfficeBox;
+                            if (!String.IsNullOrEmpty(workPostOfficeBox))
                             {
-                                q3 = q3 + "Work PostOfficeBox: " + z27 + "<br />";
+                                details = details + "Work PostOfficeBox: " + workPostOfficeBox + "<br />";
                             }
-                            string z28 = k.PhysicalAddresses.WorkAddress.StateOrProvince;
-                            if (!String.IsNullOrEmpty(z28))
+                            string workStateOrProvince = contact.PhysicalAddresses.WorkAddress.StateOrProvince;
+                            if (!String.IsNullOrEmpty(workStateOrProvince))
                             {
-                                q3 = q3 + "Work StateOrProvince: " + z28 + "<br />";
+                                details = details + "Work StateOrProvince: " + workStateOrProvince + "<br />";
                             }
-                            string z29 = k.PhysicalAddresses.WorkAddress.Street;
-                            if (!String.IsNullOrEmpty(z29))
+                            string workStreet = contact.PhysicalAddresses.WorkAddress.Street;
+                            if (!String.IsNullOrEmpty(workStreet))
                             {
-                                q3 = q3 + "Work Street: " + z29 + "<br />";
+                                details = details + "Work Street: " + workStreet + "<br />";
                             }
-                            string z30 = k.PhysicalAddresses.OtherAddress.Address;
-                            if (!String.IsNullOrEmpty(z30))
+                            string otherAddress = contact.PhysicalAddresses.OtherAddress.Address;
+                            if (!String.IsNullOrEmpty(otherAddress))
                             {
-                                q3 = q3 + "Other Address: " + z30 + "<br />";
+                                details = details + "Other Address: " + otherAddress + "<br />";
                             }
-                            string z31 = k.PhysicalAddresses.OtherAddress.City;
-                            if (!String.IsNullOrEmpty(z31))
+                            string otherCity = contact.PhysicalAddresses.OtherAddress.City;
+                            if (!String.IsNullOrEmpty(otherCity))
                             {
-                                q3 = q3 + "Other City: " + z31 + "<br />";
+                                details = details + "Other City: " + otherCity + "<br />";
                             }
-                            string z32 = k.PhysicalAddresses.OtherAddress.Country;
-                            if (!String.IsNullOrEmpty(z32))
+                            string otherCountry = contact.PhysicalAddresses.OtherAddress.Country;
+                            if (!String.IsNullOrEmpty(otherCountry))
                             {
-                                q3 = q3 + "Other Country: " + z32 + "<br />";
+                                details = details + "Other Country: " + otherCountry + "<br />";
                             }
-                            string z33 = k.PhysicalAddresses.OtherAddress.CountryCode;
-                            if (!String.IsNullOrEmpty(z33))
+                            string otherCountryCode = contact.PhysicalAddresses.OtherAddress.CountryCode;
+                            if (!String.IsNullOrEmpty(otherCountryCode))
                             {
-                                q3 = q3 + "Other CountryCode: " + z33 + "<br />";
+                                details = details + "Other CountryCode: " + otherCountryCode + "<br />";
                             }
-                            string z34 = k.PhysicalAddresses.OtherAddress.PostalCode;
-                            if (!String.IsNullOrEmpty(z34))
+                            string otherPostalCode = contact.PhysicalAddresses.OtherAddress.PostalCode;
+                            if (!String.IsNullOrEmpty(otherPostalCode))
                             {
-                                q3 = q3 + "Other PostalCode: " + z34 + "<br />";
+                                details = details + "Other PostalCode: " + otherPostalCode + "<br />";
                             }
-                            string z35 = k.PhysicalAddresses.OtherAddress.PostOfficeBox;
-                            if (!String.IsNullOrEmpty(z35))
+                            string otherPostOfficeBox = contact.PhysicalAddresses.OtherAddress.PostOfficeBox;
+                            if (!String.IsNullOrEmpty(otherPostOfficeBox))
                             {
-                                q3 = q3 + "Other PostOfficeBox: " + z35 + "<br />";
+                                details = details + "Other PostOfficeBox: " + otherPostOfficeBox + "<br />";
                             }
-                            string z36 = k.PhysicalAddresses.OtherAddress.StateOrProvince;
-                            if (!String.IsNullOrEmpty(z36))
+                            string otherStateOrProvince = contact.PhysicalAddresses.OtherAddress.StateOrProvince;
+                            if (!String.IsNullOrEmpty(otherStateOrProvince))
                             {
-                                q3 = q3 + "Other StateOrProvince: " + z36 + "<br />";
+                                details = details + "Other StateOrProvince: " + otherStateOrProvince + "<br />";
                             }
-                            string z37 = k.PhysicalAddresses.OtherAddress.Street;
-                            if (!String.IsNullOrEmpty(z37))
+                            string otherStreet = contact.PhysicalAddresses.OtherAddress.Street;
+                            if (!String.IsNullOrEmpty(otherStreet))
                             {
-                                q3 = q3 + "Other Street: " + z37 + "<br />";
+                                details = details + "Other Street: " + otherStreet + "<br />";
                             }
-                            string z38 = k.ElectronicAddresses.Email1.DisplayName;
-                            if (!String.IsNullOrEmpty(z38))
+                            string email1DisplayName = contact.ElectronicAddresses.Email1.DisplayName;
+                            if (!String.IsNullOrEmpty(email1DisplayName))
                             {
-                                q3 = q3 + "Email1 DisplayName: " + z38 + "<br />";
+                                details = details + "Email1 DisplayName: " + email1DisplayName + "<br />";
                             }
-                            string z39 = k.ElectronicAddresses.Email1.EmailAddress;
-                            if (!String.IsNullOrEmpty(z39))
+                            string email1Address = contact.ElectronicAddresses.Email1.EmailAddress;
+                            if (!String.IsNullOrEmpty(email1Address))
                             {
-                                q3 = q3 + "Email1 Address: " + z39 + "<br />";
+                                details = details + "Email1 Address: " + email1Address + "<br />";
                             }
-                            string z40 = k.ElectronicAddresses.Email2.DisplayName;
-                            if (!String.IsNullOrEmpty(z40))
+                            string email2DisplayName = contact.ElectronicAddresses.Email2.DisplayName;
+                            if (!String.IsNullOrEmpty(email2DisplayName))
                             {
-                                q3 = q3 + "Email2 DisplayName: " + z40 + "<br />";
+                                details = details + "Email2 DisplayName: " + email2DisplayName + "<br />";
                             }
-                            string z41 = k.ElectronicAddresses.Email2.EmailAddress;
-                            if (!String.IsNullOrEmpty(z41))
+                            string email2Address = contact.ElectronicAddresses.Email2.EmailAddress;
+                            if (!String.IsNullOrEmpty(email2Address))
                             {
-                                q3 = q3 + "Email2 Address: " + z41 + "<br />";
+                                details = details + "Email2 Address: " + email2Address + "<br />";
                             }
-                            string z42 = k.ElectronicAddresses.Email3.DisplayName;
-                            if (!String.IsNullOrEmpty(z42))
+                            string email3DisplayName = contact.ElectronicAddresses.Email3.DisplayName;
+                            if (!String.IsNullOrEmpty(email3DisplayName))
                             {
-                                q3 = q3 + "Email3 DisplayName: " + z42 + "<br />";
+                                details = details + "Email3 DisplayName: " + email3DisplayName + "<br />";
                             }
-                            string z43 = k.ElectronicAddresses.Email3.EmailAddress;
-                            if (!String.IsNullOrEmpty(z43))
+                            string email3Address = contact.ElectronicAddresses.Email3.EmailAddress;
+                            if (!String.IsNullOrEmpty(email3Address))
                             {
-                                q3 = q3 + "Email3 Address: " + z43 + "<br />";
+                                details = details + "Email3 Address: " + email3Address + "<br />";
                             }
-                            string z44 = k.Telephones.AssistantTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z44))
+                            string assistantTelephoneNumber = contact.Telephones.AssistantTelephoneNumber;
+                            if (!String.IsNullOrEmpty(assistantTelephoneNumber))
                             {
-                                q3 = q3 + "AssistantTelephoneNumber: " + z44 + "<br />";
+                                details = details + "AssistantTelephoneNumber: " + assistantTelephoneNumber + "<br />";
                             }
-                            string z45 = k.Telephones.Business2TelephoneNumber;
-                            if (!String.IsNullOrEmpty(z45))
+                            string business2TelephoneNumber = contact.Telephones.Business2TelephoneNumber;
+                            if (!String.IsNullOrEmpty(business2TelephoneNumber))
                             {
-                                q3 = q3 + "Business2TelephoneNumber: " + z45 + "<br />";
+                                details = details + "Business2TelephoneNumber: " + business2TelephoneNumber + "<br />";
                             }
-                            string z46 = k.Telephones.BusinessTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z46))
+                            string businessTelephoneNumber = contact.Telephones.BusinessTelephoneNumber;
+                            if (!String.IsNullOrEmpty(businessTelephoneNumber))
                             {
-                                q3 = q3 + "BusinessTelephoneNumber: " + z46 + "<br />";
+                                details = details + "BusinessTelephoneNumber: " + businessTelephoneNumber + "<br />";
                             }
-                            string z47 = k.Telephones.CallbackTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z47))
+                            string callbackTelephoneNumber = contact.Telephones.CallbackTelephoneNumber;
+                            if (!String.IsNullOrEmpty(callbackTelephoneNumber))
                             {
-                                q3 = q3 + "CallbackTelephoneNumber: " + z47 + "<br />";
+                                details = details + "CallbackTelephoneNumber: " + callbackTelephoneNumber + "<br />";
                             }
-                            string z48 = k.ElectronicAddresses.HomeFax.FaxNumber;
-                            if (!String.IsNullOrEmpty(z48))
+                            string homeFaxNumber = contact.ElectronicAddresses.HomeFax.FaxNumber;
+                            if (!String.IsNullOrEmpty(homeFaxNumber))
                             {
-                                q3 = q3 + "HomeFax: " + z48 + "<br />";
+                                details = details + "HomeFax: " + homeFaxNumber + "<br />";
                             }
-                            string z49 = k.ElectronicAddresses.BusinessFax.FaxNumber;
-                            if (!String.IsNullOrEmpty(z49))
+                            string businessFaxNumber = contact.ElectronicAddresses.BusinessFax.FaxNumber;
+                            if (!String.IsNullOrEmpty(businessFaxNumber))
                             {
-                                q3 = q3 + "BusinessFax: " + z49 + "<br />";
+                                details = details + "BusinessFax: " + businessFaxNumber + "<br />";
                             }
-                            string z50 = k.Telephones.CarTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z50))
+                            string carTelephoneNumber = contact.Telephones.CarTelephoneNumber;
+                            if (!String.IsNullOrEmpty(carTelephoneNumber))
                             {
-                                q3 = q3 + "CarTelephoneNumber: " + z50 + "<br />";
+                                details = details + "CarTelephoneNumber: " + carTelephoneNumber + "<br />";
                             }
-                            string z51 = k.Telephones.CompanyMainTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z51))
+                            string companyMainTelephoneNumber = contact.Telephones.CompanyMainTelephoneNumber;
+                            if (!String.IsNullOrEmpty(companyMainTelephoneNumber))
                             {
-                                q3 = q3 + "CompanyMainTelephoneNumber: " + z51 + "<br />";
+                                details = details + "CompanyMainTelephoneNumber: " + companyMainTelephoneNumber + "<br />";
                             }
-                            string z52 = k.Telephones.Home2TelephoneNumber;
-                            if (!String.IsNullOrEmpty(z52))
+                            string home2TelephoneNumber = contact.Telephones.Home2TelephoneNumber;
+                            if (!String.IsNullOrEmpty(home2TelephoneNumber))
                             {
-                                q3 = q3 + "Home2TelephoneNumber: " + z52 + "<br />";
+                                details = details + "Home2TelephoneNumber: " + home2TelephoneNumber + "<br />";
                             }
-                            string z53 = k.Telephones.HomeTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z53))
+                            string homeTelephoneNumber = contact.Telephones.HomeTelephoneNumber;
+                            if (!String.IsNullOrEmpty(homeTelephoneNumber))
                             {
-                                q3 = q3 + "HomeTelephoneNumber: " + z53 + "<br />";
+                                details = details + "HomeTelephoneNumber: " + homeTelephoneNumber + "<br />";
                             }
-                            string z54 = k.Telephones.IsdnNumber;
-                            if (!String.IsNullOrEmpty(z54))
+                            string isdnNumber = contact.Telephones.IsdnNumber;
+                            if (!String.IsNullOrEmpty(isdnNumber))
                             {
-                                q3 = q3 + "IsdnNumber: " + z54 + "<br />";
+                                details = details + "IsdnNumber: " + isdnNumber + "<br />";
                             }
-                            string z55 = k.Telephones.MobileTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z55))
+                            string mobileTelephoneNumber = contact.Telephones.MobileTelephoneNumber;
+                            if (!String.IsNullOrEmpty(mobileTelephoneNumber))
                             {
-                                q3 = q3 + "MobileTelephoneNumber: " + z55 + "<br />";
+                                details = details + "MobileTelephoneNumber: " + mobileTelephoneNumber + "<br />";
                             }
-                            string z56 = k.Telephones.OtherTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z56))
+                            string otherTelephoneNumber = contact.Telephones.OtherTelephoneNumber;
+                            if (!String.IsNullOrEmpty(otherTelephoneNumber))
                             {
-                                q3 = q3 + "OtherTelephoneNumber: " + z56 + "<br />";
+                                details = details + "OtherTelephoneNumber: " + otherTelephoneNumber + "<br />";
                             }
-                            string z57 = k.Telephones.PagerTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z57))
+                            string pagerTelephoneNumber = contact.Telephones.PagerTelephoneNumber;
+                            if (!String.IsNullOrEmpty(pagerTelephoneNumber))
                             {
-                                q3 = q3 + "PagerTelephoneNumber: " + z57 + "<br />";
+                                details = details + "PagerTelephoneNumber: " + pagerTelephoneNumber + "<br />";
                             }
-                            string z58 = k.Telephones.PrimaryTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z58))
+                            string primaryTelephoneNumber = contact.Telephones.PrimaryTelephoneNumber;
+                            if (!String.IsNullOrEmpty(primaryTelephoneNumber))
                             {
-                                q3 = q3 + "PrimaryTelephoneNumber: " + z58 + "<br />";
+                                details = details + "PrimaryTelephoneNumber: " + primaryTelephoneNumber + "<br />";
                             }
-                            string z59 = k.Telephones.RadioTelephoneNumber;
-                            if (!String.IsNullOrEmpty(z59))
+                            string radioTelephoneNumber = contact.Telephones.RadioTelephoneNumber;
+                            if (!String.IsNullOrEmpty(radioTelephoneNumber))
                             {
-                                q3 = q3 + "RadioTelephoneNumber: " + z59 + "<br />";
+                                details = details + "RadioTelephoneNumber: " + radioTelephoneNumber + "<br />";
                             }
-                            string z60 = k.Telephones.TelexNumber;
-                            if (!String.IsNullOrEmpty(z60))
+                            string telexNumber = contact.Telephones.TelexNumber;
+                            if (!String.IsNullOrEmpty(telexNumber))
                             {
-                                q3 = q3 + "TelexNumber: " + z60 + "<br />";
+                                details = details + "TelexNumber: " + telexNumber + "<br />";
                             }
-                            string z61 = k.Telephones.TtyTddPhoneNumber;
-                            if (!String.IsNullOrEmpty(z61))
+                            string ttyTddPhoneNumber = contact.Telephones.TtyTddPhoneNumber;
+                            if (!String.IsNullOrEmpty(ttyTddPhoneNumber))
                             {
-                                q3 = q3 + "TtyTddPhoneNumber: " + z61 + "<br />";
+                                details = details + "TtyTddPhoneNumber: " + ttyTddPhoneNumber + "<br />";
                             }
-                            string z62 = k.NameInfo.Initials;
-                            if (!String.IsNullOrEmpty(z62))
+                            string initials = contact.NameInfo.Initials;
+                            if (!String.IsNullOrEmpty(initials))
                             {
-                                q3 = q3 + "Initials: " + z62 + "<br />";
+                                details = details + "Initials: " + initials + "<br />";
                             }
-                            string z63 = k.NameInfo.Nickname;
-                            if (!String.IsNullOrEmpty(z63))
+                            string nickname = contact.NameInfo.Nickname;
+                            if (!String.IsNullOrEmpty(nickname))
                             {
-                                q3 = q3 + "Nickname: " + z63 + "<br />";
-                            }
-
-                            string u1 = workFolder + "\\temp.html";
-
-                            if (System.IO.File.Exists(u1))
-                            {
-                                System.IO.File.Delete(u1);
-                            }
-                            using (System.IO.StreamWriter t1 = new System.IO.StreamWriter(u1, false, System.Text.Encoding.UTF8))
-                            {
-                                t1.Write(q3);
-                                t1.Close();
+                                details = details + "Nickname: " + nickname + "<br />";
                             }
 
-                            string u2 = "";
-                            string s1 = "<table width='100%' height='200' border='0'>";
-                            s1 = s1 + "<tr><td><br />" + q3 + "</td></tr>";
-                            s1 = s1 + "<tr><td><br />" + System.IO.File.ReadAllText(h3) + "</td></tr>";
-                            s1 = s1 + "</table>";
+                            string detailsFile = workFolder + "\\temp.html";
+
+                            if (System.IO.File.Exists(detailsFile))
+                            {
+                                System.IO.File.Delete(detailsFile);
+                            }
+                            using (System.IO.StreamWriter writer = new System.IO.StreamWriter(detailsFile, false, System.Text.Encoding.UTF8))
+                            {
+                                writer.Write(details);
+                                writer.Close();
+                            }
+
+                            string previewFile = "";
+                            string previewHtml = "<table width='100%' height='200' border='0'>";
+                            previewHtml = previewHtml + "<tr><td><br />" + details + "</td></tr>";
+                            previewHtml = previewHtml + "<tr><td><br />" + System.IO.File.ReadAllText(bodyFile) + "</td></tr>";
+                            previewHtml = previewHtml + "</table>";
                             try
                             {
-                                u2 = workFolder + "\\final.html";
-                                if (System.IO.File.Exists(u2))
+                                previewFile = workFolder + "\\final.html";
+                                if (System.IO.File.Exists(previewFile))
                                 {
-                                    System.IO.File.Delete(u2);
+                                    System.IO.File.Delete(previewFile);
                                 }
-                                using (System.IO.StreamWriter t1 = new System.IO.StreamWriter(u2, false, System.Text.Encoding.UTF8))
+                                using (System.IO.StreamWriter writer = new System.IO.StreamWriter(previewFile, false, System.Text.Encoding.UTF8))
                                 {
-                                    t1.Write(s1);
-                                    t1.Close();
+                                    writer.Write(previewHtml);
+                                    writer.Close();
                                 }
                             }
                             catch
                             {
                             }
-                            if (u2 != "")
+                            if (previewFile != "")
                             {
-                                if (System.IO.File.Exists(u2))
+                                if (System.IO.File.Exists(previewFile))
                                 {
-                                    previewBrowser.Url = new Uri(u2);
+                                    previewBrowser.Url = new Uri(previewFile);
                                 }
                             }
                         }
 
-                        else if (d.MessageClass.ToLower().Contains("appointment"))
+                        else if (message.MessageClass.ToLower().Contains("appointment"))
                         {
-                            string u1 = "";
-                            Aspose.Email.Mapi.MapiCalendar et = new Aspose.Email.Mapi.MapiCalendar();
-                            et = (Aspose.Email.Mapi.MapiCalendar)d.ToMapiMessageItem();
-                            string u2 = et.StartDate.ToString();
-                            if (!String.IsNullOrEmpty(u2))
+                            string details = "";
+                            Aspose.Email.Mapi.MapiCalendar appointment = (Aspose.Email.Mapi.MapiCalendar)message.ToMapiMessageItem();
+                            string startDate = appointment.StartDate.ToString();
+                            if (!String.IsNullOrEmpty(startDate))
                             {
-                                u1 = u1 + "StartDate: " + u2 + "<br />";
+                                details = details + "StartDate: " + startDate + "<br />";
                             }
-                            string u3 = et.EndDate.ToString();
-                            if (!String.IsNullOrEmpty(u3))
+                            string endDate = appointment.EndDate.ToString();
+                            if (!String.IsNullOrEmpty(endDate))
                             {
-                                u1 = u1 + "EndDate: " + u3 + "<br />";
+                                details = details + "EndDate: " + endDate + "<br />";
                             }
-                            if (et.Location != null)
+                            if (appointment.Location != null)
                             {
-                                string u4 = et.Location;
-                                if (!String.IsNullOrEmpty(u4))
+                                string location = appointment.Location;
+                                if (!String.IsNullOrEmpty(location))
                                 {
-                                    u1 = u1 + "Location: " + u4 + "<br />";
+                                    details = details + "Location: " + location + "<br />";
                                 }
                             }
-                            if (et.Subject != null)
+                            if (appointment.Subject != null)
                             {
-                                string u5 = et.Subject;
-                                if (!String.IsNullOrEmpty(u5))
+                                string subject = appointment.Subject;
+                                if (!String.IsNullOrEmpty(subject))
                                 {
-                                    u1 = u1 + "Subject: " + u5 + "<br />";
+                                    details = details + "Subject: " + subject + "<br />";
                                 }
                             }
 
-                            string u6 = workFolder + "\\temp.html";
+                            string detailsFile = workFolder + "\\temp.html";
 
-                            if (System.IO.File.Exists(u6))
+                            if (System.IO.File.Exists(detailsFile))
                             {
-                                System.IO.File.Delete(u6);
+                                System.IO.File.Delete(detailsFile);
                             }
-                            using (System.IO.StreamWriter t1 = new System.IO.StreamWriter(u6, false, System.Text.Encoding.UTF8))
+                            using (System.IO.StreamWriter writer = new System.IO.StreamWriter(detailsFile, false, System.Text.Encoding.UTF8))
                             {
-                                t1.Write(u1);
-                                t1.Close();
+                                writer.Write(details);
+                                writer.Close();
                             }
 
-                            string u7 = "";
-                            string s1 = "<table width='100%' height='200' border='0'>";
-                            s1 = s1 + "<tr><td><br />" + u1 + "</td></tr>";
-                            s1 = s1 + "<tr><td><br />" + System.IO.File.ReadAllText(h3) + "</td></tr>";
-                            s1 = s1 + "</table>";
+                            string previewFile = "";
+                            string previewHtml = "<table width='100%' height='200' border='0'>";
+                            previewHtml = previewHtml + "<tr><td><br />" + details + "</td></tr>";
+                            previewHtml = previewHtml + "<tr><td><br />" + System.IO.File.ReadAllText(bodyFile) + "</td></tr>";
+                            previewHtml = previewHtml + "</table>";
                             try
                             {
-                                u7 = workFolder + "\\final.html";
-                                if (System.IO.File.Exists(u7))
+                                previewFile = workFolder + "\\final.html";
+                                if (System.IO.File.Exists(previewFile))
                                 {
-                                    System.IO.File.Delete(u7);
+                                    System.IO.File.Delete(previewFile);
                                 }
-                                using (System.IO.StreamWriter t1 = new System.IO.StreamWriter(u7, false, System.Text.Encoding.UTF8))
+                                using (System.IO.StreamWriter writer = new System.IO.StreamWriter(previewFile, false, System.Text.Encoding.UTF8))
                                 {
-                                    t1.Write(s1);
-                                    t1.Close();
+                                    writer.Write(previewHtml);
+                                    writer.Close();
                                 }
                             }
                             catch
                             {
                             }
-                            if (u7 != "")
+                            if (previewFile != "")
                             {
-                                if (System.IO.File.Exists(u7))
+                                if (System.IO.File.Exists(previewFile))
                                 {
-                                    previewBrowser.Url = new Uri(u7);
+                                    previewBrowser.Url = new Uri(previewFile);
                                 }
                             }
                         }
-                        else if (d.MessageClass.ToLower().Contains("task"))
+                        else if (message.MessageClass.ToLower().Contains("task"))
                         {
-                            string u8 = "";
-                            Aspose.Email.Mapi.MapiTask m7 = new Aspose.Email.Mapi.MapiTask();
-                            m7 = (Aspose.Email.Mapi.MapiTask)d.ToMapiMessageItem();
-                            string u9 = m7.StartDate.ToString();
-                            if (!String.IsNullOrEmpty(u9))
+                            string details = "";
+                            Aspose.Email.Mapi.MapiTask task = (Aspose.Email.Mapi.MapiTask)message.ToMapiMessageItem();
+                            string startDate = task.StartDate.ToString();
+                            if (!String.IsNullOrEmpty(startDate))
                             {
-                                u8 = u8 + "StartDate: " + u9 + "<br />";
+                                details = details + "StartDate: " + startDate + "<br />";
                             }
-                            string v0 = m7.DueDate.ToString();
-                            if (!String.IsNullOrEmpty(v0))
+                            string dueDate = task.DueDate.ToString();
+                            if (!String.IsNullOrEmpty(dueDate))
                             {
-                                u8 = u8 + "DueDate: " + v0 + "<br />";
+                                details = details + "DueDate: " + dueDate + "<br />";
                             }
-                            if (m7.Subject != null)
+                            if (task.Subject != null)
                             {
-                                string v1 = m7.Subject;
-                                if (!String.IsNullOrEmpty(v1))
+                                string subject = task.Subject;
+                                if (!String.IsNullOrEmpty(subject))
                                 {
-                                    u8 = u8 + "Subject: " + v1 + "<br />";
+                                    details = details + "Subject: " + subject + "<br />";
                                 }
                             }
 
-                            string v2 = workFolder + "\\temp.html";
+                            string detailsFile = workFolder + "\\temp.html";
 
-                            if (System.IO.File.Exists(v2))
+                            if (System.IO.File.Exists(detailsFile))
                             {
-                                System.IO.File.Delete(v2);
+                                System.IO.File.Delete(detailsFile);
                             }
-                            using (System.IO.StreamWriter t1 = new System.IO.StreamWriter(v2, false, System.Text.Encoding.UTF8))
+                            using (System.IO.StreamWriter writer = new System.IO.StreamWriter(detailsFile, false, System.Text.Encoding.UTF8))
                             {
-                                t1.Write(u8);
-                                t1.Close();
+                                writer.Write(details);
+                                writer.Close();
                             }
 
-                            string v3 = "";
-                            string s1 = "<table width='100%' height='200' border='0'>";
-                            s1 = s1 + "<tr><td><br />" + u8 + "</td></tr>";
-                            s1 = s1 + "<tr><td><br />" + System.IO.File.ReadAllText(h3) + "</td></tr>";
-                            s1 = s1 + "</table>";
+                            string previewFile = "";
+                            string previewHtml = "<table width='100%' height='200' border='0'>";
+                            previewHtml = previewHtml + "<tr><td><br />" + details + "</td></tr>";
+                            previewHtml = previewHtml + "<tr><td><br />" + System.IO.File.ReadAllText(bodyFile) + "</td></tr>";
+                            previewHtml = previewHtml + "</table>";
                             try
                             {
-                                v3 = workFolder + "\\final.html";
-                                if (System.IO.File.Exists(v3))
+                                previewFile = workFolder + "\\final.html";
+                                if (System.IO.File.Exists(previewFile))
                                 {
-                                    System.IO.File.Delete(v3);
+                                    System.IO.File.Delete(previewFile);
                                 }
-                                using (System.IO.StreamWriter t1 = new System.IO.StreamWriter(v3, false, System.Text.Encoding.UTF8))
+                                using (System.IO.StreamWriter writer = new System.IO.StreamWriter(previewFile, false, System.Text.Encoding.UTF8))
                                 {
-                                    t1.Write(s1);
-                                    t1.Close();
+                                    writer.Write(previewHtml);
+                                    writer.Close();
                                 }
                             }
                             catch
                             {
                             }
-                            if (v3 != "")
+                            if (previewFile != "")
                             {
-                                if (System.IO.File.Exists(v3))
+                                if (System.IO.File.Exists(previewFile))
                                 {
-                                    previewBrowser.Url = new Uri(v3);
+                                    previewBrowser.Url = new Uri(previewFile);
                                 }
                             }
                         }
@@ -613,11 +602,11 @@ namespace AlbeZo
 
                         else
                         {
-                            if (h3 != "")
+                            if (bodyFile != "")
                             {
-                                if (System.IO.File.Exists(h3))
+                                if (System.IO.File.Exists(bodyFile))
                                 {
-                                    previewBrowser.Url = new Uri(h3);
+                                    previewBrowser.Url = new Uri(bodyFile);
                                 }
                             }
                         }
