@@ -36,7 +36,7 @@ namespace AlbeZo
             {
                 try
                 {
-                    // This holds the PST size limit in gigabytes, read from MaxItemsBox on the
+                    // This holds the PST size limit in gigabytes, read from SizeLimitBox on the
                     // UI thread. It starts at 1 so it has a value even if the read does not
                     // happen; empty or non-numeric text reads as 0, no limit.
                     int sizeLimitGb = 1;
@@ -50,9 +50,9 @@ namespace AlbeZo
                             folderTree.Enabled = false;
                             ExportButton.Enabled = false;
                             OptionsGroup.Enabled = false;
-                            FormatGroup.Enabled = false;
+                            DateFilterGroup.Enabled = false;
                             ExportOptionsList.Enabled = false;
-                            int.TryParse(MaxItemsBox.Text, out sizeLimitGb);
+                            int.TryParse(SizeLimitBox.Text, out sizeLimitGb);
                             ProgressPanel.Visible = true;
                             LoadingSpinner.Active = true;
                         }));
@@ -63,9 +63,9 @@ namespace AlbeZo
                         folderTree.Enabled = false;
                         ExportButton.Enabled = false;
                         OptionsGroup.Enabled = false;
-                        FormatGroup.Enabled = false;
+                        DateFilterGroup.Enabled = false;
                         ExportOptionsList.Enabled = false;
-                        int.TryParse(MaxItemsBox.Text, out sizeLimitGb);
+                        int.TryParse(SizeLimitBox.Text, out sizeLimitGb);
                         ProgressPanel.Visible = true;
                         LoadingSpinner.Active = true;
                     }
@@ -92,19 +92,19 @@ namespace AlbeZo
                         }
                         try
                         {
-                            // With radioFormatDefault checked, all contacts, calendar items or MBOX
+                            // With radioOneFilePerStore checked, all contacts, calendar items or MBOX
                             // messages of a store go into one file opened here. Otherwise one file
                             // is written per item, or one MBOX per folder.
-                            if ((selectedFormat == ".vcf") && radioFormatDefault.Checked)
+                            if ((selectedFormat == ".vcf") && radioOneFilePerStore.Checked)
                             {
                                 textWriter = new StreamWriter(directoryPath + Resources.vCardExetension, false, System.Text.Encoding.UTF8);
                             }
-                            if (selectedFormat == ".ics" && radioFormatDefault.Checked)
+                            if (selectedFormat == ".ics" && radioOneFilePerStore.Checked)
                             {
                                 textWriter = new StreamWriter(directoryPath + Resources.iCalendarExetension, false, System.Text.Encoding.UTF8);
                             }
 
-                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioFormatDefault.Checked)
+                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioOneFilePerStore.Checked)
                             {
                                 mboxWriter = new MboxrdStorageWriter(directoryPath + Resources.ForwardSash + DestinationStoreName + Resources.Mbox, true);
                             }
@@ -298,9 +298,9 @@ namespace AlbeZo
                                                 // A separate directory per folder is needed only
                                                 // when items are written as separate files.
                                                 // Single-file vCard and iCalendar output skips it.
-                                                if (!radioFormatDefault.Checked || selectedFormat != ".vcf")
+                                                if (!radioOneFilePerStore.Checked || selectedFormat != ".vcf")
                                                 {
-                                                    if (!radioFormatDefault.Checked || selectedFormat != ".ics")
+                                                    if (!radioOneFilePerStore.Checked || selectedFormat != ".ics")
                                                     {
                                                         Directory.CreateDirectory(directoryPath2);
                                                     }
@@ -405,7 +405,7 @@ namespace AlbeZo
                                                                             // cast throws for non-contact items. The surrounding
                                                                             // catch then skips that item.
                                                                             contact = (MapiContact)msg.ToMapiMessageItem();
-                                                                            if (radioFormatDefault.Checked)
+                                                                            if (radioOneFilePerStore.Checked)
                                                                             {
                                                                                 try
                                                                                 {
@@ -448,7 +448,7 @@ namespace AlbeZo
                                                                         {
                                                                             MapiCalendar calendar = new MapiCalendar();
                                                                             calendar = (MapiCalendar)msg.ToMapiMessageItem();
-                                                                            if (radioFormatDefault.Checked)
+                                                                            if (radioOneFilePerStore.Checked)
                                                                             {
                                                                                 try
                                                                                 {
@@ -694,7 +694,7 @@ namespace AlbeZo
                                                 // directory name.
                                                 directoryPath2 = directoryPath2.Replace(Resources.MessageCountOutOf, Resources.Space);
 
-                                                if (!(radioFormatDefault.Checked))
+                                                if (!(radioOneFilePerStore.Checked))
                                                 {
                                                     System.IO.Directory.CreateDirectory(directoryPath2);
                                                 }
@@ -715,7 +715,7 @@ namespace AlbeZo
                                                     // In per-folder mode each mail folder gets its own
                                                     // MBOX file named after its display name. The writer
                                                     // is disposed after the folder's loop.
-                                                    if (!(radioFormatDefault.Checked))
+                                                    if (!(radioOneFilePerStore.Checked))
                                                     {
                                                         String mboxFileName = objFolderInfo1.DisplayName.
                                                             Replace(Resources.Slash, Resources.Space)
@@ -864,7 +864,7 @@ namespace AlbeZo
                                                     // This releases the per-folder MBOX writer. In
                                                     // single-file mode the shared writer stays open
                                                     // until the store is finished.
-                                                    if (!radioFormatDefault.Checked)
+                                                    if (!radioOneFilePerStore.Checked)
                                                     {
                                                         mboxWriter.Dispose();
                                                     }
@@ -1320,15 +1320,15 @@ namespace AlbeZo
                         // begins.
                         try
                         {
-                            if ((selectedFormat == ".vcf") && radioFormatDefault.Checked)
+                            if ((selectedFormat == ".vcf") && radioOneFilePerStore.Checked)
                             {
                                 textWriter.Close();
                             }
-                            if (selectedFormat == ".ics" && radioFormatDefault.Checked)
+                            if (selectedFormat == ".ics" && radioOneFilePerStore.Checked)
                             {
                                 textWriter.Close();
                             }
-                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioFormatDefault.Checked)
+                            if (selectedFormat == Resources.MozillaThunderBirdMailbox && radioOneFilePerStore.Checked)
                             {
                                 mboxWriter.Dispose();
                             }
@@ -1350,7 +1350,7 @@ namespace AlbeZo
                             ExportButton.Enabled = true;
                             SelectionGroup.Enabled = true;
                             folderTree.Enabled = true;
-                            FormatGroup.Enabled = true;
+                            DateFilterGroup.Enabled = true;
                             ExportOptionsList.Enabled = true;
                             ExportProgress.Value = 0;
                             CurrentFolderLink.Text = "";
@@ -1372,7 +1372,7 @@ namespace AlbeZo
                         ExportButton.Enabled = true;
                         SelectionGroup.Enabled = true;
                         folderTree.Enabled = true;
-                        FormatGroup.Enabled = true;
+                        DateFilterGroup.Enabled = true;
                         ExportOptionsList.Enabled = true;
                         ExportProgress.Value = 0;
                         CurrentFolderLink.Text = "";
@@ -1399,7 +1399,7 @@ namespace AlbeZo
                             ExportButton.Enabled = true;
                             SelectionGroup.Enabled = true;
                             folderTree.Enabled = true;
-                            FormatGroup.Enabled = true;
+                            DateFilterGroup.Enabled = true;
                             ExportOptionsList.Enabled = true;
                             ProgressPanel.Visible = false;
                             LoadingSpinner.Active = false;

@@ -395,8 +395,8 @@ namespace AlbeZo
             this.folderTree.ExpandAll();
             // FindString matches by prefix and returns -1 when nothing matches. Assigning -1
             // leaves the box with no selection.
-            int index = this.MaxItemsBox.FindString("2048");
-            this.MaxItemsBox.SelectedIndex = index;
+            int index = this.SizeLimitBox.FindString("2048");
+            this.SizeLimitBox.SelectedIndex = index;
         }
 
         /// <summary>
@@ -408,19 +408,19 @@ namespace AlbeZo
             this.OptionsGroup.Visible = true;
         }
 
-        private void OnOptionsHidden(object sender, EventArgs e)
+        private void OnOrangeFlagChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.note";
             this.OptionsGroup.Visible = false;
         }
 
-        private void OnFolderOnlySelected(object sender, EventArgs e)
+        private void OnReminderChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.sticknote";
             this.OptionsGroup.Visible = false;
         }
 
-        private void OnMailOnlySelected(object sender, EventArgs e)
+        private void OnFollowUpChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.contact";
             this.OptionsGroup.Visible = false;
@@ -438,17 +438,17 @@ namespace AlbeZo
             this.OptionsGroup.Visible = false;
         }
 
-        private void OnNoopClick(object sender, EventArgs e)
+        private void OnSelectionGroupEnter(object sender, EventArgs e)
         {
         }
 
-        private void OnContactsSelected(object sender, EventArgs e)
+        private void OnGreenCategoryChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.note.calendarnotification";
             this.OptionsGroup.Visible = false;
         }
 
-        private void OnTasksSelected(object sender, EventArgs e)
+        private void OnYellowFlagChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.note.outlook.homepage";
             this.OptionsGroup.Visible = false;
@@ -458,7 +458,7 @@ namespace AlbeZo
         /// The limit may be empty or zero; only negative values and text that Convert.ToInt32
         /// rejects are reset to "0".
         /// </summary>
-        private void ValidateItemCount(object sender, EventArgs e)
+        private void ValidateSizeLimit(object sender, EventArgs e)
         {
             string str = "Please Enter valid size value.";
             string caption = "Alert";
@@ -466,36 +466,36 @@ namespace AlbeZo
             try
             {
                 // The empty check comes first, so empty text never reaches Convert.ToInt32.
-                if (this.MaxItemsBox.Text != "" && Convert.ToInt32(this.MaxItemsBox.Text) < 0)
+                if (this.SizeLimitBox.Text != "" && Convert.ToInt32(this.SizeLimitBox.Text) < 0)
                 {
                     MessageBox.Show(str, caption);
-                    this.MaxItemsBox.Text = "0";
-                    this.MaxItemsBox.Focus();
+                    this.SizeLimitBox.Text = "0";
+                    this.SizeLimitBox.Focus();
                 }
             }
             catch
             {
                 MessageBox.Show(str, caption);
-                this.MaxItemsBox.Text = "0";
-                this.MaxItemsBox.Focus();
+                this.SizeLimitBox.Text = "0";
+                this.SizeLimitBox.Focus();
             }
         }
 
-        private void OnPlaceholderClicked(object sender, EventArgs e)
+        private void OnStartDateChanged(object sender, EventArgs e)
         {
         }
 
-        private void OnPlaceholderChanged(object sender, EventArgs e)
+        private void OnStatusLabelClick(object sender, EventArgs e)
         {
         }
 
-        private void OnNotesSelected(object sender, EventArgs e)
+        private void OnOneFilePerStoreChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.contact";
             this.OptionsGroup.Visible = false;
         }
 
-        private void OnJournalSelected(object sender, EventArgs e)
+        private void OnThisRecipientChecked(object sender, EventArgs e)
         {
             this.selectedOption = "ipf.contact";
             this.OptionsGroup.Visible = false;
@@ -612,7 +612,7 @@ namespace AlbeZo
             this.folderTree.Enabled = true;
             this.SelectionGroup.Enabled = true;
             this.OptionsGroup.Enabled = true;
-            this.FormatGroup.Enabled = true;
+            this.DateFilterGroup.Enabled = true;
             this.ExportOptionsList.Enabled = true;
             this.ExportProgress.Value = 0;
             this.CurrentFolderLink.Text = "";
@@ -633,26 +633,25 @@ namespace AlbeZo
         /// </summary>
         private sealed class ExportContext
         {
-            public int textFileSize1;
-            public SaveData Owner;
-            public SaveData Form { get { return Owner; } }
+            public int sizeLimitGb;
+            public SaveData Form;
 
             /// <summary>
             /// Disables every control that could change the selection while the conversion runs.
             /// </summary>
             public void LockUi()
             {
-                this.Owner.ExportButton.Enabled = false;
-                this.Owner.folderTree.Enabled = false;
-                this.Owner.SelectionGroup.Enabled = false;
-                this.Owner.OptionsGroup.Enabled = false;
-                this.Owner.FormatGroup.Enabled = false;
-                this.Owner.ExportOptionsList.Enabled = false;
+                this.Form.ExportButton.Enabled = false;
+                this.Form.folderTree.Enabled = false;
+                this.Form.SelectionGroup.Enabled = false;
+                this.Form.OptionsGroup.Enabled = false;
+                this.Form.DateFilterGroup.Enabled = false;
+                this.Form.ExportOptionsList.Enabled = false;
                 // The limit is read after the controls are disabled. Empty or non-numeric text reads
                 // as 0, no limit.
-                int.TryParse(this.Owner.MaxItemsBox.Text, out this.textFileSize1);
-                this.Owner.ProgressPanel.Visible = true;
-                this.Owner.LoadingSpinner.Active = true;
+                int.TryParse(this.Form.SizeLimitBox.Text, out this.sizeLimitGb);
+                this.Form.ProgressPanel.Visible = true;
+                this.Form.LoadingSpinner.Active = true;
             }
         }
 
@@ -675,8 +674,8 @@ namespace AlbeZo
             {
                 // One more than the message count, so an empty folder still gives a range of 1.
                 // For example, 40 messages give a Maximum of 41.
-                this.UiState.Owner.ExportProgress.Maximum = this.messageInfoCollection.Count + 1;
-                this.UiState.Owner.CurrentFolderLink.Text = "Processing " + this.FolderState.folderInfo.RetrieveFullPath().ToString() + "...";
+                this.UiState.Form.ExportProgress.Maximum = this.messageInfoCollection.Count + 1;
+                this.UiState.Form.CurrentFolderLink.Text = "Processing " + this.FolderState.folderInfo.RetrieveFullPath().ToString() + "...";
             }
         }
 

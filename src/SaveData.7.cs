@@ -17,7 +17,7 @@ namespace AlbeZo
                 Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject + ".";
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace AlbeZo
                 // this message.
                 if (message.Subject != null)
                 {
-                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject + ".";
                 }
             }
         }
@@ -107,7 +107,7 @@ namespace AlbeZo
                 // the label keeps showing the previous message.
                 if (!string.IsNullOrEmpty(message.Subject))
                 {
-                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject + ".";
                 }
             }
         }
@@ -157,7 +157,7 @@ namespace AlbeZo
                 Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject + ".";
                 }
             }
         }
@@ -193,7 +193,7 @@ namespace AlbeZo
                 Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject + ".";
                 }
             }
         }
@@ -220,11 +220,7 @@ namespace AlbeZo
         private sealed class HtmlMessageContext
         {
             public HtmlMessageCounter Counters;
-            /// <summary>
-            /// Despite its name, this field holds the folder worker that sets the bar's range for
-            /// the HTML export.
-            /// </summary>
-            public FolderTextWorker FolderInfoHolder;
+            public FolderTextWorker FolderSetup;
             public ExportContext Owner;
             public MapiMessage message;
 
@@ -233,7 +229,7 @@ namespace AlbeZo
                 Owner.Form.ExportProgress.Value = Counters.Index;
                 if (message.Subject != null)
                 {
-                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject.ToString() + ".";
+                    Owner.Form.StatusLabel.Text = "File " + Counters.Index + " of " + Counters.counter + ". Processing File " + message.Subject + ".";
                 }
             }
         }

@@ -12,19 +12,19 @@ namespace AlbeZo
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SaveData));
             this.destinationTextBox = new System.Windows.Forms.TextBox();
             this.SelectionGroup = new System.Windows.Forms.GroupBox();
-            this.radioSelectedOnly = new System.Windows.Forms.RadioButton();
-            this.radioFormatDefault = new System.Windows.Forms.RadioButton();
-            this.radioDateRangeAll = new System.Windows.Forms.RadioButton();
-            this.radioDateRangeCustom = new System.Windows.Forms.RadioButton();
-            this.radioFilterAll = new System.Windows.Forms.RadioButton();
-            this.radioFilterSelected = new System.Windows.Forms.RadioButton();
-            this.radioFilterDate = new System.Windows.Forms.RadioButton();
-            this.radioFilterRange = new System.Windows.Forms.RadioButton();
-            this.radioFilterNone = new System.Windows.Forms.RadioButton();
-            this.radioFilterOthers = new System.Windows.Forms.RadioButton();
+            this.radioThisRecipient = new System.Windows.Forms.RadioButton();
+            this.radioOneFilePerStore = new System.Windows.Forms.RadioButton();
+            this.radioYellowFlag = new System.Windows.Forms.RadioButton();
+            this.radioGreenCategory = new System.Windows.Forms.RadioButton();
+            this.radioBlueCategory = new System.Windows.Forms.RadioButton();
+            this.radioReminder = new System.Windows.Forms.RadioButton();
+            this.radioPurpleCategory = new System.Windows.Forms.RadioButton();
+            this.radioFollowUp = new System.Windows.Forms.RadioButton();
+            this.radioOrangeFlag = new System.Windows.Forms.RadioButton();
+            this.radioNoCategory = new System.Windows.Forms.RadioButton();
             this.destinationGroup = new System.Windows.Forms.GroupBox();
-            this.startButton = new System.Windows.Forms.Button();
-            this.browseLink = new System.Windows.Forms.LinkLabel();
+            this.browseButton = new System.Windows.Forms.Button();
+            this.destinationCaption = new System.Windows.Forms.LinkLabel();
             this.ExportButton = new System.Windows.Forms.Button();
             this.closeButton = new System.Windows.Forms.Button();
             this.ExportProgress = new System.Windows.Forms.ProgressBar();
@@ -34,32 +34,32 @@ namespace AlbeZo
             this.folderTree = new System.Windows.Forms.TreeView();
             this.folderIcons = new System.Windows.Forms.ImageList(this.components);
             this.statusStrip = new System.Windows.Forms.StatusStrip();
-            this.optionsPanel = new System.Windows.Forms.Panel();
-            this.clearLink = new System.Windows.Forms.LinkLabel();
+            this.dividerPanel = new System.Windows.Forms.Panel();
+            this.optionsCaption = new System.Windows.Forms.LinkLabel();
             this.numberFilesCheckBox = new System.Windows.Forms.CheckBox();
             this.filterLabel = new System.Windows.Forms.Label();
             this.OptionsGroup = new System.Windows.Forms.GroupBox();
-            this.MaxItemsBox = new System.Windows.Forms.ComboBox();
-            this.dateToLabel = new System.Windows.Forms.Label();
-            this.FormatGroup = new System.Windows.Forms.GroupBox();
+            this.SizeLimitBox = new System.Windows.Forms.ComboBox();
+            this.sizeLimitLabel = new System.Windows.Forms.Label();
+            this.DateFilterGroup = new System.Windows.Forms.GroupBox();
             this.useDateFilterCheck = new System.Windows.Forms.CheckBox();
             this.endDateLabel = new System.Windows.Forms.Label();
             this.startDateLabel = new System.Windows.Forms.Label();
             this.endDatePicker = new System.Windows.Forms.DateTimePicker();
             this.startDatePicker = new System.Windows.Forms.DateTimePicker();
-            this.formatGroup = new System.Windows.Forms.GroupBox();
+            this.statusGroup = new System.Windows.Forms.GroupBox();
             this.ProgressPanel = new System.Windows.Forms.Panel();
             this.LoadingSpinner = new MRG.Controls.UI.LoadingCircle();
             this.loadingLabel = new System.Windows.Forms.Label();
             this.ExportOptionsList = new BrightIdeasSoftware.FastObjectListView();
             this.nameColumn = new BrightIdeasSoftware.OLVColumn();
-            this.sizeColumn = new BrightIdeasSoftware.OLVColumn();
+            this.descriptionColumn = new BrightIdeasSoftware.OLVColumn();
             this.saveAsEmlCheckBox = new System.Windows.Forms.CheckBox();
             this.SelectionGroup.SuspendLayout();
             this.destinationGroup.SuspendLayout();
             this.OptionsGroup.SuspendLayout();
-            this.FormatGroup.SuspendLayout();
-            this.formatGroup.SuspendLayout();
+            this.DateFilterGroup.SuspendLayout();
+            this.statusGroup.SuspendLayout();
             this.ProgressPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ExportOptionsList)).BeginInit();
             this.SuspendLayout();
@@ -75,148 +75,148 @@ namespace AlbeZo
             // 
             // SelectionGroup
             // 
-            this.SelectionGroup.Controls.Add(this.radioSelectedOnly);
-            this.SelectionGroup.Controls.Add(this.radioFormatDefault);
-            this.SelectionGroup.Controls.Add(this.radioDateRangeAll);
-            this.SelectionGroup.Controls.Add(this.radioDateRangeCustom);
-            this.SelectionGroup.Controls.Add(this.radioFilterAll);
-            this.SelectionGroup.Controls.Add(this.radioFilterSelected);
-            this.SelectionGroup.Controls.Add(this.radioFilterDate);
-            this.SelectionGroup.Controls.Add(this.radioFilterRange);
-            this.SelectionGroup.Controls.Add(this.radioFilterNone);
-            this.SelectionGroup.Controls.Add(this.radioFilterOthers);
+            this.SelectionGroup.Controls.Add(this.radioThisRecipient);
+            this.SelectionGroup.Controls.Add(this.radioOneFilePerStore);
+            this.SelectionGroup.Controls.Add(this.radioYellowFlag);
+            this.SelectionGroup.Controls.Add(this.radioGreenCategory);
+            this.SelectionGroup.Controls.Add(this.radioBlueCategory);
+            this.SelectionGroup.Controls.Add(this.radioReminder);
+            this.SelectionGroup.Controls.Add(this.radioPurpleCategory);
+            this.SelectionGroup.Controls.Add(this.radioFollowUp);
+            this.SelectionGroup.Controls.Add(this.radioOrangeFlag);
+            this.SelectionGroup.Controls.Add(this.radioNoCategory);
             this.SelectionGroup.Location = new System.Drawing.Point(398, 3);
             this.SelectionGroup.Name = "gpBoxFollowFollow_up_flag";
             this.SelectionGroup.Size = new System.Drawing.Size(124, 19);
             this.SelectionGroup.TabIndex = 7;
             this.SelectionGroup.TabStop = false;
             this.SelectionGroup.Visible = false;
-            this.SelectionGroup.Enter += new System.EventHandler(this.OnNoopClick);
+            this.SelectionGroup.Enter += new System.EventHandler(this.OnSelectionGroupEnter);
             // 
-            // radioSelectedOnly
+            // radioThisRecipient
             // 
-            this.radioSelectedOnly.AutoSize = true;
-            this.radioSelectedOnly.Location = new System.Drawing.Point(11, 110);
-            this.radioSelectedOnly.Name = "rbtnThisRecipient";
-            this.radioSelectedOnly.Size = new System.Drawing.Size(86, 17);
-            this.radioSelectedOnly.TabIndex = 10;
-            this.radioSelectedOnly.TabStop = true;
-            this.radioSelectedOnly.Text = "This recipient";
-            this.radioSelectedOnly.UseVisualStyleBackColor = true;
-            this.radioSelectedOnly.CheckedChanged += new System.EventHandler(this.OnJournalSelected);
+            this.radioThisRecipient.AutoSize = true;
+            this.radioThisRecipient.Location = new System.Drawing.Point(11, 110);
+            this.radioThisRecipient.Name = "rbtnThisRecipient";
+            this.radioThisRecipient.Size = new System.Drawing.Size(86, 17);
+            this.radioThisRecipient.TabIndex = 10;
+            this.radioThisRecipient.TabStop = true;
+            this.radioThisRecipient.Text = "This recipient";
+            this.radioThisRecipient.UseVisualStyleBackColor = true;
+            this.radioThisRecipient.CheckedChanged += new System.EventHandler(this.OnThisRecipientChecked);
             // 
-            // radioFormatDefault
+            // radioOneFilePerStore
             // 
-            this.radioFormatDefault.AutoSize = true;
-            this.radioFormatDefault.Location = new System.Drawing.Point(373, 82);
-            this.radioFormatDefault.Name = "rbtnRed";
-            this.radioFormatDefault.Size = new System.Drawing.Size(86, 17);
-            this.radioFormatDefault.TabIndex = 9;
-            this.radioFormatDefault.TabStop = true;
-            this.radioFormatDefault.Text = "Red Category";
-            this.radioFormatDefault.UseVisualStyleBackColor = true;
-            this.radioFormatDefault.CheckedChanged += new System.EventHandler(this.OnNotesSelected);
+            this.radioOneFilePerStore.AutoSize = true;
+            this.radioOneFilePerStore.Location = new System.Drawing.Point(373, 82);
+            this.radioOneFilePerStore.Name = "rbtnRed";
+            this.radioOneFilePerStore.Size = new System.Drawing.Size(86, 17);
+            this.radioOneFilePerStore.TabIndex = 9;
+            this.radioOneFilePerStore.TabStop = true;
+            this.radioOneFilePerStore.Text = "Red Category";
+            this.radioOneFilePerStore.UseVisualStyleBackColor = true;
+            this.radioOneFilePerStore.CheckedChanged += new System.EventHandler(this.OnOneFilePerStoreChecked);
             // 
-            // radioDateRangeAll
+            // radioYellowFlag
             // 
-            this.radioDateRangeAll.AutoSize = true;
-            this.radioDateRangeAll.Location = new System.Drawing.Point(186, 81);
-            this.radioDateRangeAll.Name = "rbtnYellow";
-            this.radioDateRangeAll.Size = new System.Drawing.Size(86, 17);
-            this.radioDateRangeAll.TabIndex = 8;
-            this.radioDateRangeAll.TabStop = true;
-            this.radioDateRangeAll.Text = "Yellow Flag";
-            this.radioDateRangeAll.UseVisualStyleBackColor = true;
-            this.radioDateRangeAll.CheckedChanged += new System.EventHandler(this.OnTasksSelected);
+            this.radioYellowFlag.AutoSize = true;
+            this.radioYellowFlag.Location = new System.Drawing.Point(186, 81);
+            this.radioYellowFlag.Name = "rbtnYellow";
+            this.radioYellowFlag.Size = new System.Drawing.Size(86, 17);
+            this.radioYellowFlag.TabIndex = 8;
+            this.radioYellowFlag.TabStop = true;
+            this.radioYellowFlag.Text = "Yellow Flag";
+            this.radioYellowFlag.UseVisualStyleBackColor = true;
+            this.radioYellowFlag.CheckedChanged += new System.EventHandler(this.OnYellowFlagChecked);
             // 
-            // radioDateRangeCustom
+            // radioGreenCategory
             // 
-            this.radioDateRangeCustom.AutoSize = true;
-            this.radioDateRangeCustom.Location = new System.Drawing.Point(11, 82);
-            this.radioDateRangeCustom.Name = "rbtnGreen";
-            this.radioDateRangeCustom.Size = new System.Drawing.Size(93, 17);
-            this.radioDateRangeCustom.TabIndex = 7;
-            this.radioDateRangeCustom.TabStop = true;
-            this.radioDateRangeCustom.Text = "Green Category";
-            this.radioDateRangeCustom.UseVisualStyleBackColor = true;
-            this.radioDateRangeCustom.CheckedChanged += new System.EventHandler(this.OnContactsSelected);
+            this.radioGreenCategory.AutoSize = true;
+            this.radioGreenCategory.Location = new System.Drawing.Point(11, 82);
+            this.radioGreenCategory.Name = "rbtnGreen";
+            this.radioGreenCategory.Size = new System.Drawing.Size(93, 17);
+            this.radioGreenCategory.TabIndex = 7;
+            this.radioGreenCategory.TabStop = true;
+            this.radioGreenCategory.Text = "Green Category";
+            this.radioGreenCategory.UseVisualStyleBackColor = true;
+            this.radioGreenCategory.CheckedChanged += new System.EventHandler(this.OnGreenCategoryChecked);
             // 
-            // radioFilterAll
+            // radioBlueCategory
             // 
-            this.radioFilterAll.AutoSize = true;
-            this.radioFilterAll.Location = new System.Drawing.Point(373, 49);
-            this.radioFilterAll.Name = "rbtnBlue";
-            this.radioFilterAll.Size = new System.Drawing.Size(96, 17);
-            this.radioFilterAll.TabIndex = 6;
-            this.radioFilterAll.TabStop = true;
-            this.radioFilterAll.Text = "Blue Category";
-            this.radioFilterAll.UseVisualStyleBackColor = true;
-            this.radioFilterAll.CheckedChanged += new System.EventHandler(this.OnDefaultSelected);
+            this.radioBlueCategory.AutoSize = true;
+            this.radioBlueCategory.Location = new System.Drawing.Point(373, 49);
+            this.radioBlueCategory.Name = "rbtnBlue";
+            this.radioBlueCategory.Size = new System.Drawing.Size(96, 17);
+            this.radioBlueCategory.TabIndex = 6;
+            this.radioBlueCategory.TabStop = true;
+            this.radioBlueCategory.Text = "Blue Category";
+            this.radioBlueCategory.UseVisualStyleBackColor = true;
+            this.radioBlueCategory.CheckedChanged += new System.EventHandler(this.OnDefaultSelected);
             // 
-            // radioFilterSelected
+            // radioReminder
             // 
-            this.radioFilterSelected.AutoSize = true;
-            this.radioFilterSelected.Location = new System.Drawing.Point(373, 22);
-            this.radioFilterSelected.Name = "rbtnReminder";
-            this.radioFilterSelected.Size = new System.Drawing.Size(94, 17);
-            this.radioFilterSelected.TabIndex = 5;
-            this.radioFilterSelected.TabStop = true;
-            this.radioFilterSelected.Text = "Orange Flag";
-            this.radioFilterSelected.UseVisualStyleBackColor = true;
-            this.radioFilterSelected.CheckedChanged += new System.EventHandler(this.OnFolderOnlySelected);
+            this.radioReminder.AutoSize = true;
+            this.radioReminder.Location = new System.Drawing.Point(373, 22);
+            this.radioReminder.Name = "rbtnReminder";
+            this.radioReminder.Size = new System.Drawing.Size(94, 17);
+            this.radioReminder.TabIndex = 5;
+            this.radioReminder.TabStop = true;
+            this.radioReminder.Text = "Orange Flag";
+            this.radioReminder.UseVisualStyleBackColor = true;
+            this.radioReminder.CheckedChanged += new System.EventHandler(this.OnReminderChecked);
             // 
-            // radioFilterDate
+            // radioPurpleCategory
             // 
-            this.radioFilterDate.AutoSize = true;
-            this.radioFilterDate.Location = new System.Drawing.Point(184, 50);
-            this.radioFilterDate.Name = "rbtnPurple";
-            this.radioFilterDate.Size = new System.Drawing.Size(95, 17);
-            this.radioFilterDate.TabIndex = 4;
-            this.radioFilterDate.TabStop = true;
-            this.radioFilterDate.Text = "Purple Category";
-            this.radioFilterDate.UseVisualStyleBackColor = true;
-            this.radioFilterDate.CheckedChanged += new System.EventHandler(this.OnCalendarSelected);
+            this.radioPurpleCategory.AutoSize = true;
+            this.radioPurpleCategory.Location = new System.Drawing.Point(184, 50);
+            this.radioPurpleCategory.Name = "rbtnPurple";
+            this.radioPurpleCategory.Size = new System.Drawing.Size(95, 17);
+            this.radioPurpleCategory.TabIndex = 4;
+            this.radioPurpleCategory.TabStop = true;
+            this.radioPurpleCategory.Text = "Purple Category";
+            this.radioPurpleCategory.UseVisualStyleBackColor = true;
+            this.radioPurpleCategory.CheckedChanged += new System.EventHandler(this.OnCalendarSelected);
             // 
-            // radioFilterRange
+            // radioFollowUp
             // 
-            this.radioFilterRange.AutoSize = true;
-            this.radioFilterRange.Location = new System.Drawing.Point(11, 50);
-            this.radioFilterRange.Name = "rbtnFollowUp";
-            this.radioFilterRange.Size = new System.Drawing.Size(89, 17);
-            this.radioFilterRange.TabIndex = 3;
-            this.radioFilterRange.TabStop = true;
-            this.radioFilterRange.Text = "Blue Category";
-            this.radioFilterRange.UseVisualStyleBackColor = true;
-            this.radioFilterRange.CheckedChanged += new System.EventHandler(this.OnMailOnlySelected);
+            this.radioFollowUp.AutoSize = true;
+            this.radioFollowUp.Location = new System.Drawing.Point(11, 50);
+            this.radioFollowUp.Name = "rbtnFollowUp";
+            this.radioFollowUp.Size = new System.Drawing.Size(89, 17);
+            this.radioFollowUp.TabIndex = 3;
+            this.radioFollowUp.TabStop = true;
+            this.radioFollowUp.Text = "Blue Category";
+            this.radioFollowUp.UseVisualStyleBackColor = true;
+            this.radioFollowUp.CheckedChanged += new System.EventHandler(this.OnFollowUpChecked);
             // 
-            // radioFilterNone
+            // radioOrangeFlag
             // 
-            this.radioFilterNone.AutoSize = true;
-            this.radioFilterNone.Location = new System.Drawing.Point(184, 20);
-            this.radioFilterNone.Name = "rbtnOrange";
-            this.radioFilterNone.Size = new System.Drawing.Size(87, 17);
-            this.radioFilterNone.TabIndex = 2;
-            this.radioFilterNone.TabStop = true;
-            this.radioFilterNone.Text = "Orange flag";
-            this.radioFilterNone.UseVisualStyleBackColor = true;
-            this.radioFilterNone.CheckedChanged += new System.EventHandler(this.OnOptionsHidden);
+            this.radioOrangeFlag.AutoSize = true;
+            this.radioOrangeFlag.Location = new System.Drawing.Point(184, 20);
+            this.radioOrangeFlag.Name = "rbtnOrange";
+            this.radioOrangeFlag.Size = new System.Drawing.Size(87, 17);
+            this.radioOrangeFlag.TabIndex = 2;
+            this.radioOrangeFlag.TabStop = true;
+            this.radioOrangeFlag.Text = "Orange flag";
+            this.radioOrangeFlag.UseVisualStyleBackColor = true;
+            this.radioOrangeFlag.CheckedChanged += new System.EventHandler(this.OnOrangeFlagChecked);
             // 
-            // radioFilterOthers
+            // radioNoCategory
             // 
-            this.radioFilterOthers.AutoSize = true;
-            this.radioFilterOthers.Checked = true;
-            this.radioFilterOthers.Location = new System.Drawing.Point(10, 19);
-            this.radioFilterOthers.Name = "rbtnNoColor";
-            this.radioFilterOthers.Size = new System.Drawing.Size(86, 17);
-            this.radioFilterOthers.TabIndex = 1;
-            this.radioFilterOthers.TabStop = true;
-            this.radioFilterOthers.Text = "No Category";
-            this.radioFilterOthers.UseVisualStyleBackColor = true;
-            this.radioFilterOthers.CheckedChanged += new System.EventHandler(this.OnFullExportSelected);
+            this.radioNoCategory.AutoSize = true;
+            this.radioNoCategory.Checked = true;
+            this.radioNoCategory.Location = new System.Drawing.Point(10, 19);
+            this.radioNoCategory.Name = "rbtnNoColor";
+            this.radioNoCategory.Size = new System.Drawing.Size(86, 17);
+            this.radioNoCategory.TabIndex = 1;
+            this.radioNoCategory.TabStop = true;
+            this.radioNoCategory.Text = "No Category";
+            this.radioNoCategory.UseVisualStyleBackColor = true;
+            this.radioNoCategory.CheckedChanged += new System.EventHandler(this.OnFullExportSelected);
             // 
             // destinationGroup
             // 
-            this.destinationGroup.Controls.Add(this.startButton);
+            this.destinationGroup.Controls.Add(this.browseButton);
             this.destinationGroup.Controls.Add(this.destinationTextBox);
             this.destinationGroup.Location = new System.Drawing.Point(211, 28);
             this.destinationGroup.Name = "gpBoxFilterClient";
@@ -224,26 +224,26 @@ namespace AlbeZo
             this.destinationGroup.TabIndex = 12;
             this.destinationGroup.TabStop = false;
             // 
-            // startButton
+            // browseButton
             // 
-            this.startButton.Location = new System.Drawing.Point(400, 14);
-            this.startButton.Name = "btnApplyFilter";
-            this.startButton.Size = new System.Drawing.Size(75, 27);
-            this.startButton.TabIndex = 6;
-            this.startButton.Text = "Apply";
-            this.startButton.UseVisualStyleBackColor = true;
-            this.startButton.Click += new System.EventHandler(this.OnBrowseClick);
+            this.browseButton.Location = new System.Drawing.Point(400, 14);
+            this.browseButton.Name = "btnApplyFilter";
+            this.browseButton.Size = new System.Drawing.Size(75, 27);
+            this.browseButton.TabIndex = 6;
+            this.browseButton.Text = "Apply";
+            this.browseButton.UseVisualStyleBackColor = true;
+            this.browseButton.Click += new System.EventHandler(this.OnBrowseClick);
             // 
-            // browseLink
+            // destinationCaption
             // 
-            this.browseLink.AutoSize = true;
-            this.browseLink.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.browseLink.Location = new System.Drawing.Point(211, 9);
-            this.browseLink.Name = "lnlblFilterClient";
-            this.browseLink.Size = new System.Drawing.Size(119, 13);
-            this.browseLink.TabIndex = 13;
-            ((System.Windows.Forms.Label)(this.browseLink)).TabStop = true;
-            this.browseLink.Text = "Filter from client search";
+            this.destinationCaption.AutoSize = true;
+            this.destinationCaption.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.destinationCaption.Location = new System.Drawing.Point(211, 9);
+            this.destinationCaption.Name = "lnlblFilterClient";
+            this.destinationCaption.Size = new System.Drawing.Size(119, 13);
+            this.destinationCaption.TabIndex = 13;
+            ((System.Windows.Forms.Label)(this.destinationCaption)).TabStop = true;
+            this.destinationCaption.Text = "Filter from client search";
             // 
             // ExportButton
             // 
@@ -279,7 +279,7 @@ namespace AlbeZo
             this.StatusLabel.Name = "lblMessage";
             this.StatusLabel.Size = new System.Drawing.Size(470, 29);
             this.StatusLabel.TabIndex = 18;
-            this.StatusLabel.Click += new System.EventHandler(this.OnPlaceholderChanged);
+            this.StatusLabel.Click += new System.EventHandler(this.OnStatusLabelClick);
             // 
             // CurrentFolderLink
             // 
@@ -329,25 +329,25 @@ namespace AlbeZo
             this.statusStrip.TabIndex = 21;
             this.statusStrip.Text = "statusStrip1";
             // 
-            // optionsPanel
+            // dividerPanel
             // 
-            this.optionsPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.optionsPanel.ForeColor = System.Drawing.SystemColors.ActiveCaption;
-            this.optionsPanel.Location = new System.Drawing.Point(204, 0);
-            this.optionsPanel.Name = "panel1";
-            this.optionsPanel.Size = new System.Drawing.Size(1, 560);
-            this.optionsPanel.TabIndex = 22;
+            this.dividerPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.dividerPanel.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.dividerPanel.Location = new System.Drawing.Point(204, 0);
+            this.dividerPanel.Name = "panel1";
+            this.dividerPanel.Size = new System.Drawing.Size(1, 560);
+            this.dividerPanel.TabIndex = 22;
             // 
-            // clearLink
+            // optionsCaption
             // 
-            this.clearLink.AutoSize = true;
-            this.clearLink.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.clearLink.Location = new System.Drawing.Point(211, 94);
-            this.clearLink.Name = "lnkSelect";
-            this.clearLink.Size = new System.Drawing.Size(82, 13);
-            this.clearLink.TabIndex = 23;
-            ((System.Windows.Forms.Label)(this.clearLink)).TabStop = true;
-            this.clearLink.Text = "Select Mailbox";
+            this.optionsCaption.AutoSize = true;
+            this.optionsCaption.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.optionsCaption.Location = new System.Drawing.Point(211, 94);
+            this.optionsCaption.Name = "lnkSelect";
+            this.optionsCaption.Size = new System.Drawing.Size(82, 13);
+            this.optionsCaption.TabIndex = 23;
+            ((System.Windows.Forms.Label)(this.optionsCaption)).TabStop = true;
+            this.optionsCaption.Text = "Select Mailbox";
             // 
             // numberFilesCheckBox
             // 
@@ -370,8 +370,8 @@ namespace AlbeZo
             // 
             // OptionsGroup
             // 
-            this.OptionsGroup.Controls.Add(this.MaxItemsBox);
-            this.OptionsGroup.Controls.Add(this.dateToLabel);
+            this.OptionsGroup.Controls.Add(this.SizeLimitBox);
+            this.OptionsGroup.Controls.Add(this.sizeLimitLabel);
             this.OptionsGroup.Controls.Add(this.numberFilesCheckBox);
             this.OptionsGroup.Controls.Add(this.filterLabel);
             this.OptionsGroup.Location = new System.Drawing.Point(504, 259);
@@ -381,11 +381,11 @@ namespace AlbeZo
             this.OptionsGroup.TabStop = false;
             this.OptionsGroup.Visible = false;
             // 
-            // MaxItemsBox
+            // SizeLimitBox
             // 
-            this.MaxItemsBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.MaxItemsBox.FormattingEnabled = true;
-            this.MaxItemsBox.Items.AddRange(new object[] {
+            this.SizeLimitBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.SizeLimitBox.FormattingEnabled = true;
+            this.SizeLimitBox.Items.AddRange(new object[] {
             "2048",
             "24:00",
             "23:00",
@@ -400,34 +400,34 @@ namespace AlbeZo
             "14:00",
             "13:00",
             "12:00"});
-            this.MaxItemsBox.Location = new System.Drawing.Point(88, 24);
-            this.MaxItemsBox.Name = "cmbMailFormat";
-            this.MaxItemsBox.Size = new System.Drawing.Size(60, 21);
-            this.MaxItemsBox.TabIndex = 28;
-            this.MaxItemsBox.Leave += new System.EventHandler(this.ValidateItemCount);
+            this.SizeLimitBox.Location = new System.Drawing.Point(88, 24);
+            this.SizeLimitBox.Name = "cmbMailFormat";
+            this.SizeLimitBox.Size = new System.Drawing.Size(60, 21);
+            this.SizeLimitBox.TabIndex = 28;
+            this.SizeLimitBox.Leave += new System.EventHandler(this.ValidateSizeLimit);
             // 
-            // dateToLabel
+            // sizeLimitLabel
             // 
-            this.dateToLabel.AutoSize = true;
-            this.dateToLabel.Location = new System.Drawing.Point(6, 27);
-            this.dateToLabel.Name = "lblCmbMailFormat";
-            this.dateToLabel.Size = new System.Drawing.Size(76, 13);
-            this.dateToLabel.TabIndex = 27;
-            this.dateToLabel.Text = "Assume time :";
+            this.sizeLimitLabel.AutoSize = true;
+            this.sizeLimitLabel.Location = new System.Drawing.Point(6, 27);
+            this.sizeLimitLabel.Name = "lblCmbMailFormat";
+            this.sizeLimitLabel.Size = new System.Drawing.Size(76, 13);
+            this.sizeLimitLabel.TabIndex = 27;
+            this.sizeLimitLabel.Text = "Assume time :";
             // 
-            // FormatGroup
+            // DateFilterGroup
             // 
-            this.FormatGroup.Controls.Add(this.useDateFilterCheck);
-            this.FormatGroup.Controls.Add(this.endDateLabel);
-            this.FormatGroup.Controls.Add(this.startDateLabel);
-            this.FormatGroup.Controls.Add(this.endDatePicker);
-            this.FormatGroup.Controls.Add(this.startDatePicker);
-            this.FormatGroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.FormatGroup.Location = new System.Drawing.Point(212, 315);
-            this.FormatGroup.Name = "gpBoxFilterDate";
-            this.FormatGroup.Size = new System.Drawing.Size(483, 60);
-            this.FormatGroup.TabIndex = 28;
-            this.FormatGroup.TabStop = false;
+            this.DateFilterGroup.Controls.Add(this.useDateFilterCheck);
+            this.DateFilterGroup.Controls.Add(this.endDateLabel);
+            this.DateFilterGroup.Controls.Add(this.startDateLabel);
+            this.DateFilterGroup.Controls.Add(this.endDatePicker);
+            this.DateFilterGroup.Controls.Add(this.startDatePicker);
+            this.DateFilterGroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.DateFilterGroup.Location = new System.Drawing.Point(212, 315);
+            this.DateFilterGroup.Name = "gpBoxFilterDate";
+            this.DateFilterGroup.Size = new System.Drawing.Size(483, 60);
+            this.DateFilterGroup.TabIndex = 28;
+            this.DateFilterGroup.TabStop = false;
             // 
             // useDateFilterCheck
             // 
@@ -470,18 +470,18 @@ namespace AlbeZo
             this.startDatePicker.Name = "dtmCCreplacementTo";
             this.startDatePicker.Size = new System.Drawing.Size(183, 20);
             this.startDatePicker.TabIndex = 0;
-            this.startDatePicker.ValueChanged += new System.EventHandler(this.OnPlaceholderClicked);
+            this.startDatePicker.ValueChanged += new System.EventHandler(this.OnStartDateChanged);
             // 
-            // formatGroup
+            // statusGroup
             // 
-            this.formatGroup.Controls.Add(this.CurrentFolderLink);
-            this.formatGroup.Controls.Add(this.StatusLabel);
-            this.formatGroup.Location = new System.Drawing.Point(212, 381);
-            this.formatGroup.Name = "gpCCReplacement";
-            this.formatGroup.Size = new System.Drawing.Size(484, 96);
-            this.formatGroup.TabIndex = 29;
-            this.formatGroup.TabStop = false;
-            this.formatGroup.Text = "Affected mail";
+            this.statusGroup.Controls.Add(this.CurrentFolderLink);
+            this.statusGroup.Controls.Add(this.StatusLabel);
+            this.statusGroup.Location = new System.Drawing.Point(212, 381);
+            this.statusGroup.Name = "gpCCReplacement";
+            this.statusGroup.Size = new System.Drawing.Size(484, 96);
+            this.statusGroup.TabIndex = 29;
+            this.statusGroup.TabStop = false;
+            this.statusGroup.Text = "Affected mail";
             // 
             // ProgressPanel
             // 
@@ -524,7 +524,7 @@ namespace AlbeZo
             // ExportOptionsList
             // 
             this.ExportOptionsList.AllColumns.Add(this.nameColumn);
-            this.ExportOptionsList.AllColumns.Add(this.sizeColumn);
+            this.ExportOptionsList.AllColumns.Add(this.descriptionColumn);
             this.ExportOptionsList.AllowColumnReorder = true;
             this.ExportOptionsList.AllowDrop = true;
             this.ExportOptionsList.CellEditUseWholeCell = false;
@@ -532,7 +532,7 @@ namespace AlbeZo
             this.ExportOptionsList.CheckedAspectName = "IsSelected";
             this.ExportOptionsList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.nameColumn,
-            this.sizeColumn});
+            this.descriptionColumn});
             this.ExportOptionsList.Cursor = System.Windows.Forms.Cursors.Default;
             this.ExportOptionsList.FullRowSelect = true;
             this.ExportOptionsList.GridLines = true;
@@ -565,12 +565,12 @@ namespace AlbeZo
             this.nameColumn.Text = "Folder Name";
             this.nameColumn.Width = 100;
             // 
-            // sizeColumn
+            // descriptionColumn
             // 
-            this.sizeColumn.AspectName = "InboxEmailAddress";
-            this.sizeColumn.FillsFreeSpace = true;
-            this.sizeColumn.Text = "Email Address";
-            this.sizeColumn.Width = 160;
+            this.descriptionColumn.AspectName = "InboxEmailAddress";
+            this.descriptionColumn.FillsFreeSpace = true;
+            this.descriptionColumn.Text = "Email Address";
+            this.descriptionColumn.Width = 160;
             // 
             // saveAsEmlCheckBox
             // 
@@ -591,17 +591,17 @@ namespace AlbeZo
             this.Controls.Add(this.saveAsEmlCheckBox);
             this.Controls.Add(this.ExportOptionsList);
             this.Controls.Add(this.ProgressPanel);
-            this.Controls.Add(this.formatGroup);
-            this.Controls.Add(this.FormatGroup);
+            this.Controls.Add(this.statusGroup);
+            this.Controls.Add(this.DateFilterGroup);
             this.Controls.Add(this.OptionsGroup);
-            this.Controls.Add(this.clearLink);
-            this.Controls.Add(this.optionsPanel);
+            this.Controls.Add(this.optionsCaption);
+            this.Controls.Add(this.dividerPanel);
             this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.folderTree);
             this.Controls.Add(this.ExportProgress);
             this.Controls.Add(this.closeButton);
             this.Controls.Add(this.ExportButton);
-            this.Controls.Add(this.browseLink);
+            this.Controls.Add(this.destinationCaption);
             this.Controls.Add(this.destinationGroup);
             this.Controls.Add(this.SelectionGroup);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -620,9 +620,9 @@ namespace AlbeZo
             this.destinationGroup.PerformLayout();
             this.OptionsGroup.ResumeLayout(false);
             this.OptionsGroup.PerformLayout();
-            this.FormatGroup.ResumeLayout(false);
-            this.FormatGroup.PerformLayout();
-            this.formatGroup.ResumeLayout(false);
+            this.DateFilterGroup.ResumeLayout(false);
+            this.DateFilterGroup.PerformLayout();
+            this.statusGroup.ResumeLayout(false);
             this.ProgressPanel.ResumeLayout(false);
             this.ProgressPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ExportOptionsList)).EndInit();

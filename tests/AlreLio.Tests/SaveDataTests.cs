@@ -85,7 +85,7 @@ namespace AlreLio.Tests
         {
             InConvertDialog((d, output) =>
             {
-                Ui.Get<RadioButton>(d, "radioFormatDefault").Checked = true;
+                Ui.Get<RadioButton>(d, "radioOneFilePerStore").Checked = true;
                 d.LoadData(null, null);
                 Assert.Equal(3 + 1 + 30, MboxCount(Path.Combine(output, "NewPST_sample", "NewPST_sample.mbox")));
             });
@@ -131,7 +131,7 @@ namespace AlreLio.Tests
         {
             InConvertDialog((d, output) =>
             {
-                ComboBox count = Ui.Get<ComboBox>(d, "MaxItemsBox");
+                ComboBox count = Ui.Get<ComboBox>(d, "SizeLimitBox");
                 Assert.Equal("2048", count.Text);
                 Ui.Get<GroupBox>(d, "OptionsGroup").Visible = true;
                 count.Focus();
@@ -149,7 +149,7 @@ namespace AlreLio.Tests
         {
             InConvertDialog((d, output) =>
             {
-                Ui.Get<ComboBox>(d, "MaxItemsBox").SelectedIndex = -1;
+                Ui.Get<ComboBox>(d, "SizeLimitBox").SelectedIndex = -1;
                 d.LoadData(null, null);
                 Assert.Equal(3, MboxCount(Path.Combine(Folder(output, "Inbox"), "Inbox.mbox")));
 
