@@ -74,31 +74,31 @@ namespace AlbeZo
                 // The path is walked one segment at a time from the store root. An existing
                 // subfolder is reused by exact, case-sensitive display name; a missing one is
                 // created.
-                string[] words = FolderPath.Split(Path.DirectorySeparatorChar);
+                string[] segments = FolderPath.Split(Path.DirectorySeparatorChar);
                 FolderInfo CurrFolder = personalStorage.RootFolder;
 
-                foreach (string word in words)
+                foreach (string segment in segments)
                 {
                     if (personalStorage != null)
                     {
                         try
                         {
-                            IEnumerable<FolderInfo> folderList = CurrFolder.EnumerateFolders();
+                            IEnumerable<FolderInfo> subfolders = CurrFolder.EnumerateFolders();
                             bool exists = false;
-                            foreach (FolderInfo sfolder in folderList)
+                            foreach (FolderInfo subfolder in subfolders)
                             {
                                 // No break, so if several subfolders share the name, the last one
                                 // enumerated is used.
-                                if (sfolder.DisplayName == word)
+                                if (subfolder.DisplayName == segment)
                                 {
                                     exists = true;
-                                    CurrFolder = sfolder;
+                                    CurrFolder = subfolder;
                                 }
                             }
 
                             if (!exists)
                             {
-                                CurrFolder = CurrFolder.AddSubFolder(word);
+                                CurrFolder = CurrFolder.AddSubFolder(segment);
                             }
                         }
                         catch
@@ -115,7 +115,7 @@ namespace AlbeZo
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void CreatePST(string Path, string PSTStoreName)
+        public void CreatePST(string pstPath, string PSTStoreName)
         {
             // With numbering on, the store takes the numbered file name; else the name given.
             if (numberFilesCheckBox.Checked)
@@ -123,11 +123,11 @@ namespace AlbeZo
 
             // An existing file is opened writable and added to. A new file is created in Unicode
             // format.
-            if (!File.Exists(Path))
-                personalStorage = PersonalStorage.Create(Path, FileFormatVersion.Unicode);
+            if (!File.Exists(pstPath))
+                personalStorage = PersonalStorage.Create(pstPath, FileFormatVersion.Unicode);
             
             else
-                personalStorage = PersonalStorage.FromFile(Path, true);
+                personalStorage = PersonalStorage.FromFile(pstPath, true);
 
             // The display name and the predefined folders are only set when a store name is given.
             if (PSTStoreName != "")
@@ -165,7 +165,7 @@ namespace AlbeZo
         public string AddFolder(string folderPath, string FolderType)
         {
             // Both the plain type names and the IPM message classes map to one folder type name.
-            string[] words = folderPath.Split(Path.DirectorySeparatorChar);
+            string[] segments = folderPath.Split(Path.DirectorySeparatorChar);
             if (FolderType == "AppointmentFolder" || FolderType == "IPM.Appointment")
                 FolderType = "AppointmentFolder";
             else if (FolderType == "ContactFolder" || FolderType == "IPM.Contact")
@@ -179,20 +179,20 @@ namespace AlbeZo
 
             FolderInfo CurrFolder = personalStorage.RootFolder;
 
-            foreach (string word in words)
+            foreach (string segment in segments)
             {
                 if (personalStorage != null)
                 {
                     try
                     {
-                        IEnumerable<FolderInfo> folderList = CurrFolder.EnumerateFolders();
+                        IEnumerable<FolderInfo> subfolders = CurrFolder.EnumerateFolders();
                         bool exists = false;
-                        foreach (FolderInfo sfolder in folderList)
+                        foreach (FolderInfo subfolder in subfolders)
                         {
-                            if (sfolder.DisplayName == word)
+                            if (subfolder.DisplayName == segment)
                             {
                                 exists = true;
-                                CurrFolder = sfolder;
+                                CurrFolder = subfolder;
                             }
                         }
 
@@ -203,24 +203,24 @@ namespace AlbeZo
                             // first one.
                             if (FolderType == "")
                             {
-                                if (word == "JunkMail")
+                                if (segment == "JunkMail")
                                     FolderType = "SearchRoot";
-                                else if (word == "Drfat Mail")
+                                else if (segment == "Drfat Mail")
                                     FolderType = "TaskFolder";
-                                else if (word == "Inbox")
+                                else if (segment == "Inbox")
                                     FolderType = "AppointmentFolder";
-                                else if (word == "Outbox")
+                                else if (segment == "Outbox")
                                     FolderType = "ContactFolder";
-                                else if (word == "JournalFolder")
+                                else if (segment == "JournalFolder")
                                     FolderType = "JournalFolder";
-                                else if (word == "Conversation Actions")
+                                else if (segment == "Conversation Actions")
                                     FolderType = "ConversationActionFolder";
                                 else
                                     FolderType = "SearchRoot";
                             }
                             // Every segment that does not exist yet is created with FolderType, so
                             // missing parents get the same type as the leaf.
-                            CurrFolder = CurrFolder.AddSubFolder(word, FolderType);
+                            CurrFolder = CurrFolder.AddSubFolder(segment, FolderType);
                         }
                     }
                     catch
@@ -232,9 +232,9 @@ namespace AlbeZo
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string BuildMessage(string fileToSave, string Body, string Content, string HTMLContent, string AttachedFiles, string From, string To, string cc, string Bcc, string Date, string Subject)
+        private string BuildMessage(string fileToSave, string headers, string bodyText, string bodyContentType, string AttachedFiles, string From, string To, string cc, string Bcc, string Date, string Subject)
         {
-            string fullName = "";
+            string fileName = "";
             try
             {
                 Mime oMail = new Mime();
@@ -249,31 +249,29 @@ namespace AlbeZo
                     {
                         // Entries in a recipient list are separated by a run of exactly twelve
                         // spaces. Empty pieces between separators are skipped below.
-                        string[] stringArray2 = Regex.Split(To, "            ");
-                        foreach (string stringT in stringArray2)
+                        foreach (string entry in Regex.Split(To, "            "))
                         {
-                            if (stringT != "")
+                            if (entry != "")
                             {
                                 // An entry "name></t:address" splits into a display name and an
                                 // address. An entry without that token has one part and is used
                                 // whole as the address. Parts after the second are ignored.
-                                string[] stringemail = Regex.Split(stringT, "></t:");
+                                string[] parts = Regex.Split(entry, "></t:");
                                 int nLen = 0;
                                 string username = "";
                                 string email = "";
-                                nLen = stringemail.Length;
+                                nLen = parts.Length;
                                 if (nLen == 1)
                                 {
-                                    oMEntity.To.Add(new MailboxAddress(stringT));
+                                    oMEntity.To.Add(new MailboxAddress(entry));
                                 }
                                 else
                                 {
                                     if (nLen > 1)
                                     {
-                                        username = stringemail[0];
-                                        email = stringemail[1];
-                                        string newString = email.Replace("</t:", "<br>");
-                                        email = newString;
+                                        username = parts[0];
+                                        email = parts[1];
+                                        email = email.Replace("</t:", "<br>");
                                     }
                                     // When name and address are the same text, only the
                                     // one-argument form is used, so no duplicated display name is
@@ -297,27 +295,25 @@ namespace AlbeZo
                     {
                         oMEntity.From = new AddressList();
                         From = From.Trim();
-                        string[] stringArray1 = Regex.Split(From, "            ");
-                        foreach (string stringT in stringArray1)
+                        foreach (string entry in Regex.Split(From, "            "))
                         {
-                            if (stringT != "")
+                            if (entry != "")
                             {
-                                string[] stringemail = Regex.Split(stringT, "></t:");
+                                string[] parts = Regex.Split(entry, "></t:");
                                 int nLen = 0;
 
-                                nLen = stringemail.Length;
+                                nLen = parts.Length;
                                 if (nLen == 1)
-                                    oMEntity.From.Add(new MailboxAddress(stringT));
+                                    oMEntity.From.Add(new MailboxAddress(entry));
                                 else
                                 {
                                     string username = "";
                                     string email = "";
                                     if (nLen > 1)
                                     {
-                                        username = stringemail[0];
-                                        email = stringemail[1];
-                                        string newString = email.Replace("</t:", "<br>");
-                                        email = newString;
+                                        username = parts[0];
+                                        email = parts[1];
+                                        email = email.Replace("</t:", "<br>");
                                     }
                                     if (username == email)
                                         oMEntity.From.Add(new MailboxAddress(username));
@@ -337,17 +333,16 @@ namespace AlbeZo
                     {
                         oMEntity.Cc = new AddressList();
                         cc = cc.Trim();
-                        string[] stringArray3 = Regex.Split(cc, "            ");
-                        foreach (string stringT in stringArray3)
+                        foreach (string entry in Regex.Split(cc, "            "))
                         {
-                            if (stringT != "")
+                            if (entry != "")
                             {
-                                string[] stringemail = Regex.Split(stringT, "></t:");
+                                string[] parts = Regex.Split(entry, "></t:");
                                 int nLen = 0;
-                                nLen = stringemail.Length;
+                                nLen = parts.Length;
                                 if (nLen == 1)
                                 {
-                                    oMEntity.Cc.Add(new MailboxAddress(stringT));
+                                    oMEntity.Cc.Add(new MailboxAddress(entry));
                                 }
                                 else
                                 {
@@ -355,10 +350,9 @@ namespace AlbeZo
                                     string email = "";
                                     if (nLen > 1)
                                     {
-                                        username = stringemail[0];
-                                        email = stringemail[1];
-                                        string newString = email.Replace("</t:", "<br>");
-                                        email = newString;
+                                        username = parts[0];
+                                        email = parts[1];
+                                        email = email.Replace("</t:", "<br>");
                                     }
                                     if (username == email)
                                         oMEntity.Cc.Add(new MailboxAddress(username));
@@ -379,26 +373,24 @@ namespace AlbeZo
                     {
                         oMEntity.Bcc = new AddressList();
                         Bcc = Bcc.Trim();
-                        string[] stringArray4 = Regex.Split(Bcc, "            ");
-                        foreach (string stringT in stringArray4)
+                        foreach (string entry in Regex.Split(Bcc, "            "))
                         {
-                            if (stringT != "")
+                            if (entry != "")
                             {
-                                string[] stringemail = Regex.Split(stringT, "></t:");
+                                string[] parts = Regex.Split(entry, "></t:");
                                 int nLen = 0;
-                                nLen = stringemail.Length;
+                                nLen = parts.Length;
                                 if (nLen == 1)
-                                    oMEntity.Bcc.Add(new MailboxAddress(stringT));
+                                    oMEntity.Bcc.Add(new MailboxAddress(entry));
                                 else
                                 {
                                     string username = "";
                                     string email = "";
                                     if (nLen > 1)
                                     {
-                                        username = stringemail[0];
-                                        email = stringemail[1];
-                                        string newString = email.Replace("</t:", "<br>");
-                                        email = newString;
+                                        username = parts[0];
+                                        email = parts[1];
+                                        email = email.Replace("</t:", "<br>");
                                     }
                                     if (username == email)
                                         oMEntity.Bcc.Add(new MailboxAddress(username));
@@ -434,18 +426,17 @@ namespace AlbeZo
                         // Attachment paths are joined with "#@#". Each is stored base64 under its
                         // file name alone. A file that cannot be read stops the remaining
                         // attachments but not the body.
-                        string[] stringArray5 = Regex.Split(AttachedFiles, "#@#");
-                        foreach (string stringT in stringArray5)
+                        foreach (string attachmentPath in Regex.Split(AttachedFiles, "#@#"))
                         {
-                            if (stringT != "")
+                            if (attachmentPath != "")
                             {
-                                fullName = System.IO.Path.GetFileName(stringT);
+                                fileName = System.IO.Path.GetFileName(attachmentPath);
                                 MimeEntity child = oMEntity.ChildEntities.Add();
                                 child.ContentType = MediaType_enum.Application_octet_stream;
                                 child.ContentDisposition = ContentDisposition_enum.Attachment;
                                 child.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
-                                child.ContentDisposition_FileName = fullName;
-                                child.DataFromFile(stringT);
+                                child.ContentDisposition_FileName = fileName;
+                                child.DataFromFile(attachmentPath);
                             }
                         }
                     }
@@ -457,19 +448,19 @@ namespace AlbeZo
                     MimeEntity oContentEntity = oMEntity.ChildEntities.Add();
                     // Only these two exact header strings set a body type and text. For any other
                     // value the child part added above stays without content.
-                    if (HTMLContent == "Content-Type: text/plain;")
+                    if (bodyContentType == "Content-Type: text/plain;")
                     {
                         oContentEntity.ContentType = MediaType_enum.Text_plain;
                         oContentEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
                         oContentEntity.ContentDisposition = ContentDisposition_enum.Inline;
-                        oContentEntity.DataText = Content;
+                        oContentEntity.DataText = bodyText;
                     }
-                    else if (HTMLContent == "Content-Type: text/html; charset=unicode-1-1-utf-8")
+                    else if (bodyContentType == "Content-Type: text/html; charset=unicode-1-1-utf-8")
                     {
                         oContentEntity.ContentType = MediaType_enum.Text_html;
                         oContentEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
                         oContentEntity.ContentDisposition = ContentDisposition_enum.Inline;
-                        oContentEntity.DataText = Content;
+                        oContentEntity.DataText = bodyText;
                     }
                 }
                 catch
@@ -485,7 +476,7 @@ namespace AlbeZo
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string ReadFileText(string a_LocalFilePath)
+        private static string ReadFileText(string filePath)
         {
             StreamReader reader;
 
@@ -498,7 +489,7 @@ namespace AlbeZo
 
             // The third argument makes StreamReader honour a UTF-16 or UTF-32 BOM over the UTF-8
             // default.
-            reader = new StreamReader(@a_LocalFilePath, System.Text.Encoding.UTF8, true);
+            reader = new StreamReader(filePath, System.Text.Encoding.UTF8, true);
             while (!reader.EndOfStream)
             {
                 nextchar = (char)reader.Read();

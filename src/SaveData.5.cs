@@ -35,38 +35,38 @@ namespace AlbeZo
 			// Every other tag goes, before the entities below are decoded into text.
 			result = Regex.Replace(result, "<[^>]*>", string.Empty, RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&nbsp;", "\u00a0", RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&ldquo;", '\u201c'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&frac14;", '\u00bc'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&frac12;", '\u00bd'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&ldquo;", "\u201c", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frac14;", "\u00bc", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frac12;", "\u00bd", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&apos;", "'", RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&frac34;", '\u00be'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&copy;", '\u00a9'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&reg;", '\u00ae'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&times;", '\u00d7'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&divide;", '\u00f7'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&gt;", '>'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, '\u00ae'.ToString(), '\u00ae'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, '\u00d7'.ToString(), '\u00d7'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&lt;", '<'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&rsquo;", '’'.ToString(), RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frac34;", "\u00be", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&copy;", "\u00a9", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&reg;", "\u00ae", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&times;", "\u00d7", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&divide;", "\u00f7", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&gt;", ">", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "\u00ae", "\u00ae", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "\u00d7", "\u00d7", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&lt;", "<", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&rsquo;", "’", RegexOptions.IgnoreCase);
 			result = Regex.Replace(result, "&#39;", "'", RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&lsquo;", '‘'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&trade;", '™'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&quot;", '"'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&raquo;", '»'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&frasl;", '/'.ToString(), RegexOptions.IgnoreCase);
-			result = Regex.Replace(result, "&laquo;", '«'.ToString(), RegexOptions.IgnoreCase);
-			string text = "\r\r\r";
-			string text2 = "\t\t\t\t\t";
+			result = Regex.Replace(result, "&lsquo;", "‘", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&trade;", "™", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&quot;", "\"", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&raquo;", "»", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&frasl;", "/", RegexOptions.IgnoreCase);
+			result = Regex.Replace(result, "&laquo;", "«", RegexOptions.IgnoreCase);
+			string breakRun = "\r\r\r";
+			string tabRun = "\t\t\t\t\t";
 			// Each pass shortens the current run of line breaks to two and the current run of tabs
 			// to four, then lengthens both runs by one. The string length can change inside the
 			// loop, so the bound is reread every pass.
 			for (int i = 0; i < result.Length; i++)
 			{
-				result = result.Replace(text, "\r\r");
-				result = result.Replace(text2, "\t\t\t\t");
-				text += "\r";
-				text2 += "\t";
+				result = result.Replace(breakRun, "\r\r");
+				result = result.Replace(tabRun, "\t\t\t\t");
+				breakRun += "\r";
+				tabRun += "\t";
 			}
 			return result;
 		}
@@ -83,8 +83,7 @@ namespace AlbeZo
 		private string DecodeBase64(string encodedText)
 		{
 			// Throws FormatException if the input is not valid Base64.
-			byte[] bytes = Convert.FromBase64String(encodedText);
-			return Encoding.UTF8.GetString(bytes);
+			return Encoding.UTF8.GetString(Convert.FromBase64String(encodedText));
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,7 +95,6 @@ namespace AlbeZo
 			{
 				return string.Empty;
 			}
-			selectedItem.GetType();
 			return ((object[])selectedItem)[0].ToString();
 		}
 
@@ -137,15 +135,15 @@ namespace AlbeZo
 				// The new subfolder is named from the current time in the current culture's
 				// format. Slashes, colons and backslashes are removed and spaces become
 				// underscores, so the name is a legal folder name.
-				string text = DateTime.Now.ToString();
-				text = text.Replace("/", "");
-				text = text.Replace(":", "");
-				text = text.Replace("\\", "");
-				text = text.Replace(" ", "_");
-				text = text.Replace(" ", "_");
+				string dateStamp = DateTime.Now.ToString();
+				dateStamp = dateStamp.Replace("/", "");
+				dateStamp = dateStamp.Replace(":", "");
+				dateStamp = dateStamp.Replace("\\", "");
+				dateStamp = dateStamp.Replace(" ", "_");
+				dateStamp = dateStamp.Replace(" ", "_");
 				// The path ends with a separator, and callers append "\\" again.
 				// Directory.CreateDirectory does nothing if the folder already exists.
-				this.outputFolder = this.outputFolder + "\\" + text + "\\";
+				this.outputFolder = this.outputFolder + "\\" + dateStamp + "\\";
 				Directory.CreateDirectory(this.outputFolder);
 				this.destinationTextBox.Text = this.outputFolder;
 			}
@@ -153,7 +151,7 @@ namespace AlbeZo
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		public string getPSTPath(string SelectedFolder)
+		public string getPSTPath(string pstName)
 		{
 			if (numberFilesCheckBox.Checked)
 			{
@@ -170,22 +168,22 @@ namespace AlbeZo
 			{
 				storeFileName = DestinationStoreName;
 			}
-			string text = outputFolder + "\\" + storeFileName + ".mbox";
+			string path = outputFolder + "\\" + storeFileName + ".mbox";
 			// If the file already exists, a timestamp with separators and spaces removed is
-			// appended so nothing is overwritten. The text depends on the current culture's date
+			// appended so nothing is overwritten. The stamp depends on the current culture's date
 			// format.
-			if (File.Exists(text))
+			if (File.Exists(path))
 			{
-				string text2 = DateTime.Now.ToString();
-				text2 = text2.Replace(":", "");
-				text2 = text2.Replace("\\", "");
-				text2 = text2.Replace(" ", "");
-				text2 = text2.Replace("/", "");
-				text = outputFolder + "\\" + storeFileName + text2 + ".mbox";
+				string dateStamp = DateTime.Now.ToString();
+				dateStamp = dateStamp.Replace(":", "");
+				dateStamp = dateStamp.Replace("\\", "");
+				dateStamp = dateStamp.Replace(" ", "");
+				dateStamp = dateStamp.Replace("/", "");
+				path = outputFolder + "\\" + storeFileName + dateStamp + ".mbox";
 			}
 			// pstFullPath keeps the last path handed out, so each call replaces it.
-			pstFullPath = text;
-			return text;
+			pstFullPath = path;
+			return path;
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -232,76 +230,77 @@ namespace AlbeZo
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private int GetProductVersionCode(string from, string filename)
+		private int GetFolderImageIndex(string folderName, string containerClass)
 		{
 			int result = 0;
-			// Branches are tested in order and the first match wins. A filename containing ".msg"
-			// gets 2 unless an earlier "from" value matched or "from" names the 2007+ format.
-			if (from == this.ProductName)
+			// Branches are tested in order and the first match wins. A containerClass containing
+			// ".msg" gets 2 unless an earlier folderName value matched or folderName names the 2007+
+			// format.
+			if (folderName == this.ProductName)
 			{
 				result = 0;
 			}
-			else if (from == "IMAP" || from == "Gmailc#")
+			else if (folderName == "IMAP" || folderName == "Gmailc#")
 			{
 				result = 3;
 			}
-			else if (from == "PST" || from == ".msg")
+			else if (folderName == "PST" || folderName == ".msg")
 			{
 				result = 10;
 			}
-			else if (from == "MBOX")
+			else if (folderName == "MBOX")
 			{
 				result = 9;
 			}
-			else if (from == "EML")
+			else if (folderName == "EML")
 			{
 				result = 7;
 			}
-			else if (from == "HTML")
+			else if (folderName == "HTML")
 			{
 				result = 5;
 			}
-			else if (from == "EMLX")
+			else if (folderName == "EMLX")
 			{
 				result = 10;
 			}
-			else if (from == ".msg(ASCII)")
+			else if (folderName == ".msg(ASCII)")
 			{
 				result = 4;
 			}
-			else if (from == "MS MSG(2005 ,2003,2002)" || (from != "MS MSG(2007 ,2010 ,2013,2016)" && (filename.Contains(".msg") || filename.Contains(".MSG"))))
+			else if (folderName == "MS MSG(2005 ,2003,2002)" || (folderName != "MS MSG(2007 ,2010 ,2013,2016)" && (containerClass.Contains(".msg") || containerClass.Contains(".MSG"))))
 			{
 				result = 2;
 			}
-			else if (from == "MS MSG(2007 ,2010 ,2013,2016)" || filename.Contains(".msg") || filename.Contains(".MSG"))
+			else if (folderName == "MS MSG(2007 ,2010 ,2013,2016)" || containerClass.Contains(".msg") || containerClass.Contains(".MSG"))
 			{
 				result = 1;
 			}
-			else if (from == "Lotus Notes (NSF)" || filename.Contains(".nsf") || filename.Contains(".NSF"))
+			else if (folderName == "Lotus Notes (NSF)" || containerClass.Contains(".nsf") || containerClass.Contains(".NSF"))
 			{
 				result = 8;
 			}
-			else if (from == "OLM(Mac Outlook)" || filename.Contains(".olm") || filename.Contains(".OLM"))
+			else if (folderName == "OLM(Mac Outlook)" || containerClass.Contains(".olm") || containerClass.Contains(".OLM"))
 			{
 				result = 6;
 			}
-			else if (from == "DataFile")
+			else if (folderName == "DataFile")
 			{
 				result = 10;
 			}
-			else if (from == "CSV files From Lotus Notes" || from == "Outlook CSV" || from == "CSV" || filename.Contains(".csv") || filename.Contains(".CSV"))
+			else if (folderName == "CSV files From Lotus Notes" || folderName == "Outlook CSV" || folderName == "CSV" || containerClass.Contains(".csv") || containerClass.Contains(".CSV"))
 			{
 				result = 9;
 			}
-			else if (from == "vCard")
+			else if (folderName == "vCard")
 			{
 				result = 10;
 			}
-			else if (from == "Exchange Server")
+			else if (folderName == "Exchange Server")
 			{
 				result = 10;
 			}
-			else if (from == "Microsoft Office365")
+			else if (folderName == "Microsoft Office365")
 			{
 				result = 10;
 			}

@@ -17,109 +17,109 @@ namespace AlbeZo
         /// </summary>
         private void BuildFolderTree(string containerClass)
         {
-            int num;
-            TreeNode node;
-            char ch;
-            string str;
-            TreeNode node2;
-            string fullPath;
-            TreeNode[] nodeArray;
-            string str2;
-            TreeNode node3;
-            string str3;
-            TreeNode[] nodeArray2;
-            string str4;
-            TreeNode node4;
-            string str5;
-            TreeNode[] nodeArray3;
-            string str6;
-            TreeNode node5;
-            string str7;
-            TreeNode[] nodeArray4;
-            string str8;
-            TreeNode node6;
-            string str9;
-            TreeNode[] nodeArray5;
-            string str10;
-            TreeNode node7;
-            string str11;
-            TreeNode[] nodeArray6;
+            int imageIndex;
+            TreeNode fileRoot;
+            char separator;
+            string mailKey;
+            TreeNode mailNode;
+            string mailPath;
+            TreeNode[] mailMatches;
+            string contactKey;
+            TreeNode contactNode;
+            string contactPath;
+            TreeNode[] contactMatches;
+            string appointmentKey;
+            TreeNode appointmentNode;
+            string appointmentPath;
+            TreeNode[] appointmentMatches;
+            string journalKey;
+            TreeNode journalNode;
+            string journalPath;
+            TreeNode[] journalMatches;
+            string taskKey;
+            TreeNode taskNode;
+            string taskPath;
+            TreeNode[] taskMatches;
+            string stickyNoteKey;
+            TreeNode stickyNoteNode;
+            string stickyNotePath;
+            TreeNode[] stickyNoteMatches;
             // Each file gets its own root keyed by its path, so identical folder paths in two
             // files never share nodes.
-            foreach (sourceFileList list in this.sourceFileListData)
+            foreach (sourceFileList sourceFile in this.sourceFileListData)
             {
-                // Image index 10 is used for every file root; num is reused afterwards for each
-                // folder node's image.
-                num = 10;
-                node = this.folderTree.Nodes.Add(list.FilePath, list.FilePath, num, num);
-                node.Checked = true;
+                // Image index 10 is used for every file root; imageIndex is reused afterwards for
+                // each folder node's image.
+                imageIndex = 10;
+                fileRoot = this.folderTree.Nodes.Add(sourceFile.FilePath, sourceFile.FilePath, imageIndex, imageIndex);
+                fileRoot.Checked = true;
                 // The field is overwritten per file and holds the last file's list once the loop
                 // ends.
-                this.FolderList = list.FolderList;
-                ch = '\\';
+                this.FolderList = sourceFile.FolderList;
+                separator = '\\';
                 // A file without a folder list keeps its root node, but the root has no children.
                 if (this.FolderList == null)
                 {
                     continue;
                 }
-                foreach (clsFolderList list2 in this.FolderList)
+                foreach (clsFolderList folder in this.FolderList)
                 {
                     // The mail branch takes every folder that has a path, whatever its container
                     // class, and checks the nodes it creates.
                     if (containerClass == "IPF.Note")
                     {
-                        str = "";
-                        node2 = null;
-                        fullPath = list2.FullPath;
-                        if (fullPath == null)
+                        mailKey = "";
+                        mailNode = null;
+                        mailPath = folder.FullPath;
+                        if (mailPath == null)
                         {
                             continue;
                         }
                         // Removes the file path from the folder path so that only segments below
                         // the file remain, e.g. "C:\a.pst\Inbox\Sub" becomes "\Inbox\Sub".
-                        fullPath = fullPath.Replace(node.Text, "");
+                        mailPath = mailPath.Replace(fileRoot.Text, "");
                         // Splitting "\Inbox\Sub" on the backslash gives "", "Inbox" and "Sub"; the
                         // empty piece from the leading or a doubled separator is skipped below.
-                        foreach (string str13 in fullPath.Split(new char[] { ch }))
+                        foreach (string segment in mailPath.Split(new char[] { separator }))
                         {
-                            if (str13 == "")
+                            if (segment == "")
                             {
                                 continue;
                             }
                             // The key grows one segment at a time with a trailing backslash, e.g.
                             // "Inbox\" and then "Inbox\Sub\". It is relative to the file root, so
                             // the search below stays within this file.
-                            str = str + str13 + ch;
-                            num = this.GetProductVersionCode(str13, list2.folderInfo.ContainerClass);
+                            mailKey = mailKey + segment + separator;
+                            imageIndex = this.GetFolderImageIndex(segment, folder.folderInfo.ContainerClass);
                             // Searching the whole subtree by full relative key lets a parent
                             // folder seen earlier be reused instead of added twice.
-                            nodeArray = node.Nodes.Find(str, true);
-                            if (nodeArray.Length == 0)
+                            mailMatches = fileRoot.Nodes.Find(mailKey, true);
+                            if (mailMatches.Length == 0)
                             {
                                 // The first new segment goes directly under the file root; later
                                 // ones go under the node for the previous segment.
-                                if (node2 == null)
+                                if (mailNode == null)
                                 {
-                                    node2 = node.Nodes.Add(str, str13, num, num);
+                                    mailNode = fileRoot.Nodes.Add(mailKey, segment, imageIndex, imageIndex);
                                     // Only newly created nodes go into allNodes, so a reused
                                     // parent is recorded once.
-                                    this.allNodes.Add(node2);
-                                    node2.Checked = true;
+                                    this.allNodes.Add(mailNode);
+                                    mailNode.Checked = true;
                                 }
                                 else
                                 {
-                                    node2 = node2.Nodes.Add(str, str13, num, num);
-                                    this.allNodes.Add(node2);
-                                    node2.Checked = true;
+                                    mailNode = mailNode.Nodes.Add(mailKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(mailNode);
+                                    mailNode.Checked = true;
                                 }
                             }
                             else
                             {
-                                node2 = nodeArray[0];
+                                mailNode = mailMatches[0];
                             }
                             // Every node on the path is expanded, so the deepest folder is
                             // visible.
-                            node2.Expand();
+                            mailNode.Expand();
                         }
                         continue;
                     }
@@ -128,203 +128,203 @@ namespace AlbeZo
                     // branch.
                     if (containerClass == "IPF.Contact")
                     {
-                        str2 = "";
-                        node3 = null;
-                        str3 = list2.FullPath;
-                        if (str3 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.contact"))
+                        contactKey = "";
+                        contactNode = null;
+                        contactPath = folder.FullPath;
+                        if (contactPath == null || !folder.folderInfo.ContainerClass.ToLower().Contains("ipf.contact"))
                         {
                             continue;
                         }
-                        str3 = str3.Replace(node.Text, "");
-                        foreach (string str14 in str3.Split(new char[] { ch }))
+                        contactPath = contactPath.Replace(fileRoot.Text, "");
+                        foreach (string segment in contactPath.Split(new char[] { separator }))
                         {
-                            if (str14 == "")
+                            if (segment == "")
                             {
                                 continue;
                             }
-                            str2 = str2 + str14 + ch;
-                            num = this.GetProductVersionCode(str14, list2.folderInfo.ContainerClass);
-                            nodeArray2 = node.Nodes.Find(str2, true);
-                            if (nodeArray2.Length == 0)
+                            contactKey = contactKey + segment + separator;
+                            imageIndex = this.GetFolderImageIndex(segment, folder.folderInfo.ContainerClass);
+                            contactMatches = fileRoot.Nodes.Find(contactKey, true);
+                            if (contactMatches.Length == 0)
                             {
-                                if (node3 == null)
+                                if (contactNode == null)
                                 {
-                                    node3 = node.Nodes.Add(str2, str14, num, num);
-                                    this.allNodes.Add(node3);
+                                    contactNode = fileRoot.Nodes.Add(contactKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(contactNode);
                                 }
                                 else
                                 {
-                                    node3 = node3.Nodes.Add(str2, str14, num, num);
-                                    this.allNodes.Add(node3);
+                                    contactNode = contactNode.Nodes.Add(contactKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(contactNode);
                                 }
                             }
                             else
                             {
-                                node3 = nodeArray2[0];
+                                contactNode = contactMatches[0];
                             }
-                            node3.Expand();
+                            contactNode.Expand();
                         }
                         continue;
                     }
                     if (containerClass == "IPF.Appointment")
                     {
-                        str4 = "";
-                        node4 = null;
-                        str5 = list2.FullPath;
-                        if (str5 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.appointment"))
+                        appointmentKey = "";
+                        appointmentNode = null;
+                        appointmentPath = folder.FullPath;
+                        if (appointmentPath == null || !folder.folderInfo.ContainerClass.ToLower().Contains("ipf.appointment"))
                         {
                             continue;
                         }
-                        str5 = str5.Replace(node.Text, "");
-                        foreach (string str15 in str5.Split(new char[] { ch }))
+                        appointmentPath = appointmentPath.Replace(fileRoot.Text, "");
+                        foreach (string segment in appointmentPath.Split(new char[] { separator }))
                         {
-                            if (str15 == "")
+                            if (segment == "")
                             {
                                 continue;
                             }
-                            str4 = str4 + str15 + ch;
-                            num = this.GetProductVersionCode(str15, list2.folderInfo.ContainerClass);
-                            nodeArray3 = node.Nodes.Find(str4, true);
-                            if (nodeArray3.Length == 0)
+                            appointmentKey = appointmentKey + segment + separator;
+                            imageIndex = this.GetFolderImageIndex(segment, folder.folderInfo.ContainerClass);
+                            appointmentMatches = fileRoot.Nodes.Find(appointmentKey, true);
+                            if (appointmentMatches.Length == 0)
                             {
-                                if (node4 == null)
+                                if (appointmentNode == null)
                                 {
-                                    node4 = node.Nodes.Add(str4, str15, num, num);
-                                    this.allNodes.Add(node4);
+                                    appointmentNode = fileRoot.Nodes.Add(appointmentKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(appointmentNode);
                                 }
                                 else
                                 {
-                                    node4 = node4.Nodes.Add(str4, str15, num, num);
-                                    this.allNodes.Add(node4);
+                                    appointmentNode = appointmentNode.Nodes.Add(appointmentKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(appointmentNode);
                                 }
                             }
                             else
                             {
-                                node4 = nodeArray3[0];
+                                appointmentNode = appointmentMatches[0];
                             }
-                            node4.Expand();
+                            appointmentNode.Expand();
                         }
                         continue;
                     }
                     if (containerClass == "IPF.Journal")
                     {
-                        str6 = "";
-                        node5 = null;
-                        str7 = list2.FullPath;
-                        if (str7 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.journal"))
+                        journalKey = "";
+                        journalNode = null;
+                        journalPath = folder.FullPath;
+                        if (journalPath == null || !folder.folderInfo.ContainerClass.ToLower().Contains("ipf.journal"))
                         {
                             continue;
                         }
-                        str7 = str7.Replace(node.Text, "");
-                        foreach (string str16 in str7.Split(new char[] { ch }))
+                        journalPath = journalPath.Replace(fileRoot.Text, "");
+                        foreach (string segment in journalPath.Split(new char[] { separator }))
                         {
-                            if (str16 == "")
+                            if (segment == "")
                             {
                                 continue;
                             }
-                            str6 = str6 + str16 + ch;
-                            num = this.GetProductVersionCode(str16, list2.folderInfo.ContainerClass);
-                            nodeArray4 = node.Nodes.Find(str6, true);
-                            if (nodeArray4.Length == 0)
+                            journalKey = journalKey + segment + separator;
+                            imageIndex = this.GetFolderImageIndex(segment, folder.folderInfo.ContainerClass);
+                            journalMatches = fileRoot.Nodes.Find(journalKey, true);
+                            if (journalMatches.Length == 0)
                             {
-                                if (node5 == null)
+                                if (journalNode == null)
                                 {
-                                    node5 = node.Nodes.Add(str6, str16, num, num);
-                                    this.allNodes.Add(node5);
+                                    journalNode = fileRoot.Nodes.Add(journalKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(journalNode);
                                 }
                                 else
                                 {
-                                    node5 = node5.Nodes.Add(str6, str16, num, num);
-                                    this.allNodes.Add(node5);
+                                    journalNode = journalNode.Nodes.Add(journalKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(journalNode);
                                 }
                             }
                             else
                             {
-                                node5 = nodeArray4[0];
+                                journalNode = journalMatches[0];
                             }
-                            node5.Expand();
+                            journalNode.Expand();
                         }
                         continue;
                     }
                     if (containerClass == "IPF.Task")
                     {
-                        str8 = "";
-                        node6 = null;
-                        str9 = list2.FullPath;
-                        if (str9 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.task"))
+                        taskKey = "";
+                        taskNode = null;
+                        taskPath = folder.FullPath;
+                        if (taskPath == null || !folder.folderInfo.ContainerClass.ToLower().Contains("ipf.task"))
                         {
                             continue;
                         }
-                        str9 = str9.Replace(node.Text, "");
-                        foreach (string str17 in str9.Split(new char[] { ch }))
+                        taskPath = taskPath.Replace(fileRoot.Text, "");
+                        foreach (string segment in taskPath.Split(new char[] { separator }))
                         {
-                            if (str17 == "")
+                            if (segment == "")
                             {
                                 continue;
                             }
-                            str8 = str8 + str17 + ch;
-                            num = this.GetProductVersionCode(str17, list2.folderInfo.ContainerClass);
-                            nodeArray5 = node.Nodes.Find(str8, true);
-                            if (nodeArray5.Length == 0)
+                            taskKey = taskKey + segment + separator;
+                            imageIndex = this.GetFolderImageIndex(segment, folder.folderInfo.ContainerClass);
+                            taskMatches = fileRoot.Nodes.Find(taskKey, true);
+                            if (taskMatches.Length == 0)
                             {
-                                if (node6 == null)
+                                if (taskNode == null)
                                 {
-                                    node6 = node.Nodes.Add(str8, str17, num, num);
-                                    this.allNodes.Add(node6);
+                                    taskNode = fileRoot.Nodes.Add(taskKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(taskNode);
                                 }
                                 else
                                 {
-                                    node6 = node6.Nodes.Add(str8, str17, num, num);
-                                    this.allNodes.Add(node6);
+                                    taskNode = taskNode.Nodes.Add(taskKey, segment, imageIndex, imageIndex);
+                                    this.allNodes.Add(taskNode);
                                 }
                             }
                             else
                             {
-                                node6 = nodeArray5[0];
+                                taskNode = taskMatches[0];
                             }
-                            node6.Expand();
+                            taskNode.Expand();
                         }
                         continue;
                     }
                     if (containerClass == "IPF.StickyNote")
                     {
-                        str10 = "";
-                        node7 = null;
-                        str11 = list2.FullPath;
-                        if (str11 == null || !list2.folderInfo.ContainerClass.ToLower().Contains("ipf.stickynote"))
+                        stickyNoteKey = "";
+                        stickyNoteNode = null;
+                        stickyNotePath = folder.FullPath;
+                        if (stickyNotePath == null || !folder.folderInfo.ContainerClass.ToLower().Contains("ipf.stickynote"))
                         {
                             continue;
                         }
-                        str11 = str11.Replace(node.Text, "");
-                        foreach (string str18 in str11.Split(new char[] { ch }))
+                        stickyNotePath = stickyNotePath.Replace(fileRoot.Text, "");
+                        foreach (string segment in stickyNotePath.Split(new char[] { separator }))
                         {
-                            if (str18 == "")
+                            if (segment == "")
                             {
                                 continue;
                             }
-                            str10 = str10 + str18 + ch;
-                            num = this.GetProductVersionCode(str18, list2.folderInfo.ContainerClass);
-                            nodeArray6 = node.Nodes.Find(str10, true);
-                            if (nodeArray6.Length == 0)
+                            stickyNoteKey = stickyNoteKey + segment + separator;
+                            imageIndex = this.GetFolderImageIndex(segment, folder.folderInfo.ContainerClass);
+                            stickyNoteMatches = fileRoot.Nodes.Find(stickyNoteKey, true);
+                            if (stickyNoteMatches.Length == 0)
                             {
-                                if (node7 == null)
+                                if (stickyNoteNode == null)
                                 {
-                                    node7 = node.Nodes.Add(str10, str18, num, num);
-                                    node7.Checked = true;
-                                    this.allNodes.Add(node7);
+                                    stickyNoteNode = fileRoot.Nodes.Add(stickyNoteKey, segment, imageIndex, imageIndex);
+                                    stickyNoteNode.Checked = true;
+                                    this.allNodes.Add(stickyNoteNode);
                                 }
                                 else
                                 {
-                                    node7 = node7.Nodes.Add(str10, str18, num, num);
-                                    node7.Checked = true;
-                                    this.allNodes.Add(node7);
+                                    stickyNoteNode = stickyNoteNode.Nodes.Add(stickyNoteKey, segment, imageIndex, imageIndex);
+                                    stickyNoteNode.Checked = true;
+                                    this.allNodes.Add(stickyNoteNode);
                                 }
                             }
                             else
                             {
-                                node7 = nodeArray6[0];
+                                stickyNoteNode = stickyNoteMatches[0];
                             }
-                            node7.Expand();
+                            stickyNoteNode.Expand();
                         }
                     }
                 }
@@ -341,11 +341,11 @@ namespace AlbeZo
             // The first row, ALL, starts checked and enabled along with this box, but
             // selectedOption starts as ipf.note below.
             this.saveAsEmlCheckBox.Enabled = true;
-            ExportDataOption item = new ExportDataOption();
-            item.exportcheck = true;
-            item.ExportOption = "ALL";
-            item.ExportDesc = "ALL Items Conversion";
-            this.exportOptions.Add(item);
+            ExportDataOption allOption = new ExportDataOption();
+            allOption.exportcheck = true;
+            allOption.ExportOption = "ALL";
+            allOption.ExportDesc = "ALL Items Conversion";
+            this.exportOptions.Add(allOption);
             ExportDataOption option1 = new ExportDataOption();
             option1.ExportOption = "IPF.NOTE";
             option1.ExportDesc = "Only e-mail";
@@ -395,8 +395,7 @@ namespace AlbeZo
             this.folderTree.ExpandAll();
             // FindString matches by prefix and returns -1 when nothing matches. Assigning -1
             // leaves the box with no selection.
-            int index = this.SizeLimitBox.FindString("2048");
-            this.SizeLimitBox.SelectedIndex = index;
+            this.SizeLimitBox.SelectedIndex = this.SizeLimitBox.FindString("2048");
         }
 
         /// <summary>
@@ -460,22 +459,21 @@ namespace AlbeZo
         /// </summary>
         private void ValidateSizeLimit(object sender, EventArgs e)
         {
-            string str = "Please Enter valid size value.";
+            string message = "Please Enter valid size value.";
             string caption = "Alert";
-            string text = "";
             try
             {
                 // The empty check comes first, so empty text never reaches Convert.ToInt32.
                 if (this.SizeLimitBox.Text != "" && Convert.ToInt32(this.SizeLimitBox.Text) < 0)
                 {
-                    MessageBox.Show(str, caption);
+                    MessageBox.Show(message, caption);
                     this.SizeLimitBox.Text = "0";
                     this.SizeLimitBox.Focus();
                 }
             }
             catch
             {
-                MessageBox.Show(str, caption);
+                MessageBox.Show(message, caption);
                 this.SizeLimitBox.Text = "0";
                 this.SizeLimitBox.Focus();
             }
@@ -506,17 +504,17 @@ namespace AlbeZo
         /// </summary>
         private void OnExportItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            BrightIdeasSoftware.OLVListItem setFocus = e.Item as BrightIdeasSoftware.OLVListItem;
+            BrightIdeasSoftware.OLVListItem checkedItem = e.Item as BrightIdeasSoftware.OLVListItem;
             // Unchecking the other rows raises this event again with Checked false. This test
             // skips those calls, so they do not cascade.
-            if (setFocus != null && e.Item.Checked)
+            if (checkedItem != null && e.Item.Checked)
             {
-                this.ExportOptionsList.SelectedItem = setFocus;
-                ArrayList list = BrightIdeasSoftware.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
+                this.ExportOptionsList.SelectedItem = checkedItem;
+                ArrayList otherRows = BrightIdeasSoftware.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
                 // The checked row is removed from the array so that it is not unchecked along with
                 // the rest.
-                list.Remove(setFocus.RowObject);
-                this.ExportOptionsList.UncheckObjects(list);
+                otherRows.Remove(checkedItem.RowObject);
+                this.ExportOptionsList.UncheckObjects(otherRows);
             }
         }
 
@@ -530,9 +528,9 @@ namespace AlbeZo
             if (selectedItem != null)
             {
                 selectedItem.Checked = true;
-                ArrayList list = BrightIdeasSoftware.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
-                list.Remove(selectedItem.RowObject);
-                this.ExportOptionsList.UncheckObjects(list);
+                ArrayList otherRows = BrightIdeasSoftware.ObjectListView.EnumerableToArray(this.ExportOptionsList.Objects, true);
+                otherRows.Remove(selectedItem.RowObject);
+                this.ExportOptionsList.UncheckObjects(otherRows);
             }
             object selectedObject = this.ExportOptionsList.SelectedObject;
             if (selectedObject != null)
