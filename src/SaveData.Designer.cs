@@ -303,7 +303,7 @@ namespace AlbeZo
             this.folderTree.SelectedImageIndex = 0;
             this.folderTree.Size = new System.Drawing.Size(198, 558);
             this.folderTree.TabIndex = 20;
-            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
+            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderTreeAfterCheck);
             // 
             // folderIcons
             // 

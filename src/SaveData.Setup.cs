@@ -215,12 +215,12 @@ namespace AlbeZo
         /// Only the first node in allNodes whose FullPath matches counts; returns false when
         /// nothing matches.
         /// </summary>
-        bool IsNodeChecked(string Root)
+        bool IsNodeChecked(string path)
         {
             bool r = false;
             foreach (TreeNode n in allNodes)
             {
-                if (n.FullPath == Root)
+                if (n.FullPath == path)
                 {
                     if (n.Checked)
                     {
@@ -257,7 +257,7 @@ namespace AlbeZo
             return false;
         }
 
-        private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
+        private void OnFolderTreeAfterCheck(object sender, TreeViewEventArgs e)
         {
             // BeginTreeUpdate and EndTreeUpdate bracket the whole recursive change, including the
             // nested AfterCheck calls it triggers.

@@ -94,7 +94,7 @@ namespace Aspose.Email.Storage.Pst
                                 {
                                     DisplayName = Str(q, 0x3001),
                                     EmailAddress = Str(q, 0x39FE) ?? Str(q, 0x3003),
-                                    RecipientType = (MapiRecipientType)((q.TryGetValue(0xC150003, out var t) ? (int)t : 1) & 3)
+                                    RecipientType = (MapiRecipientType)((q.TryGetValue(0xC150003, out var t) ? (int)t : (int)MapiRecipientType.MAPI_TO) & 3)
                                 });
                             }
                         }

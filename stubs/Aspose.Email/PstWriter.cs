@@ -11,7 +11,7 @@ namespace Aspose.Email.Storage.Pst
 {
     public enum FileFormatVersion { Unicode }
 
-    public enum StandardIpmFolder { Inbox, Outbox, SentItems, DeletedItems, Drafts, Appointments, Contacts, Journal, Notes, Tasks, JunkEmail }
+    public enum StandardIpmFolder { Inbox, Outbox, SentItems, DeletedItems, Drafts, Appointments, Contacts, Journal, Notes, JunkEmail }
 
     public class MessageStore
     {
@@ -51,7 +51,6 @@ namespace Aspose.Email.Storage.Pst
                 case StandardIpmFolder.Contacts: return RootFolder.AddSubFolder(name, "IPF.Contact");
                 case StandardIpmFolder.Journal: return RootFolder.AddSubFolder(name, "IPF.Journal");
                 case StandardIpmFolder.Notes: return RootFolder.AddSubFolder(name, "IPF.StickyNote");
-                case StandardIpmFolder.Tasks: return RootFolder.AddSubFolder(name, "IPF.Task");
                 default: return RootFolder.AddSubFolder(name, "IPF.Note");
             }
         }
