@@ -54,7 +54,7 @@ namespace AlbeZo
         private GroupBox destinationGroupBox;
         private LinkLabel destinationLinkLabel;
         private Button browseButton;
-        private Button Cancel_btn;
+        private Button continueButton;
         private Button closeButton;
         private LinkLabel statusLinkLabel;
         private ProgressBar progressBar1;
@@ -89,15 +89,15 @@ namespace AlbeZo
             FileType = "EML";
         }
 
-        private void Cancel_btn_Click(object sender, EventArgs e)
+        private void ContinueButton_Click(object sender, EventArgs e)
         {
             try
             {
                 cancelRequested = 0;
-                // Cancel_btn is labelled "Continue" in the designer. FileType starts as "PST", so
+                // continueButton is labelled "Continue" in the designer. FileType starts as "PST", so
                 // this branch is taken unless the button text changes; any other text just closes
                 // the form.
-                if (FileType != "" && Cancel_btn.Text == "Continue")
+                if (FileType != "" && continueButton.Text == "Continue")
                 {
                     // No destination folder specified
                     if (outputpath == "")
@@ -145,12 +145,12 @@ namespace AlbeZo
                 {
                     // LoadData runs on the BackgroundWorker thread, so controls are touched
                     // through Invoke. The else branch covers a direct call from the UI thread.
-                    if (Cancel_btn.InvokeRequired)
+                    if (continueButton.InvokeRequired)
                     {
-                        Cancel_btn.Invoke((MethodInvoker)delegate ()
+                        continueButton.Invoke((MethodInvoker)delegate ()
                         {
                             // Running on the UI thread
-                            Cancel_btn.Enabled = false;
+                            continueButton.Enabled = false;
                             progressBar1.Maximum = ExportItemIndex.Count;
                             loadingPanel.Visible = true;
                             loadingCircle1.Active = true;
@@ -160,7 +160,7 @@ namespace AlbeZo
                     else
                     {
                         // Running on the UI thread
-                        Cancel_btn.Enabled = false;
+                        continueButton.Enabled = false;
                         progressBar1.Maximum = ExportItemIndex.Count;
                         loadingPanel.Visible = true;
                         loadingCircle1.Active = true;
@@ -769,12 +769,12 @@ namespace AlbeZo
                     // After all branches, the UI is reset, the message is shown and the output
                     // folder is opened in the shell. Process.Start on a folder path opens it in
                     // Explorer.
-                    if (Cancel_btn.InvokeRequired)
+                    if (continueButton.InvokeRequired)
                     {
-                        Cancel_btn.Invoke((MethodInvoker)delegate ()
+                        continueButton.Invoke((MethodInvoker)delegate ()
                         {
                             // Running on the UI thread
-                            Cancel_btn.Enabled = true;
+                            continueButton.Enabled = true;
                             progressBar1.Value = 0;
                             percentagelabell.Text = "";
                             loadingPanel.Visible = false;
@@ -789,7 +789,7 @@ namespace AlbeZo
                     else
                     {
                         // Running on the UI thread
-                        Cancel_btn.Enabled = true;
+                        continueButton.Enabled = true;
                         progressBar1.Value = 0;
                         percentagelabell.Text = "";
                         loadingPanel.Visible = false;
@@ -808,11 +808,11 @@ namespace AlbeZo
                     // A failure releases the store too and, while the dialog is still locked,
                     // unlocks it and says why.
                     ReleaseStore();
-                    Cancel_btn.Invoke((MethodInvoker)delegate ()
+                    continueButton.Invoke((MethodInvoker)delegate ()
                     {
-                        if (!Cancel_btn.Enabled)
+                        if (!continueButton.Enabled)
                         {
-                            Cancel_btn.Enabled = true;
+                            continueButton.Enabled = true;
                             loadingPanel.Visible = false;
                             loadingCircle1.Active = false;
                             MessageBox.Show(ex.Message, ProductInfo.pd_title);
@@ -1553,7 +1553,7 @@ namespace AlbeZo
             this.percentagelabell = new LinkLabel();
             this.formatLinkLabel = new LinkLabel();
             this.closeButton = new Button();
-            this.Cancel_btn = new Button();
+            this.continueButton = new Button();
             this.itemsGroupBox = new GroupBox();
             this.radioCheckedItems = new RadioButton();
             this.radioAllItems = new RadioButton();
@@ -1750,17 +1750,17 @@ namespace AlbeZo
             this.closeButton.UseVisualStyleBackColor = true;
             this.closeButton.Click += new EventHandler(this.CloseButton_Click);
             // 
-            // Cancel_btn
+            // continueButton
             // 
-            this.Cancel_btn.ImageAlign = ContentAlignment.MiddleLeft;
-            this.Cancel_btn.Location = new Point(138, 424);
-            this.Cancel_btn.Name = "Cancel_btn";
-            this.Cancel_btn.Size = new Size(106, 32);
-            this.Cancel_btn.TabIndex = 14;
-            this.Cancel_btn.Text = "Continue";
-            this.Cancel_btn.TextImageRelation = TextImageRelation.ImageBeforeText;
-            this.Cancel_btn.UseVisualStyleBackColor = true;
-            this.Cancel_btn.Click += new EventHandler(this.Cancel_btn_Click);
+            this.continueButton.ImageAlign = ContentAlignment.MiddleLeft;
+            this.continueButton.Location = new Point(138, 424);
+            this.continueButton.Name = "Cancel_btn";
+            this.continueButton.Size = new Size(106, 32);
+            this.continueButton.TabIndex = 14;
+            this.continueButton.Text = "Continue";
+            this.continueButton.TextImageRelation = TextImageRelation.ImageBeforeText;
+            this.continueButton.UseVisualStyleBackColor = true;
+            this.continueButton.Click += new EventHandler(this.ContinueButton_Click);
             // 
             // itemsGroupBox
             // 
@@ -1864,7 +1864,7 @@ namespace AlbeZo
             this.Controls.Add(this.progressBar1);
             this.Controls.Add(this.statusLinkLabel);
             this.Controls.Add(this.closeButton);
-            this.Controls.Add(this.Cancel_btn);
+            this.Controls.Add(this.continueButton);
             this.Controls.Add(this.destinationLinkLabel);
             this.Controls.Add(this.destinationGroupBox);
             this.Controls.Add(this.formatGroupBox);

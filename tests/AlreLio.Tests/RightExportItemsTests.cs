@@ -23,7 +23,7 @@ namespace AlreLio.Tests
         static void Export(AlbeZo.RightExportItems d, string radio)
         {
             Ui.Get<RadioButton>(d, radio).Checked = true;
-            Ui.Get<Button>(d, "Cancel_btn").PerformClick();
+            Ui.Get<Button>(d, "continueButton").PerformClick();
             Ui.WaitFor(() => Ui.Messages.Contains(Done));
         }
 
@@ -131,7 +131,7 @@ namespace AlreLio.Tests
             InExportDialog("Inbox", (d, output) =>
             {
                 Ui.Set(d, "outputpath", "");
-                Ui.Get<Button>(d, "Cancel_btn").PerformClick();
+                Ui.Get<Button>(d, "continueButton").PerformClick();
                 Assert.Equal(new[] { "Select a destination folder." }, Ui.Messages);
                 Assert.Empty(Directory.GetFileSystemEntries(output));
             });
@@ -144,10 +144,10 @@ namespace AlreLio.Tests
             {
                 Directory.CreateDirectory(Path.Combine(output, "Top of Personal FoldersInbox", "Top of Personal FoldersInbox.mbox"));
                 Ui.Get<RadioButton>(d, "radioMBOX").Checked = true;
-                Ui.Get<Button>(d, "Cancel_btn").PerformClick();
+                Ui.Get<Button>(d, "continueButton").PerformClick();
                 Ui.WaitFor(() => Ui.Messages.Count == 2);
                 Assert.NotEqual(Done, Ui.Messages[1]);
-                Assert.True(Ui.Get<Button>(d, "Cancel_btn").Enabled);
+                Assert.True(Ui.Get<Button>(d, "continueButton").Enabled);
             });
         }
 
