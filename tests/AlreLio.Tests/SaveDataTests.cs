@@ -127,18 +127,18 @@ namespace AlreLio.Tests
         }
 
         [Fact]
-        public void ItemCountMustBeANumber()
+        public void SizeLimitMustBeANumber()
         {
             InConvertDialog((d, output) =>
             {
-                ComboBox count = Ui.Get<ComboBox>(d, "SizeLimitBox");
-                Assert.Equal("2048", count.Text);
+                ComboBox sizeLimit = Ui.Get<ComboBox>(d, "SizeLimitBox");
+                Assert.Equal("2048", sizeLimit.Text);
                 Ui.Get<GroupBox>(d, "OptionsGroup").Visible = true;
-                count.Focus();
+                sizeLimit.Focus();
                 Ui.Get<Button>(d, "ExportButton").Focus();
                 Assert.Empty(Ui.Messages);
-                count.SelectedIndex = 1;
-                count.Focus();
+                sizeLimit.SelectedIndex = 1;
+                sizeLimit.Focus();
                 Ui.Get<Button>(d, "ExportButton").Focus();
                 Assert.Single(Ui.Messages);
             });
